@@ -1,0 +1,9 @@
+namespace Pelnenix.VelneVel.DataModel.Contract
+{
+    public enum DisplayPrecisions
+    {
+        Low,
+        Medium,
+        High
+    }
+}

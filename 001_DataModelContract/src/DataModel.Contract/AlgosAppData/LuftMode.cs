@@ -1,0 +1,9 @@
+namespace Pelnenix.VelneVel.DataModel.Contract
+{
+    public enum LuftMode
+    {
+        Statisch = 0,
+        Normal = 1,
+        DynamischBegrenzung = 2,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.DataModel.Contract
+{
+    public interface IRootEntity
+    {
+        int ID { get; set; }
+    }
+}

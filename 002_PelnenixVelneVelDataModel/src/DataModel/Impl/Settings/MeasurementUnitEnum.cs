@@ -1,0 +1,9 @@
+namespace Pelnenix.VelneVel.DataModel.Impl.Settings
+{
+    public enum MeasurementUnitEnum
+    {
+        Millimeter = 0,
+        Micrometer,
+        Mil
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.Tools.Contract
+{
+    public interface IVibrationService
+    {
+        void Vibrate(int duration = 100);
+    }
+}

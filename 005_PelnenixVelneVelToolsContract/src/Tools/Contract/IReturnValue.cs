@@ -1,0 +1,9 @@
+namespace Pelnenix.VelneVel.Tools.Contract
+{
+    public interface IReturnValue
+    {
+        bool Success { get; }
+
+        string Error { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.Tools.Contract
+{
+    public interface ISubscription<in TMessage>
+    {
+        bool Apply(TMessage message);
+    }
+}

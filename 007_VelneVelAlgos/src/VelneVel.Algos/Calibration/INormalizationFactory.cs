@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.Algos.Contract
+{
+    public interface INormalizationFactory
+    {
+        INormalization Create(bool bNormierungAufSchicht, DataModel.Impl.AlgosCalibration calibration);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Pelnenix.VelneVel.Algos.Contract
+{
+    public enum KalAnzeige
+    {
+        KalX = 100,
+        KalXn,
+        KalD,
+        KalK,
+        KalA
+    }
+}

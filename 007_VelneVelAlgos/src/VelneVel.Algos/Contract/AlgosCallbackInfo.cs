@@ -1,0 +1,9 @@
+using System;
+
+namespace Pelnenix.VelneVel.Algos.Contract
+{
+    public class AlgosCallbackInfo
+    {
+        public Func<int, int, byte[], bool> WriteToCalFunction { get; set; }
+    }
+}

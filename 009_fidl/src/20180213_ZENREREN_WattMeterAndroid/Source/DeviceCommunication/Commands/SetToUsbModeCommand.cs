@@ -1,0 +1,20 @@
+using System.Threading.Tasks;
+using DeviceCommunication.Contract;
+
+namespace DeviceCommunication.Commands
+{
+    public class SetToUsbModeCommand : DeviceCommandBase
+    {
+        private readonly ICrcSender _crcSender;
+
+        public SetToUsbModeCommand(ICrcSender crcSender)
+        {
+            _crcSender = crcSender;
+        }
+
+        protected override async Task InternExecuteAsync(IHardwareDevice device)
+        {
+            await _crcSender.SendWithCrc(100, device, 0xe0);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.DataAccess.SqLite.Contract
+{
+   public interface IBaseEntity
+    {
+        int ID { get; set; }
+    }
+}

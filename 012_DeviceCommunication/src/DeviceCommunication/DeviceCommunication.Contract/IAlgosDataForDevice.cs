@@ -1,0 +1,9 @@
+namespace DeviceCommunication.Contract
+{
+    public interface IAlgosDataForDevice
+    {
+        byte[] AlgosData { set; get; }
+
+        void SaveProperties();
+    }
+}

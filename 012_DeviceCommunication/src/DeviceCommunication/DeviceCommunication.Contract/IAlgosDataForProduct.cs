@@ -1,0 +1,9 @@
+namespace DeviceCommunication.Contract
+{
+    public interface IAlgosDataForProduct
+    {
+        int AlgosAppDataId { get; set; }
+
+        void SaveProperties();
+    }
+}

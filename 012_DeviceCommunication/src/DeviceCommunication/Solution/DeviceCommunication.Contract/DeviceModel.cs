@@ -1,0 +1,8 @@
+namespace DeviceCommunication.Contract
+{
+    public enum DeviceModel
+    {
+        Pen1,
+        FidlPen
+    }
+}

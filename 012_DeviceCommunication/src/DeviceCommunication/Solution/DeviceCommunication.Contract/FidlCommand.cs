@@ -1,0 +1,10 @@
+namespace DeviceCommunication.Contract
+{
+    public enum FidlCommand
+    {
+        GetVersion,
+        GetCalibrations,
+        GetCalibrationCount,
+        GetPenInterface
+    }
+}

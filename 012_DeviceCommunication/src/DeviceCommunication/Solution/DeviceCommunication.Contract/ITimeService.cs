@@ -1,0 +1,9 @@
+using System;
+
+namespace DeviceCommunication.Contract
+{
+    public interface ITimeService
+    {
+        DateTime Now();
+    }
+}

@@ -1,0 +1,6 @@
+namespace DeviceCommunication.Contract.Messages
+{
+    public class AirValueWarningCancelMessage
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace DeviceCommunication.Contract.Messages
+{
+    public class AirValueWarningMessage
+    {
+
+    }
+}

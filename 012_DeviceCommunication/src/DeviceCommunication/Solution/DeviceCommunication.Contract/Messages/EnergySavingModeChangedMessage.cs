@@ -1,0 +1,14 @@
+using Pelnenix.VelneVel.DataModel.Impl.Settings;
+
+namespace DeviceCommunication.Contract.Messages
+{
+    public class EnergySavingModeChangedMessage
+    {
+        public EnergySavingModeAfterMinutesEnum EnergySavingModeAfterMinutes { get; }
+
+        public EnergySavingModeChangedMessage(EnergySavingModeAfterMinutesEnum energySavingModeAfterMinutes)
+        {
+            EnergySavingModeAfterMinutes = energySavingModeAfterMinutes;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DeviceCommunication.Contract
+{
+    public enum PenDeviceState
+    {
+        Disconnected,
+        Connecting,
+        Connected,
+        Limited
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace DeviceCommunication.Contract
+{
+    public interface IBlePermissionChecker
+    {
+        Task<bool> Check();
+    }
+}

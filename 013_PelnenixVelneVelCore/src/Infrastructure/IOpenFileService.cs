@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace Pelnenix.VelneVel.Core
+{
+    public interface IOpenFileService
+    {
+        Task OpenFile(string fileName);
+        bool DoesFileExists(string fileName);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using Plugin.Permissions.Abstractions;
+
+namespace Pelnenix.VelneVel.Core.Infrastructure
+{
+    public interface IPermissionChecker
+    {
+        Task<bool> PermissionsGrantedAsync(Permission permission);
+    }
+}

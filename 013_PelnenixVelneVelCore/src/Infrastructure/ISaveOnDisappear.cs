@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.Core.Infrastructure
+{
+    public interface ISaveOnDisappear
+    {
+        void Save();
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace Pelnenix.VelneVel.Core.Controls
+{
+    public class EntryWithNumericKeyboard : Entry
+    {
+        public EntryWithNumericKeyboard () { }
+    }
+}

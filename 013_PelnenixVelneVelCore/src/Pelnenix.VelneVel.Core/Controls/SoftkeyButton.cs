@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace Pelnenix.VelneVel.Core.Controls
+{
+    public class SoftkeyButton : Button
+    {
+        public SoftkeyButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Pelnenix.VelneVel.Core.Settings.Views
+{
+    public partial class ChangeExportSettingsPage : ContentPage
+    {
+        public ChangeExportSettingsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Pelnenix.VelneVel.Core.Views
+{
+    using Xamarin.Forms;
+
+    public partial class MainMasterDetailPage : MasterDetailPage
+    {
+        public MainMasterDetailPage()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.UIData.Base
+{
+    public interface IChildUiFactory<TUi>
+    {
+        TUi Create<TEntity, TParentUi>(TEntity dependency, TParentUi parentUi);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.UIData.Base
+{
+    public interface IUiFactory
+    {
+        T Create<T>(int id);
+    }
+}

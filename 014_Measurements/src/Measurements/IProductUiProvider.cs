@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.UIData.Measurements
+{
+    public interface IProductUiProvider
+    {
+        IProductUi GetProductById(int id);
+    }
+}

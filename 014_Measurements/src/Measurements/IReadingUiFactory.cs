@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.UIData.Measurements
+{
+    public interface IReadingUiFactory
+    {
+        ReadingUi Create(IProductReadingTypeMapUi productReadingTypeMap);
+    }
+}

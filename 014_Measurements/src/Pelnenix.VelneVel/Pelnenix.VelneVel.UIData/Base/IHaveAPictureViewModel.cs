@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.UIData.Base
+{
+    public interface IHaveAPictureViewModel
+    {
+        byte[] Picture { get; set; }
+    }
+}
