@@ -5,6 +5,8 @@ namespace Pelnenix.VelneVel.DataModel.Impl
     using Pelnenix.VelneVel.DataAccess.SqLite.Contract;
     using Pelnenix.VelneVel.DataModel.Contract;
     using SQLite;
+    using TableAttribute = Pelnenix.VelneVel.DataAccess.SqLite.Contract.TableAttribute;
+    using ColumnAttribute = Pelnenix.VelneVel.DataAccess.SqLite.Contract.ColumnAttribute;
 
     [TableAttribute(1700)]
     public class Block : BaseEntity, IRootEntity, IBlock

@@ -1,6 +1,8 @@
 using Pelnenix.VelneVel.DataAccess.SqLite.Contract;
 using Pelnenix.VelneVel.DataModel.Contract;
 using SQLite;
+using TableAttribute = Pelnenix.VelneVel.DataAccess.SqLite.Contract.TableAttribute;
+using ColumnAttribute = Pelnenix.VelneVel.DataAccess.SqLite.Contract.ColumnAttribute;
 
 namespace Pelnenix.VelneVel.DataModel.Impl
 {

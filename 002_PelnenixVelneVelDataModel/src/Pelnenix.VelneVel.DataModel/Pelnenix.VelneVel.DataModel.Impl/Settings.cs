@@ -1,6 +1,8 @@
 using Pelnenix.VelneVel.DataAccess.SqLite.Contract;
 using Pelnenix.VelneVel.DataModel.Contract;
 using SQLite;
+using TableAttribute = Pelnenix.VelneVel.DataAccess.SqLite.Contract.TableAttribute;
+using ColumnAttribute = Pelnenix.VelneVel.DataAccess.SqLite.Contract.ColumnAttribute;
 
 namespace Pelnenix.VelneVel.DataModel.Impl.Settings
 {
@@ -28,7 +30,7 @@ namespace Pelnenix.VelneVel.DataModel.Impl.Settings
         public EnergySavingModeAfterMinutesEnum EnergySavingModeAfterMinutes { get; set; }
 
         [ColumnAttribute(ReferenceTable = @"ExportSettings", OnDeleteSetNull = true)]
-        public int ExportSettingsId { get; private set; }
+        public int ExportSettingsId { get; set; }
 
         [Ignore]
         [ColumnAttribute(false)]

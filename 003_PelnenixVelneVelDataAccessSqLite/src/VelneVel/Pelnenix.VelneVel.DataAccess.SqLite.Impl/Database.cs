@@ -44,7 +44,7 @@ namespace Pelnenix.VelneVel.DataAccess.SqLite.Impl
 
         public int CreateTable(Type type)
         {
-            return _connection.CreateTable(type);
+            return (int)_connection.CreateTable(type);
         }
 
         public bool Save<T>(T record) where T : BaseEntity

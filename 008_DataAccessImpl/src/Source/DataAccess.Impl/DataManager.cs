@@ -525,7 +525,7 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
 
         public ReadingType GetReadingType(MeasurementUnitEnum unit)
         {
-            return this._database.Query<ReadingType>().FirstOrDefault(rt => rt.AlgosUnit == AlgosUnitEnum.Mass && (int)rt.DisplayedUnit == (int)unit);
+            return this._database.Query<ReadingType>().FirstOrDefault(rt => rt.AlgosUnit == (int)AlgosUnitEnum.Mass && (int)rt.DisplayedUnit == (int)unit);
         }
 
         /// <summary>

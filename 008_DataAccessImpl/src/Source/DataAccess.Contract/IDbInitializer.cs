@@ -1,0 +1,7 @@
+namespace Pelnenix.VelneVel.DataAccess.Contract
+{
+    public interface IDbInitializer
+    {
+        void CreateInitialData();
+    }
+}
