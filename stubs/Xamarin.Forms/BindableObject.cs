@@ -1,0 +1,141 @@
+// Stand-in for Xamarin.Forms.BindableObject / BindableProperty: a value store per object, property-changed callbacks, bindings and BindingContext inheritance.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace Xamarin.Forms
+{
+    public enum BindingMode { Default, TwoWay, OneWay, OneWayToSource, OneTime }
+
+    public abstract class BindableObject : INotifyPropertyChanged
+    {
+        public static readonly BindableProperty BindingContextProperty =
+            BindableProperty.Create(nameof(BindingContext), typeof(object), typeof(BindableObject), null,
+                propertyChanged: (b, o, n) => b.BindingContextWasChanged());
+
+        readonly Dictionary<BindableProperty, object> _values = new Dictionary<BindableProperty, object>();
+        readonly Dictionary<BindableProperty, BindingExpression> _bindings = new Dictionary<BindableProperty, BindingExpression>();
+        bool _contextSetLocally;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangingEventHandler PropertyChanging;
+        public event EventHandler BindingContextChanged;
+
+        public object BindingContext
+        {
+            get => GetValue(BindingContextProperty);
+            set { _contextSetLocally = true; SetValue(BindingContextProperty, value); }
+        }
+
+        public object GetValue(BindableProperty property)
+        {
+            if (_values.TryGetValue(property, out var value)) return value;
+            value = property.DefaultFor(this);
+            if (property.DefaultValueCreator != null) _values[property] = value;
+            return value;
+        }
+
+        public void SetValue(BindableProperty property, object value)
+        {
+            if (_bindings.TryGetValue(property, out var expression) && (expression.Mode == BindingMode.OneWay || expression.Mode == BindingMode.OneTime))
+                RemoveBinding(property);
+            SetValueCore(property, value);
+        }
+
+        public void ClearValue(BindableProperty property) => SetValueCore(property, property.DefaultFor(this));
+
+        internal void SetValueCore(BindableProperty property, object value)
+        {
+            value = ValueConverter.To(value, property.ReturnType, out var ok);
+            if (!ok) return;
+            var old = GetValue(property);
+            if (Equals(old, value) && _values.ContainsKey(property)) return;
+            OnPropertyChanging(property.PropertyName);
+            _values[property] = value;
+            if (Equals(old, value)) return;
+            property.PropertyChanged?.Invoke(this, old, value);
+            OnPropertyChanged(property.PropertyName);
+            if (_bindings.TryGetValue(property, out var expression)) expression.PushToSource();
+        }
+
+        public void SetBinding(BindableProperty targetProperty, BindingBase binding)
+        {
+            RemoveBinding(targetProperty);
+            var expression = new BindingExpression((Binding)binding, this, targetProperty);
+            _bindings[targetProperty] = expression;
+            expression.Apply();
+        }
+
+        public void RemoveBinding(BindableProperty property)
+        {
+            if (_bindings.TryGetValue(property, out var expression)) { expression.Unapply(); _bindings.Remove(property); }
+        }
+
+        internal void SetInheritedBindingContext(object context)
+        {
+            if (_contextSetLocally) return;
+            SetValueCore(BindingContextProperty, context);
+        }
+
+        void BindingContextWasChanged()
+        {
+            foreach (var expression in new List<BindingExpression>(_bindings.Values)) expression.Apply();
+            BindingContextChanged?.Invoke(this, EventArgs.Empty);
+            OnBindingContextChanged();
+        }
+
+        protected virtual void OnBindingContextChanged() { }
+
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
+            => PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
+    }
+
+    public sealed class BindableProperty
+    {
+        public delegate void BindingPropertyChangedDelegate(BindableObject bindable, object oldValue, object newValue);
+        public delegate void BindingPropertyChangingDelegate(BindableObject bindable, object oldValue, object newValue);
+        public delegate bool ValidateValueDelegate(BindableObject bindable, object value);
+        public delegate object CoerceValueDelegate(BindableObject bindable, object value);
+        public delegate object CreateDefaultValueDelegate(BindableObject bindable);
+
+        BindableProperty() { }
+
+        public string PropertyName { get; private set; }
+        public Type ReturnType { get; private set; }
+        public Type DeclaringType { get; private set; }
+        public object DefaultValue { get; private set; }
+        public BindingMode DefaultBindingMode { get; private set; }
+        internal BindingPropertyChangedDelegate PropertyChanged { get; private set; }
+        internal CreateDefaultValueDelegate DefaultValueCreator { get; private set; }
+
+        public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
+            BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
+            BindingPropertyChangedDelegate propertyChanged = null, BindingPropertyChangingDelegate propertyChanging = null,
+            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
+        {
+            if (defaultValue == null && returnType.IsValueType && Nullable.GetUnderlyingType(returnType) == null)
+                defaultValue = Activator.CreateInstance(returnType);
+            return new BindableProperty
+            {
+                PropertyName = propertyName, ReturnType = returnType, DeclaringType = declaringType, DefaultValue = defaultValue,
+                DefaultBindingMode = defaultBindingMode == BindingMode.Default ? BindingMode.OneWay : defaultBindingMode,
+                PropertyChanged = propertyChanged, DefaultValueCreator = defaultValueCreator,
+            };
+        }
+
+        public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue,
+            BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
+            BindingPropertyChangedDelegate propertyChanged = null, BindingPropertyChangingDelegate propertyChanging = null,
+            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
+            => Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged,
+                propertyChanging, coerceValue, defaultValueCreator);
+
+        internal object DefaultFor(BindableObject bindable) => DefaultValueCreator != null ? DefaultValueCreator(bindable) : DefaultValue;
+    }
+}

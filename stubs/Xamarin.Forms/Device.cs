@@ -1,0 +1,18 @@
+// Stand-in for Xamarin.Forms.Device: there is one thread of UI here, so the main thread is the caller's; the platform is a desktop one (neither Android nor iOS).
+using System;
+
+namespace Xamarin.Forms
+{
+    public static class Device
+    {
+        public const string iOS = "iOS";
+        public const string Android = "Android";
+        public const string GTK = "GTK";
+
+        public static string RuntimePlatform => GTK;
+
+        public static bool IsInvokeRequired => false;
+
+        public static void BeginInvokeOnMainThread(Action action) => action();
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Xamarin.Forms.Xaml.IMarkupExtension.
+using System;
+
+namespace Xamarin.Forms.Xaml
+{
+    public interface IMarkupExtension
+    {
+        object ProvideValue(IServiceProvider serviceProvider);
+    }
+}
