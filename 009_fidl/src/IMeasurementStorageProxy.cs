@@ -97,7 +97,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_versionId = default(int);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -118,7 +118,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_batchType = BatchType_t.Individual;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -139,7 +139,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_blockSizeType = BlockSizeType_t.Free;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -160,7 +160,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_measurementUnitType = MeasurementUnitType_t.Thickness;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -181,7 +181,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_blockSize = default(int);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -202,7 +202,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_toleranceLimitCount = default(uint);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -224,13 +224,13 @@ namespace fidlgen.series_a.pc.model
       _fidl_toleranceLimitType = ToleranceLimit_t.No;
       _fidl_toleranceLimitLower = default(float);
       _fidl_toleranceLimitUpper = default(float);
-      byte[] _request = new byte[4/* sizeof(request) */] {};
+      byte[] _request = new byte[4/* sizeof(request) */];
       Serializer _encoder = new Serializer(ref _request);
       _encoder.Serialize(_fidl_index);
       Status _status = _encoder.GetStatus();
       if (_status != Status.Ok)
         return _status;
-      byte[] _response = new byte[12/* sizeof(response) */] {};
+      byte[] _response = new byte[12/* sizeof(response) */];
       _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -253,7 +253,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_sspcpa2RestrictionLevel = SspcPa2RestrictionLevel_t.None;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -274,7 +274,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_ndftLimit = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -295,7 +295,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_dftMaxLimit = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -316,7 +316,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_measurementsPerArea = default(int);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -337,7 +337,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_freakControl = FreakControl_t.No;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -358,7 +358,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_freakControlDeviation = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -379,7 +379,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_measurandCount = default(uint);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -400,13 +400,13 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_measurandType = MeasurandType_t.Thickness;
       _fidl_baseUnit = Unit_t.None;
-      byte[] _request = new byte[4/* sizeof(request) */] {};
+      byte[] _request = new byte[4/* sizeof(request) */];
       Serializer _encoder = new Serializer(ref _request);
       _encoder.Serialize(_fidl_index);
       Status _status = _encoder.GetStatus();
       if (_status != Status.Ok)
         return _status;
-      byte[] _response = new byte[8/* sizeof(response) */] {};
+      byte[] _response = new byte[8/* sizeof(response) */];
       _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -428,7 +428,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_thicknessUnitType = Unit_t.None;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -449,7 +449,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_temperatureUnitType = Unit_t.None;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -470,7 +470,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_conductivityUnitType = Unit_t.None;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -491,7 +491,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_customUnitMultiplier = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -512,7 +512,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_customUnitText = new byte[32];
       byte[] _request = null;
-      byte[] _response = new byte[32/* sizeof(response) */] {};
+      byte[] _response = new byte[32/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -533,7 +533,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_comment = new byte[32];
       byte[] _request = null;
-      byte[] _response = new byte[32/* sizeof(response) */] {};
+      byte[] _response = new byte[32/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -554,7 +554,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_customReportName = new byte[32];
       byte[] _request = null;
-      byte[] _response = new byte[32/* sizeof(response) */] {};
+      byte[] _response = new byte[32/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -575,7 +575,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_productName = new byte[32];
       byte[] _request = null;
-      byte[] _response = new byte[32/* sizeof(response) */] {};
+      byte[] _response = new byte[32/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -596,7 +596,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_productNumber = new byte[32];
       byte[] _request = null;
-      byte[] _response = new byte[32/* sizeof(response) */] {};
+      byte[] _response = new byte[32/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -617,7 +617,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_sspcpa2ReadingsPerSpot = default(int);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -638,7 +638,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_sspcpa2SpotsPerArea = default(int);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -659,7 +659,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_sspcpa2ToleranceLimitLower = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -680,7 +680,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_sspcpa2ToleranceLimitUpper = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -701,7 +701,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_countedAverageOn = default(bool);
       byte[] _request = null;
-      byte[] _response = new byte[1/* sizeof(response) */] {};
+      byte[] _response = new byte[1/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -722,7 +722,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_countedAverageNumber = default(int);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -743,7 +743,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_offsetType = OffsetType_t.No;
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -764,7 +764,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_offsetValue = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -785,7 +785,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_foilForOffsetByMeasurement = default(float);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -806,7 +806,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_currentBlock = null;
       byte[] _request = null;
-      byte[] _response = new byte[8/* sizeof(response) */] {};
+      byte[] _response = new byte[8/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -827,7 +827,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_blockCount = default(uint);
       byte[] _request = null;
-      byte[] _response = new byte[4/* sizeof(response) */] {};
+      byte[] _response = new byte[4/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;
@@ -848,7 +848,7 @@ namespace fidlgen.series_a.pc.model
     {
       _fidl_enumBlocks = null;
       byte[] _request = null;
-      byte[] _response = new byte[8/* sizeof(response) */] {};
+      byte[] _response = new byte[8/* sizeof(response) */];
       var _status = middleware.RemoteProcedureCall(objectId, (byte)methodId, _request, ref _response);
       if (_status != Status.Ok)
         return _status;

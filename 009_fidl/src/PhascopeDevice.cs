@@ -73,7 +73,7 @@ namespace DeviceCommunication
 
         private void OnMeasurementModeChanged(MeasurementModeChangedMessage msg)
         {
-            FreerunningMode = msg.MeasurementMode == MeasurementModeEnum.Freerunning;
+            FreerunningMode = msg.MeasurementMode == MeasurementModeEnum.Continuous;
         }
 
         public void SetNextValueAsAirValue()
@@ -231,7 +231,7 @@ namespace DeviceCommunication
                         {
                             (int) airCountrates[0].X, (int) airCountrates[0].Y, (int) airCountrates[1].X,
                             (int) airCountrates[1].Y
-                        }, null, null, null, null, NewValuesFromDeviceMessage.ErrorCodes.Ok));
+                        }, null, null, null, null, NewValuesFromDeviceMessage.ErrorCodes.OK));
                 }
                 else
                 {
@@ -241,7 +241,7 @@ namespace DeviceCommunication
                         {
                             (int) airCountrates[0].X, (int) airCountrates[0].Y, (int) airCountrates[1].X,
                             (int) airCountrates[1].Y
-                        }, null, null, null, null, NewValuesFromDeviceMessage.ErrorCodes.Ok));
+                        }, null, null, null, null, NewValuesFromDeviceMessage.ErrorCodes.OK));
 
                 }
             }
@@ -257,7 +257,7 @@ namespace DeviceCommunication
                     double dDispersion = 0;
                     AlgoSrsCalcMsg errorStatus = default;
                     var result = _calculationService.Calc(resultCoordinates, dDispersion, generalExcludes,
-                        generalDampings, xFactors, yFactors, ref errorStatus);
+                        generalDampings, xFactors, yFactors, out errorStatus);
                     var errorCode = ConvertToErrorCode(errorStatus);
                     if (onTarget)
                     {
@@ -293,68 +293,68 @@ namespace DeviceCommunication
         {
             switch (errorStatus)
             {
-                case AlgoSrsCalcMsg.Okay:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Ok;
-                case AlgoSrsCalcMsg.SrsBindFileFehler:
-                    return NewValuesFromDeviceMessage.ErrorCodes.SrsBindFileFehler;
-                case AlgoSrsCalcMsg.RegelsatzZuKlein:
-                    return NewValuesFromDeviceMessage.ErrorCodes.RegelsatzZuKlein;
-                case AlgoSrsCalcMsg.RegelsatzZuGross:
-                    return NewValuesFromDeviceMessage.ErrorCodes.RegelsatzZuGross;
-                case AlgoSrsCalcMsg.BillissUeberlauf:
-                    return NewValuesFromDeviceMessage.ErrorCodes.BillissUeberlauf;
-                case AlgoSrsCalcMsg.KorrekturUnzureichend:
-                    return NewValuesFromDeviceMessage.ErrorCodes.KorrekturUnzureichend;
-                case AlgoSrsCalcMsg.KorrekturBandbreiteUeberzogen:
-                    return NewValuesFromDeviceMessage.ErrorCodes.KorrekturBandbreiteUeberzogen;
-                case AlgoSrsCalcMsg.NorrmierungUnzureichend:
-                    return NewValuesFromDeviceMessage.ErrorCodes.NorrmierungUnzureichend;
-                case AlgoSrsCalcMsg.NormierungBandbreiteUeberzogen:
-                    return NewValuesFromDeviceMessage.ErrorCodes.NormierungBandbreiteUeberzogen;
-                case AlgoSrsCalcMsg.KalibrierungUnzureichend:
-                    return NewValuesFromDeviceMessage.ErrorCodes.KalibrierungUnzureichend;
-                case AlgoSrsCalcMsg.KalibrierungBandbreiteUeberzogen:
-                    return NewValuesFromDeviceMessage.ErrorCodes.KalibrierungBandbreiteUeberzogen;
-                case AlgoSrsCalcMsg.ZWeiZwischenwerteInsAusgewerteteMessfeldAktiv:
-                    return NewValuesFromDeviceMessage.ErrorCodes.ZWeiZwischenwerteInsAusgewerteteMessfeldAktiv;
-                case AlgoSrsCalcMsg.AngerissenerMessbereich:
-                    return NewValuesFromDeviceMessage.ErrorCodes.AngerissenerMessbereich;
-                case AlgoSrsCalcMsg.VarioParameterCheckFehlgeschlagen:
-                    return NewValuesFromDeviceMessage.ErrorCodes.VarioParameterCheckFehlgeschlagen;
-                case AlgoSrsCalcMsg.FormelberechnungFehlgeschlagen:
-                    return NewValuesFromDeviceMessage.ErrorCodes.FormelberechnungFehlgeschlagen;
-                case AlgoSrsCalcMsg.WerteFuerVariogrammAnkerpunktInsAusgewertetenFeldUngueltig:
-                    return NewValuesFromDeviceMessage.ErrorCodes.WerteFuerVariogrammAnkerpunktInsAusgewertetenFeldUngueltig;
-                case AlgoSrsCalcMsg.FormelSPuntUngueltigOderMittelPunkt:
-                    return NewValuesFromDeviceMessage.ErrorCodes.FormelSPuntUngueltigOderMittelPunkt;
-                case AlgoSrsCalcMsg.SchaltpunOderMittelPunktUngueltigOderSPunt:
-                    return NewValuesFromDeviceMessage.ErrorCodes.SchaltpunOderMittelPunktUngueltigOderSPunt;
-                case AlgoSrsCalcMsg.MittelpunktDatenstrukturFehlerhaft:
-                    return NewValuesFromDeviceMessage.ErrorCodes.MittelpunktDatenstrukturFehlerhaft;
-                case AlgoSrsCalcMsg.SchaltpunktDatenstrukturFehlerhaft:
-                    return NewValuesFromDeviceMessage.ErrorCodes.SchaltpunktDatenstrukturFehlerhaft;
-                case AlgoSrsCalcMsg.Fehler20:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler20;
-                case AlgoSrsCalcMsg.Fehler21:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler21;
-                case AlgoSrsCalcMsg.Fehler22:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler22;
-                case AlgoSrsCalcMsg.Fehler23:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler23;
-                case AlgoSrsCalcMsg.Fehler24:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler24;
-                case AlgoSrsCalcMsg.Fehler25:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler25;
-                case AlgoSrsCalcMsg.Fehler26:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler26;
-                case AlgoSrsCalcMsg.Fehler27:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler27;
-                case AlgoSrsCalcMsg.Fehler28:
-                    return NewValuesFromDeviceMessage.ErrorCodes.Fehler28;
+                case AlgoSrsCalcMsg.AlgosRSCalcOK:
+                    return NewValuesFromDeviceMessage.ErrorCodes.OK;
+                case AlgoSrsCalcMsg.AlgosRSCalcUnknown:
+                    return NewValuesFromDeviceMessage.ErrorCodes.Unknown;
+                case AlgoSrsCalcMsg.AlgosRSRuleUnknown:
+                    return NewValuesFromDeviceMessage.ErrorCodes.RuleUnknown;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnENormierung:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnENormierung;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnNorule:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnNorule;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnEx0Xs0:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnEx0Xs0;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnEx0Xs:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnEx0Xs;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnEPhi0Phis:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnEPhi0Phis;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnEPhi00:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnEPhi00;
+                case AlgoSrsCalcMsg.AlgosRSCalcXnEPhi0:
+                    return NewValuesFromDeviceMessage.ErrorCodes.XnEPhi0;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeNorule:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeNorule;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeXn099999:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeXn099999;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeXn0001:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeXn0001;
+                case AlgoSrsCalcMsg.AlgosRSCalcDey0:
+                    return NewValuesFromDeviceMessage.ErrorCodes.Dey0;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeXnNegativ:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeXnNegativ;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeXn09998:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeXn09998;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeXnmagnaSignif:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeXnmagnaSignif;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeXneddySignif:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeXneddySignif;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeDtsOben:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeDtsOben;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeDtsUnten:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeDtsUnten;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeMastkalFehlt:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeMastkalFehlt;
+                case AlgoSrsCalcMsg.AlgosRSCalcDeFestgezurrt:
+                    return NewValuesFromDeviceMessage.ErrorCodes.DeFestgezurrt;
+                case AlgoSrsCalcMsg.AlgosRSCalcKeNorule:
+                    return NewValuesFromDeviceMessage.ErrorCodes.KeNorule;
+                case AlgoSrsCalcMsg.AlgosRSCalcKeBeta10:
+                    return NewValuesFromDeviceMessage.ErrorCodes.KeBeta10;
+                case AlgoSrsCalcMsg.AlgosRSCalcKeBeta20:
+                    return NewValuesFromDeviceMessage.ErrorCodes.KeBeta20;
+                case AlgoSrsCalcMsg.AlgosRSCalcKeAnzkorrstd1:
+                    return NewValuesFromDeviceMessage.ErrorCodes.KeAnzkorrstd1;
+                case AlgoSrsCalcMsg.AlgosRSCalcKeAnzkorrstd4:
+                    return NewValuesFromDeviceMessage.ErrorCodes.KeAnzkorrstd4;
+                case AlgoSrsCalcMsg.AlgosRSCalcAeNorule:
+                    return NewValuesFromDeviceMessage.ErrorCodes.AeNorule;
+                case AlgoSrsCalcMsg.AlgosRSCalcAMessbereich:
+                    return NewValuesFromDeviceMessage.ErrorCodes.AMessbereich;
                 default:
                     LogManager.DebugWriteLine(string.Format("Unknown error status from algos:{0}",errorStatus));
                     return
-                        NewValuesFromDeviceMessage.ErrorCodes.AllgemeinerFehler;
+                        NewValuesFromDeviceMessage.ErrorCodes.Unknown;
             }
         }
 
@@ -397,7 +397,7 @@ namespace DeviceCommunication
                         newApplicationDataNeeded = true;
                         applicationData = new AlgosAppData();
                     }
-                    if (_calculationService.CheckAlgFileData(this._sensorSensorData) == AlgosRsCheckAlgFile.Okay)
+                    if (_calculationService.CheckAlgFileData(this._sensorSensorData) == AlgosRsCheckAlgFile.AlgosRsFileOk)
                     {
                         var algosCallbackInfo = new AlgosCallbackInfo();
                         algosCallbackInfo.WriteToCalFunction = (zielRelativZuNull, size, source) =>

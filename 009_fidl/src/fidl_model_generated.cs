@@ -3,7 +3,6 @@
 #pragma warning disable 0105
 using System;
 using fidlgen.fidl;
-using fidlgen.series_a.pc.common;
 #pragma warning restore 0105
 
 namespace fidlgen.series_a.pc.model

@@ -168,7 +168,7 @@ namespace DeviceCommunication
 
                 device.IsConnecting = false;
 
-                var normalizedMode = _dataManager.GetSettings().MeasurementMode == Settings.MeasurementModeEnum.Absolute;
+                var normalizedMode = _dataManager.GetSettings().MeasurementMode == Pelnenix.VelneVel.DataModel.Impl.Settings.MeasurementModeEnum.Continuous;
 
                 phascopeDevice = new PhascopeDevice(device, _messenger, _calculationService, _informerService, _normalizationFactory,
                                                     _calibrationFactory, probeCmd.Sensor.SensorData,
@@ -192,7 +192,7 @@ namespace DeviceCommunication
 
         private FidlDevice CreateFidlDevice(IHardwareDevice device)
         {
-            var normalizedMode = _dataManager.GetSettings().MeasurementMode == Settings.MeasurementModeEnum.Absolute;
+            var normalizedMode = _dataManager.GetSettings().MeasurementMode == Pelnenix.VelneVel.DataModel.Impl.Settings.MeasurementModeEnum.Continuous;
 
             var fd = new FidlDevice(device, _messenger, _normalizationFactory,
                                 _calibrationFactory, normalizedMode);

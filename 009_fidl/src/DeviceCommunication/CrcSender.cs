@@ -172,7 +172,7 @@ namespace DeviceCommunication
             }
         }
 
-        public async Task<byte[]> SendWithCrc(int timeout, ICommunicationInterface communicationInterface, byte cmd, ushort nbRcvArgs)
+        public async Task<byte[]> SendWithCrc(int timeout, ICommunicationInterface communicationInterface, byte cmd, ushort nbRcvArgs = 0)
         {
             return await SendWithCrc(timeout, communicationInterface, cmd, new byte[] { }, nbRcvArgs);
         }

@@ -149,7 +149,7 @@ namespace DeviceCommunication
                     {
                         _deviceList.Add(device);
                         Log($"Found Device. {device}");
-                        _messenger.Publish(new DeviceListChangedMessage(device, DeviceListChangingType.Added));
+                        _messenger.Publish(new DeviceListChangedMessage(device, DeviceListChangingType.DeviceAdded));
                     }
                 }
                 else
@@ -180,7 +180,7 @@ namespace DeviceCommunication
         {
             var removedDevice = _deviceList[i];
             _deviceList.RemoveAt(i);
-            _messenger.Publish(new DeviceListChangedMessage(removedDevice, DeviceListChangingType.Removed));
+            _messenger.Publish(new DeviceListChangedMessage(removedDevice, DeviceListChangingType.DeviceRemoved));
         }
 
         private void OnDeviceDiscovered(IHardwareDevice device)

@@ -45,7 +45,7 @@ namespace DeviceCommunication
 
       var settings = dataManager.GetSettings();
 
-      _freerunningMode = settings.MeasurementMode == Pelnenix.VelneVel.DataModel.Impl.Settings.MeasurementModeEnum.freerunning;
+      _freerunningMode = settings.MeasurementMode == Pelnenix.VelneVel.DataModel.Impl.Settings.MeasurementModeEnum.Continuous;
 
       _inactiveTimeStartMeasuring = _timeService.Now();
       // +10 ms is to ensure we measure long enough...
@@ -70,7 +70,7 @@ namespace DeviceCommunication
     {
       LogManager.DebugWriteLine($"InactivityManager received MeasurementModeChangedMessage. New value: {msg.MeasurementMode}");
 
-      _freerunningMode = msg.MeasurementMode == Pelnenix.VelneVel.DataModel.Impl.Settings.MeasurementModeEnum.freerunning;
+      _freerunningMode = msg.MeasurementMode == Pelnenix.VelneVel.DataModel.Impl.Settings.MeasurementModeEnum.Continuous;
       SetUpTimer();
     }
 

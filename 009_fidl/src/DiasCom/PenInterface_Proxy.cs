@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using fidlgen.fidl;
-using fidlgen.fidl.fts;
-using fidlgen.fidl.model;
 using fidlgen.Algos;
 using fidlgen.Physic;
 using fidlgen.ProbeFWDebug;

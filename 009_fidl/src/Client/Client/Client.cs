@@ -344,7 +344,7 @@ namespace fidlgen.fidltest
                     byte[] blockData = data.Skip(nrOfBlocks).Take(blockMaxSize).ToArray();
                     AlgFileResult tmpResult;
                     if ((byte)this.m_algFileInterface.get().Write((ushort)nrOfBlocks, (ushort)blockMaxSize, blockData,
-                                                                 out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Ok)
+                                                                 out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         return false;
                     }
@@ -356,7 +356,7 @@ namespace fidlgen.fidltest
                     byte[] blockData = data.Skip(nrOfBlocks).Take(data.Length - nrOfBlocks).ToArray();
                     AlgFileResult tmpResult;
                     if ((byte)this.m_algFileInterface.get().Write((ushort)nrOfBlocks, (ushort)blockData.Length, blockData,
-                                                                 out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Ok)
+                                                                 out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         return false;
                     }
@@ -389,7 +389,7 @@ namespace fidlgen.fidltest
                     byte[] blockData;
                     AlgFileResult tmpResult;
                     if ((byte)this.m_algFileInterface.get().Read((ushort)nrOfBlocks, (ushort)blockMaxSize,
-                                                                 out blockData, out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Ok)
+                                                                 out blockData, out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         if (tmpResult == AlgFileResult.NoData)
                         {
@@ -410,7 +410,7 @@ namespace fidlgen.fidltest
                     byte[] blockData;
                     AlgFileResult tmpResult;
                     if ((byte)this.m_algFileInterface.get().Read((ushort)nrOfBlocks, (ushort)(data.Length - nrOfBlocks),
-                                                                 out blockData, out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Ok)
+                                                                 out blockData, out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         return false;
                     }

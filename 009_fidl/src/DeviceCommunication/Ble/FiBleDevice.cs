@@ -133,7 +133,7 @@ namespace DeviceCommunication.Ble
             return null;
         }
 
-        public async Task<byte[]> ReceiveWithTimeout(int timeout, int nReceiveBytes)
+        public async Task<byte[]> ReceiveWithTimeout(int timeout, int nReceiveBytes = 1)
         {
             byte[] receivedMsg = null;
             var    bytesRead   = 0;

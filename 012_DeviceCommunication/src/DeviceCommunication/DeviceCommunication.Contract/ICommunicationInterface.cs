@@ -4,7 +4,7 @@ namespace DeviceCommunication.Contract
 {
     public interface ICommunicationInterface
     {
-        Task<byte[]> ReceiveWithTimeout(int timeout, int nReceiveBytes);
+        Task<byte[]> ReceiveWithTimeout(int timeout, int nReceiveBytes = 1);
         Task<byte[]> SendReceiveWithTimeout(int timeout, byte[] msg, int nReceiveBytes);
 
         void Write(byte[] msg);

@@ -6,6 +6,6 @@ namespace DeviceCommunication.Contract
     {
         Task<byte[]> SendWithCrc(int timeout, ICommunicationInterface communicationInterface, byte cmd, byte[] sndArgs, ushort nbRcvArgs);
 
-        Task<byte[]> SendWithCrc(int timeout, ICommunicationInterface communicationInterface, byte cmd, ushort nbRcvArgs);
+        Task<byte[]> SendWithCrc(int timeout, ICommunicationInterface communicationInterface, byte cmd, ushort nbRcvArgs = 0);
     }
 }

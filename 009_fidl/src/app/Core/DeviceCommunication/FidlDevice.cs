@@ -140,7 +140,7 @@ namespace DeviceCommunication
 
     private void OnMeasurementModeChanged(MeasurementModeChangedMessage msg)
     {
-      FreerunningMode = msg.MeasurementMode == MeasurementModeEnum.freerunning;
+      FreerunningMode = msg.MeasurementMode == MeasurementModeEnum.Continuous;
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ namespace DeviceCommunication.Contract
         GetVersion,
         GetCalibrations,
         GetCalibrationCount,
-        GetPenInterface
+        GetPenInterface,
+        Cmd3
     }
 }

@@ -28,13 +28,13 @@ namespace DeviceCommunication.Commands
                 }
                 else
                 {
-                    State = CommandState.TimeOut;
+                    State = CommandState.Timeout;
                 }
             }
             catch (Exception e)
             {
                 LogManager.TrackError(e);
-                State = CommandState.TimeOut;
+                State = CommandState.Timeout;
             }
         }
     }

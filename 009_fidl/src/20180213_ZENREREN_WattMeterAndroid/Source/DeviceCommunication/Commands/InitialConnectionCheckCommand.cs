@@ -22,7 +22,7 @@ namespace DeviceCommunication.Commands
             if (ok == null || ok.Length < 1 || ok[0] != 'D')
             {
                 _messenger.Publish(new BluetoothInfoMessage(Resources.NoResponseFromDevice));
-                State = CommandState.TimeOut;
+                State = CommandState.Timeout;
                 return;
             }
 

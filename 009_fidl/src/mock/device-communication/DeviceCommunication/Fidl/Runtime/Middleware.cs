@@ -62,7 +62,7 @@ namespace fidlgen.fidl
 
         public void Reset()
         {
-            foreach (var stub in m_registeredStub)
+            foreach (var stub in m_registeredStub.ToArray())
             {
                 stub.Release();
             }
@@ -100,7 +100,7 @@ namespace fidlgen.fidl
 
                 if (ret)
                 {
-                    foreach (var stub in m_registeredStub)
+                    foreach (var stub in m_registeredStub.ToArray())
                     {
                         var remTar = stub.m_object;
 

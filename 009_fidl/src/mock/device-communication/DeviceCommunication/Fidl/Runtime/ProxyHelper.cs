@@ -62,5 +62,8 @@ namespace fidlgen.fidl
         }
 
         public ProxyBaseFn GetProxyBase { get; private set; }
+
+        protected Middleware m_middleware => GetProxyBase.m_middleware;
+        protected ulong m_objectId => GetProxyBase.m_objectId;
     }
 }

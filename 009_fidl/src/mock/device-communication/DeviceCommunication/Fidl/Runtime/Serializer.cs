@@ -160,6 +160,12 @@ namespace fidlgen.fidl
             serializer.Serialize(objectId);
         }
 
+        public void Serialize<_Interface>(Middleware middleware, _Interface obj)
+            where _Interface : IObject
+        {
+            Serialize(this, middleware, obj);
+        }
+
         public static object PrimitiveGet<_Type>(_Type obj)
         {
             var type = obj.GetType();
