@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.Forms.Application: Current, Resources (the root of resource look-ups), MainPage, and the modal stack.
 using System.Collections.Generic;
-using System.Threading.Tasks;
 
 namespace Xamarin.Forms
 {
@@ -14,9 +13,7 @@ namespace Xamarin.Forms
 
         public static Application Current { get; set; }
 
-        public ResourceDictionary Resources { get => _resources; set { _resources = value; OnPropertyChanged(); } }
-
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
+        public ResourceDictionary Resources { get => _resources; set { _resources = value; RefreshDynamicResources(); OnPropertyChanged(); } }
 
         public Page MainPage
         {
@@ -33,16 +30,5 @@ namespace Xamarin.Forms
                 OnPropertyChanged();
             }
         }
-
-        public Task SavePropertiesAsync() => Task.CompletedTask;
-
-        protected virtual void OnStart() { }
-        protected virtual void OnSleep() { }
-        protected virtual void OnResume() { }
-
-        // The head's lifecycle calls.
-        public void SendStart() => OnStart();
-        public void SendSleep() => OnSleep();
-        public void SendResume() => OnResume();
     }
 }

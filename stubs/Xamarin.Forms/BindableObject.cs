@@ -18,9 +18,13 @@ namespace Xamarin.Forms
         readonly Dictionary<BindableProperty, BindingExpression> _bindings = new Dictionary<BindableProperty, BindingExpression>();
         bool _contextSetLocally;
 
+        // Properties given a value, binding or dynamic resource on the object itself: a style does not override them.
+        internal readonly HashSet<BindableProperty> LocalValues = new HashSet<BindableProperty>();
+
+        // {DynamicResource} keys by property: looked up again when the element is parented or the application's Resources change.
+        internal readonly Dictionary<BindableProperty, string> DynamicResources = new Dictionary<BindableProperty, string>();
+
         public event PropertyChangedEventHandler PropertyChanged;
-        public event PropertyChangingEventHandler PropertyChanging;
-        public event EventHandler BindingContextChanged;
 
         public object BindingContext
         {
@@ -38,12 +42,12 @@ namespace Xamarin.Forms
 
         public void SetValue(BindableProperty property, object value)
         {
+            LocalValues.Add(property);
+            DynamicResources.Remove(property);
             if (_bindings.TryGetValue(property, out var expression) && (expression.Mode == BindingMode.OneWay || expression.Mode == BindingMode.OneTime))
                 RemoveBinding(property);
             SetValueCore(property, value);
         }
-
-        public void ClearValue(BindableProperty property) => SetValueCore(property, property.DefaultFor(this));
 
         internal void SetValueCore(BindableProperty property, object value)
         {
@@ -51,7 +55,6 @@ namespace Xamarin.Forms
             if (!ok) return;
             var old = GetValue(property);
             if (Equals(old, value) && _values.ContainsKey(property)) return;
-            OnPropertyChanging(property.PropertyName);
             _values[property] = value;
             if (Equals(old, value)) return;
             property.PropertyChanged?.Invoke(this, old, value);
@@ -59,8 +62,12 @@ namespace Xamarin.Forms
             if (_bindings.TryGetValue(property, out var expression)) expression.PushToSource();
         }
 
-        public void SetBinding(BindableProperty targetProperty, BindingBase binding)
+        public void SetBinding(BindableProperty targetProperty, BindingBase binding) => SetBinding(targetProperty, binding, false);
+
+        internal void SetBinding(BindableProperty targetProperty, BindingBase binding, bool fromStyle)
         {
+            if (!fromStyle) LocalValues.Add(targetProperty);
+            DynamicResources.Remove(targetProperty);
             RemoveBinding(targetProperty);
             var expression = new BindingExpression((Binding)binding, this, targetProperty);
             _bindings[targetProperty] = expression;
@@ -74,6 +81,7 @@ namespace Xamarin.Forms
 
         internal void SetInheritedBindingContext(object context)
         {
+            if (_bindings.TryGetValue(BindingContextProperty, out var expression)) { expression.Apply(); return; }
             if (_contextSetLocally) return;
             SetValueCore(BindingContextProperty, context);
         }
@@ -81,7 +89,6 @@ namespace Xamarin.Forms
         void BindingContextWasChanged()
         {
             foreach (var expression in new List<BindingExpression>(_bindings.Values)) expression.Apply();
-            BindingContextChanged?.Invoke(this, EventArgs.Empty);
             OnBindingContextChanged();
         }
 
@@ -91,9 +98,6 @@ namespace Xamarin.Forms
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
-
-        protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
-            => PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
     }
 
     public sealed class BindableProperty

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 
 namespace Xamarin.Forms
@@ -54,9 +55,11 @@ namespace Xamarin.Forms
         public void Apply()
         {
             Unapply();
-            var source = _binding.Source ?? _target.BindingContext;
+            var source = _binding.Source ?? (_property == BindableObject.BindingContextProperty
+                ? (_target as Element)?.Parent?.BindingContext : _target.BindingContext);
             var parts = Parts;
             object current = source;
+            bool resolved = source != null;
             _leafOwner = null; _leafPart = null;
             for (int i = 0; i < parts.Length && current != null; i++)
             {
@@ -71,14 +74,20 @@ namespace Xamarin.Forms
                     _listeners.Add((npc, handler));
                 }
                 if (i == parts.Length - 1) { _leafOwner = current; _leafPart = parts[i]; }
-                current = Step(current, parts[i], out _);
+                current = Step(current, parts[i], out var member);
+                resolved = member != null || parts[i].StartsWith("[");
+                if (current == null && i < parts.Length - 1) resolved = false;
             }
             if (Mode == BindingMode.OneWayToSource) return;
-            if (source == null && _binding.Source == null && parts.Length > 0) current = null;
-            object value = current;
-            if (_binding.Converter != null) value = _binding.Converter.Convert(value, _property.ReturnType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
-            if (_binding.StringFormat != null && value != null) value = string.Format(CultureInfo.CurrentCulture, _binding.StringFormat, value);
-            if (value == null && current == null && _binding.Converter == null) value = _property.DefaultFor(_target);
+            // As Xamarin's binding: a path that does not resolve gives the property's default, without converter or format.
+            object value = _property.DefaultFor(_target);
+            if (resolved)
+            {
+                value = current;
+                if (_binding.Converter != null) value = _binding.Converter.Convert(value, _property.ReturnType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
+                if (_binding.StringFormat != null && value != null) value = string.Format(CultureInfo.CurrentCulture, _binding.StringFormat, value);
+                if (value == null && _binding.Converter == null) value = _property.DefaultFor(_target);
+            }
             _applying = true;
             try { _target.SetValueCore(_property, value); }
             finally { _applying = false; }
@@ -111,9 +120,10 @@ namespace Xamarin.Forms
             object value = owner;
             if (part.Length > 0)
             {
-                var prop = owner.GetType().GetProperty(part, BindingFlags.Public | BindingFlags.Instance | BindingFlags.FlattenHierarchy);
+                var prop = owner.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .FirstOrDefault(p => p.Name == part && p.GetIndexParameters().Length == 0);
                 member = prop;
-                if (prop == null || prop.GetIndexParameters().Length > 0) return null;
+                if (prop == null) return null;
                 value = prop.GetValue(owner);
             }
             if (index == null || value == null) return value;

@@ -28,10 +28,6 @@ namespace Xamarin.Forms
 
         public static Color FromRgba(int r, int g, int b, int a) => new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);
         public static Color FromRgb(int r, int g, int b) => FromRgba(r, g, b, 255);
-        public static Color FromRgba(double r, double g, double b, double a) => new Color(r, g, b, a);
-        public static Color FromRgb(double r, double g, double b) => new Color(r, g, b, 1);
-
-        public Color MultiplyAlpha(double alpha) => new Color(R, G, B, A * alpha);
 
         public static Color FromHex(string hex)
         {
@@ -61,7 +57,6 @@ namespace Xamarin.Forms
         public override string ToString() => _isDefault ? "[Color: Default]" : string.Format(CultureInfo.InvariantCulture, "[Color: A={0}, R={1}, G={2}, B={3}]", A, R, G, B);
 
         public static readonly Color Default = new Color(true);
-        public static readonly Color Accent = FromRgb(0x33, 0x99, 0xff);
         public static readonly Color Transparent = FromRgba(255, 255, 255, 0);
         public static readonly Color Black = FromRgb(0, 0, 0);
         public static readonly Color White = FromRgb(255, 255, 255);

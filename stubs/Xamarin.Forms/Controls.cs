@@ -22,9 +22,7 @@ namespace Xamarin.Forms
     public enum LineBreakMode { NoWrap, WordWrap, CharacterWrap, HeadTruncation, TailTruncation, MiddleTruncation }
     public enum Aspect { AspectFit, AspectFill, Fill }
     public enum StackOrientation { Vertical, Horizontal }
-    public enum ScrollOrientation { Vertical, Horizontal, Both, Neither }
     public enum ScrollToPosition { MakeVisible, Start, Center, End }
-    public enum ListViewSelectionMode { None, Single }
     public enum GridUnitType { Absolute, Star, Auto }
 
     public class Label : View
@@ -56,28 +54,14 @@ namespace Xamarin.Forms
         public static readonly BindableProperty FontSizeProperty = Bp.Of<Button, double>(nameof(FontSize), 14d);
         public static readonly BindableProperty CommandProperty = Bp.Of<Button, ICommand>(nameof(Command));
         public static readonly BindableProperty CommandParameterProperty = Bp.Of<Button, object>(nameof(CommandParameter));
-        public static readonly BindableProperty ImageSourceProperty = Bp.Of<Button, ImageSource>(nameof(ImageSource));
-        public static readonly BindableProperty BorderColorProperty = Bp.Of<Button, Color>(nameof(BorderColor), Color.Default);
-        public static readonly BindableProperty CornerRadiusProperty = Bp.Of<Button, int>(nameof(CornerRadius), -1);
+        public static readonly BindableProperty ImageProperty = Bp.Of<Button, FileImageSource>(nameof(Image));
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
         public double FontSize { get => (double)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
         public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
-        public ImageSource ImageSource { get => (ImageSource)GetValue(ImageSourceProperty); set => SetValue(ImageSourceProperty, value); }
-        public FileImageSource Image { get => ImageSource as FileImageSource; set => ImageSource = value; }
-        public Color BorderColor { get => (Color)GetValue(BorderColorProperty); set => SetValue(BorderColorProperty, value); }
-        public int CornerRadius { get => (int)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
-
-        public event EventHandler Clicked;
-
-        // What a tap on the button does.
-        public void SendClicked()
-        {
-            if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
-            Clicked?.Invoke(this, EventArgs.Empty);
-        }
+        public FileImageSource Image { get => (FileImageSource)GetValue(ImageProperty); set => SetValue(ImageProperty, value); }
     }
 
     public class TextChangedEventArgs : EventArgs
@@ -108,16 +92,12 @@ namespace Xamarin.Forms
         public static readonly BindableProperty HorizontalTextAlignmentProperty = Bp.Of<Entry, TextAlignment>(nameof(HorizontalTextAlignment));
         public bool IsPassword { get => (bool)GetValue(IsPasswordProperty); set => SetValue(IsPasswordProperty, value); }
         public TextAlignment HorizontalTextAlignment { get => (TextAlignment)GetValue(HorizontalTextAlignmentProperty); set => SetValue(HorizontalTextAlignmentProperty, value); }
-        public event EventHandler Completed;
-        public void SendCompleted() => Completed?.Invoke(this, EventArgs.Empty);
     }
 
     public class SearchBar : InputView
     {
-        public static readonly BindableProperty SearchCommandProperty = Bp.Of<SearchBar, ICommand>(nameof(SearchCommand));
         public static readonly BindableProperty PlaceholderColorProperty = Bp.Of<SearchBar, Color>(nameof(PlaceholderColor), Color.Default);
         public static readonly BindableProperty CancelButtonColorProperty = Bp.Of<SearchBar, Color>(nameof(CancelButtonColor), Color.Default);
-        public ICommand SearchCommand { get => (ICommand)GetValue(SearchCommandProperty); set => SetValue(SearchCommandProperty, value); }
         public Color PlaceholderColor { get => (Color)GetValue(PlaceholderColorProperty); set => SetValue(PlaceholderColorProperty, value); }
         public Color CancelButtonColor { get => (Color)GetValue(CancelButtonColorProperty); set => SetValue(CancelButtonColorProperty, value); }
     }
@@ -129,9 +109,6 @@ namespace Xamarin.Forms
         public static Keyboard Default { get; } = new Keyboard("Default");
         public static Keyboard Numeric { get; } = new Keyboard("Numeric");
         public static Keyboard Text { get; } = new Keyboard("Text");
-        public static Keyboard Telephone { get; } = new Keyboard("Telephone");
-        public static Keyboard Email { get; } = new Keyboard("Email");
-        public static Keyboard Plain { get; } = new Keyboard("Plain");
         public override string ToString() => _name;
         internal static Keyboard Parse(string s) => (Keyboard)typeof(Keyboard).GetProperty(s.Trim()).GetValue(null);
     }
@@ -169,10 +146,10 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty ItemsSourceProperty = Bp.Of<Picker, IList>(nameof(ItemsSource));
         public static readonly BindableProperty SelectedItemProperty = Bp.Of<Picker, object>(nameof(SelectedItem), null, BindingMode.TwoWay);
-        public static readonly BindableProperty TitleProperty = Bp.Of<Picker, string>(nameof(Title));
+        public static readonly BindableProperty TextColorProperty = Bp.Of<Picker, Color>(nameof(TextColor), Color.Default);
         public IList ItemsSource { get => (IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
-        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+        public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
         public BindingBase ItemDisplayBinding { get; set; }
     }
 
@@ -181,14 +158,7 @@ namespace Xamarin.Forms
     public class HtmlWebViewSource : WebViewSource
     {
         public static readonly BindableProperty HtmlProperty = Bp.Of<HtmlWebViewSource, string>(nameof(Html));
-        public static readonly BindableProperty BaseUrlProperty = Bp.Of<HtmlWebViewSource, string>(nameof(BaseUrl));
         public string Html { get => (string)GetValue(HtmlProperty); set => SetValue(HtmlProperty, value); }
-        public string BaseUrl { get => (string)GetValue(BaseUrlProperty); set => SetValue(BaseUrlProperty, value); }
-    }
-
-    public class UrlWebViewSource : WebViewSource
-    {
-        public string Url { get; set; }
     }
 
     public class WebView : View
@@ -201,11 +171,7 @@ namespace Xamarin.Forms
     public class Frame : ContentView
     {
         public static readonly BindableProperty CornerRadiusProperty = Bp.Of<Frame, float>(nameof(CornerRadius), -1f);
-        public static readonly BindableProperty HasShadowProperty = Bp.Of<Frame, bool>(nameof(HasShadow), true);
-        public static readonly BindableProperty BorderColorProperty = Bp.Of<Frame, Color>(nameof(BorderColor), Color.Default);
         public float CornerRadius { get => (float)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
-        public bool HasShadow { get => (bool)GetValue(HasShadowProperty); set => SetValue(HasShadowProperty, value); }
-        public Color BorderColor { get => (Color)GetValue(BorderColorProperty); set => SetValue(BorderColorProperty, value); }
     }
 
     [ContentProperty("Content")]
@@ -213,17 +179,13 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty ContentProperty = Bp.Of<ScrollView, View>(nameof(Content), null, BindingMode.OneWay,
             (b, o, n) => ((Element)b).Adopt((Element)o, (Element)n));
-        public static readonly BindableProperty OrientationProperty = Bp.Of<ScrollView, ScrollOrientation>(nameof(Orientation));
         public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
-        public ScrollOrientation Orientation { get => (ScrollOrientation)GetValue(OrientationProperty); set => SetValue(OrientationProperty, value); }
     }
 
     public class StackLayout : Layout<View>
     {
         public static readonly BindableProperty OrientationProperty = Bp.Of<StackLayout, StackOrientation>(nameof(Orientation));
-        public static readonly BindableProperty SpacingProperty = Bp.Of<StackLayout, double>(nameof(Spacing), 6d);
         public StackOrientation Orientation { get => (StackOrientation)GetValue(OrientationProperty); set => SetValue(OrientationProperty, value); }
-        public double Spacing { get => (double)GetValue(SpacingProperty); set => SetValue(SpacingProperty, value); }
     }
 
     public struct GridLength
@@ -262,22 +224,14 @@ namespace Xamarin.Forms
         public static readonly BindableProperty ColumnProperty = BindableProperty.CreateAttached("Column", typeof(int), typeof(Grid), 0);
         public static readonly BindableProperty RowSpanProperty = BindableProperty.CreateAttached("RowSpan", typeof(int), typeof(Grid), 1);
         public static readonly BindableProperty ColumnSpanProperty = BindableProperty.CreateAttached("ColumnSpan", typeof(int), typeof(Grid), 1);
-        public static readonly BindableProperty RowSpacingProperty = Bp.Of<Grid, double>(nameof(RowSpacing), 6d);
         public static readonly BindableProperty ColumnSpacingProperty = Bp.Of<Grid, double>(nameof(ColumnSpacing), 6d);
 
         public RowDefinitionCollection RowDefinitions { get; set; } = new RowDefinitionCollection();
         public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new ColumnDefinitionCollection();
-        public double RowSpacing { get => (double)GetValue(RowSpacingProperty); set => SetValue(RowSpacingProperty, value); }
         public double ColumnSpacing { get => (double)GetValue(ColumnSpacingProperty); set => SetValue(ColumnSpacingProperty, value); }
 
-        public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty);
-        public static void SetRow(BindableObject bindable, int value) => bindable.SetValue(RowProperty, value);
         public static int GetColumn(BindableObject bindable) => (int)bindable.GetValue(ColumnProperty);
         public static void SetColumn(BindableObject bindable, int value) => bindable.SetValue(ColumnProperty, value);
-        public static int GetRowSpan(BindableObject bindable) => (int)bindable.GetValue(RowSpanProperty);
-        public static void SetRowSpan(BindableObject bindable, int value) => bindable.SetValue(RowSpanProperty, value);
-        public static int GetColumnSpan(BindableObject bindable) => (int)bindable.GetValue(ColumnSpanProperty);
-        public static void SetColumnSpan(BindableObject bindable, int value) => bindable.SetValue(ColumnSpanProperty, value);
     }
 
     public sealed class RowDefinitionCollection : List<RowDefinition> { }
@@ -289,23 +243,9 @@ namespace Xamarin.Forms
         public static readonly BindableProperty TextProperty = Bp.Of<ToolbarItem, string>(nameof(Text));
         public static readonly BindableProperty CommandProperty = Bp.Of<ToolbarItem, ICommand>(nameof(Command));
         public static readonly BindableProperty CommandParameterProperty = Bp.Of<ToolbarItem, object>(nameof(CommandParameter));
-        public static readonly BindableProperty IconImageSourceProperty = Bp.Of<ToolbarItem, ImageSource>(nameof(IconImageSource));
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
         public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
-        public ImageSource IconImageSource { get => (ImageSource)GetValue(IconImageSourceProperty); set => SetValue(IconImageSourceProperty, value); }
-        public FileImageSource Icon { get => IconImageSource as FileImageSource; set => IconImageSource = value; }
-        public ToolbarItemOrder Order { get; set; }
-        public int Priority { get; set; }
-        public event EventHandler Clicked;
-
-        public void Activate()
-        {
-            if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
-            Clicked?.Invoke(this, EventArgs.Empty);
-        }
     }
-
-    public enum ToolbarItemOrder { Default, Primary, Secondary }
 }

@@ -11,14 +11,11 @@ namespace Xamarin.Forms
     public abstract class Element : BindableObject
     {
         public static readonly BindableProperty AutomationIdProperty = BindableProperty.Create(nameof(AutomationId), typeof(string), typeof(Element), null);
-        public static readonly BindableProperty ClassIdProperty = BindableProperty.Create(nameof(ClassId), typeof(string), typeof(Element), null);
 
         Element _parent;
         readonly List<Element> _logicalChildren = new List<Element>();
 
         public string AutomationId { get => (string)GetValue(AutomationIdProperty); set => SetValue(AutomationIdProperty, value); }
-        public string ClassId { get => (string)GetValue(ClassIdProperty); set => SetValue(ClassIdProperty, value); }
-        public string StyleId { get; set; }
         public IList<Effect> Effects { get; } = new ObservableCollection<Effect>();
 
         public Element Parent
@@ -33,12 +30,41 @@ namespace Xamarin.Forms
                 {
                     value._logicalChildren.Add(this);
                     SetInheritedBindingContext(value.BindingContext);
+                    RefreshDynamicResources();
                 }
                 OnParentSet();
             }
         }
 
-        public IReadOnlyList<Element> LogicalChildren => _logicalChildren;
+        internal IReadOnlyList<Element> LogicalChildren => _logicalChildren;
+
+        public void SetDynamicResource(BindableProperty property, string key) => SetDynamicResource(property, key, false);
+
+        internal void SetDynamicResource(BindableProperty property, string key, bool fromStyle)
+        {
+            if (!fromStyle) LocalValues.Add(property);
+            RemoveBinding(property);
+            DynamicResources[property] = key;
+            if (TryFindResource(key, out var value)) SetValueCore(property, value);
+        }
+
+        internal bool TryFindResource(string key, out object value)
+        {
+            for (var e = this; e != null; e = e.Parent)
+            {
+                var resources = e is VisualElement v ? v.Resources : (e as Application)?.Resources;
+                if (resources != null && resources.TryGetValue(key, out value)) return true;
+            }
+            value = null;
+            return Application.Current?.Resources?.TryGetValue(key, out value) == true;
+        }
+
+        internal void RefreshDynamicResources()
+        {
+            foreach (var pair in DynamicResources.ToList())
+                if (TryFindResource(pair.Value, out var value)) SetValueCore(pair.Key, value);
+            foreach (var child in _logicalChildren.ToList()) child.RefreshDynamicResources();
+        }
 
         protected virtual void OnParentSet() { }
 
@@ -104,13 +130,11 @@ namespace Xamarin.Forms
         public INavigation Navigation => new NavigationProxy(this);
 
         public bool Focus() { IsFocused = true; return true; }
-        public void Unfocus() => IsFocused = false;
 
-        public Task<bool> FadeTo(double opacity, uint length = 250, Easing easing = null) { Opacity = opacity; return Task.FromResult(true); }
-        public Task<bool> ScaleTo(double scale, uint length = 250, Easing easing = null) { Scale = scale; return Task.FromResult(true); }
+        // Animations end at once: the property takes its final value.
+        public Task<bool> FadeTo(double opacity, uint length = 250) { Opacity = opacity; return Task.FromResult(true); }
+        public Task<bool> ScaleTo(double scale, uint length = 250) { Scale = scale; return Task.FromResult(true); }
     }
-
-    public class Easing { }
 
     public class View : VisualElement
     {
@@ -203,14 +227,9 @@ namespace Xamarin.Forms
         IReadOnlyList<Page> NavigationStack { get; }
         IReadOnlyList<Page> ModalStack { get; }
         Task PushAsync(Page page);
-        Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
-        Task<Page> PopAsync(bool animated);
         Task PushModalAsync(Page page);
-        Task PushModalAsync(Page page, bool animated);
         Task<Page> PopModalAsync();
-        Task<Page> PopModalAsync(bool animated);
-        Task PopToRootAsync();
     }
 
     sealed class NavigationProxy : INavigation
@@ -241,13 +260,10 @@ namespace Xamarin.Forms
         }
 
         public IReadOnlyList<Page> ModalStack => Modal.ToList();
-        public Task PushAsync(Page page) => PushAsync(page, true);
-        public Task PushAsync(Page page, bool animated) => NavPage != null ? NavPage.PushAsync(page) : PushModalAsync(page);
-        public Task<Page> PopAsync() => PopAsync(true);
-        public Task<Page> PopAsync(bool animated) => NavPage != null ? NavPage.PopAsync() : PopModalAsync();
-        public Task PushModalAsync(Page page) => PushModalAsync(page, true);
+        public Task PushAsync(Page page) => NavPage != null ? NavPage.PushAsync(page) : PushModalAsync(page);
+        public Task<Page> PopAsync() => NavPage != null ? NavPage.PopAsync() : PopModalAsync();
 
-        public Task PushModalAsync(Page page, bool animated)
+        public Task PushModalAsync(Page page)
         {
             Modal.LastOrDefault()?.SendDisappearing();
             page.Parent = Application.Current;
@@ -256,9 +272,7 @@ namespace Xamarin.Forms
             return Task.CompletedTask;
         }
 
-        public Task<Page> PopModalAsync() => PopModalAsync(true);
-
-        public Task<Page> PopModalAsync(bool animated)
+        public Task<Page> PopModalAsync()
         {
             var page = Modal.LastOrDefault();
             if (page == null) return Task.FromResult<Page>(null);
@@ -267,7 +281,5 @@ namespace Xamarin.Forms
             Modal.LastOrDefault()?.SendAppearing();
             return Task.FromResult(page);
         }
-
-        public Task PopToRootAsync() => NavPage?.PopToRootAsync() ?? Task.CompletedTask;
     }
 }

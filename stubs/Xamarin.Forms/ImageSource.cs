@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 
 namespace Xamarin.Forms
 {
-    [TypeConverter(typeof(ImageSource))]
     public abstract class ImageSource : Element
     {
         public virtual bool IsEmpty => false;

@@ -11,8 +11,6 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Page), null);
         public static readonly BindableProperty PaddingProperty = BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(Page), default(Thickness));
-        public static readonly BindableProperty IconImageSourceProperty = BindableProperty.Create(nameof(IconImageSource), typeof(ImageSource), typeof(Page), null);
-        public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(nameof(IsBusy), typeof(bool), typeof(Page), false);
 
         public Page()
         {
@@ -23,9 +21,6 @@ namespace Xamarin.Forms
 
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
-        public ImageSource IconImageSource { get => (ImageSource)GetValue(IconImageSourceProperty); set => SetValue(IconImageSourceProperty, value); }
-        public FileImageSource Icon { get => IconImageSource as FileImageSource; set => IconImageSource = value; }
-        public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
         public IList<ToolbarItem> ToolbarItems { get; }
         public bool IsAppeared { get; private set; }
 
@@ -34,10 +29,6 @@ namespace Xamarin.Forms
 
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
-        protected virtual bool OnBackButtonPressed() => false;
-
-        public bool SendBackButtonPressed() => OnBackButtonPressed();
-
         public virtual void SendAppearing()
         {
             if (IsAppeared) return;
@@ -53,10 +44,6 @@ namespace Xamarin.Forms
             OnDisappearing();
             Disappearing?.Invoke(this, EventArgs.Empty);
         }
-
-        public Task DisplayAlert(string title, string message, string cancel) => Task.CompletedTask;
-        public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => Task.FromResult(false);
-        public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) => Task.FromResult(cancel);
     }
 
     [ContentProperty("Content")]
@@ -71,8 +58,6 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create(nameof(BarBackgroundColor), typeof(Color), typeof(NavigationPage), Color.Default);
         public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create(nameof(BarTextColor), typeof(Color), typeof(NavigationPage), Color.Default);
-        public static readonly BindableProperty HasNavigationBarProperty = BindableProperty.CreateAttached("HasNavigationBar", typeof(bool), typeof(NavigationPage), true);
-        public static readonly BindableProperty HasBackButtonProperty = BindableProperty.CreateAttached("HasBackButton", typeof(bool), typeof(NavigationPage), true);
 
         internal readonly List<Page> Stack = new List<Page>();
 
@@ -82,30 +67,17 @@ namespace Xamarin.Forms
         public Color BarBackgroundColor { get => (Color)GetValue(BarBackgroundColorProperty); set => SetValue(BarBackgroundColorProperty, value); }
         public Color BarTextColor { get => (Color)GetValue(BarTextColorProperty); set => SetValue(BarTextColorProperty, value); }
         public Page CurrentPage => Stack.LastOrDefault();
-        public Page RootPage => Stack.FirstOrDefault();
 
-        public static bool GetHasNavigationBar(BindableObject page) => (bool)page.GetValue(HasNavigationBarProperty);
-        public static void SetHasNavigationBar(BindableObject page, bool value) => page.SetValue(HasNavigationBarProperty, value);
-        public static void SetHasBackButton(BindableObject page, bool value) => page.SetValue(HasBackButtonProperty, value);
-
-        public event EventHandler<NavigationEventArgs> Pushed;
-        public event EventHandler<NavigationEventArgs> Popped;
-
-        public Task PushAsync(Page page) => PushAsync(page, true);
-
-        public Task PushAsync(Page page, bool animated)
+        public Task PushAsync(Page page)
         {
             var previous = CurrentPage;
             page.Parent = this;
             Stack.Add(page);
             if (IsAppeared) { previous?.SendDisappearing(); page.SendAppearing(); }
-            Pushed?.Invoke(this, new NavigationEventArgs(page));
             return Task.CompletedTask;
         }
 
-        public Task<Page> PopAsync() => PopAsync(true);
-
-        public Task<Page> PopAsync(bool animated)
+        public Task<Page> PopAsync()
         {
             if (Stack.Count <= 1) return Task.FromResult<Page>(null);
             var page = CurrentPage;
@@ -113,13 +85,7 @@ namespace Xamarin.Forms
             page.SendDisappearing();
             page.Parent = null;
             if (IsAppeared) CurrentPage.SendAppearing();
-            Popped?.Invoke(this, new NavigationEventArgs(page));
             return Task.FromResult(page);
-        }
-
-        public async Task PopToRootAsync()
-        {
-            while (Stack.Count > 1) await PopAsync();
         }
 
         public void RemovePage(Page page)
@@ -129,20 +95,8 @@ namespace Xamarin.Forms
             page.Parent = null;
         }
 
-        public void InsertPageBefore(Page page, Page before)
-        {
-            page.Parent = this;
-            Stack.Insert(Stack.IndexOf(before), page);
-        }
-
         public override void SendAppearing() { base.SendAppearing(); CurrentPage?.SendAppearing(); }
         public override void SendDisappearing() { CurrentPage?.SendDisappearing(); base.SendDisappearing(); }
-    }
-
-    public class NavigationEventArgs : EventArgs
-    {
-        public NavigationEventArgs(Page page) { Page = page; }
-        public Page Page { get; }
     }
 
     public enum MasterBehavior { Default, Popover, Split, SplitOnLandscape, SplitOnPortrait }
@@ -190,14 +144,8 @@ namespace Xamarin.Forms
         }
 
         public IList<T> Children { get; }
-        public T CurrentPage { get; set; }
-        public System.Collections.IEnumerable ItemsSource { get; set; }
-        public DataTemplate ItemTemplate { get; set; }
     }
 
     [ContentProperty("Children")]
     public class CarouselPage : MultiPage<ContentPage> { }
-
-    [ContentProperty("Children")]
-    public class TabbedPage : MultiPage<Page> { }
 }

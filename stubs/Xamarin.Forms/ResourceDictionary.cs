@@ -44,6 +44,15 @@ namespace Xamarin.Forms
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
+    // A {DynamicResource Key} value: its key, and what the loader found for it.
+    sealed class DynamicResourceValue
+    {
+        public DynamicResourceValue(string key) { Key = key; }
+        public string Key { get; }
+        public object Value { get; set; }
+        public bool Found { get; set; }
+    }
+
     [ContentProperty("Setters")]
     public sealed class Style
     {
@@ -57,7 +66,7 @@ namespace Xamarin.Forms
         internal void ApplyTo(BindableObject target)
         {
             BasedOn?.ApplyTo(target);
-            foreach (var setter in Setters) setter.Apply(target);
+            foreach (var setter in Setters) if (setter.Property != null && !target.LocalValues.Contains(setter.Property)) setter.Apply(target, true);
             if (target is VisualElement element) foreach (var trigger in Triggers) element.Triggers.Add(trigger);
         }
     }
@@ -68,11 +77,14 @@ namespace Xamarin.Forms
         public BindableProperty Property { get; set; }
         public object Value { get; set; }
 
-        internal void Apply(BindableObject target)
+        // Sets the value as a style or trigger does: below the object's own values for a style, above them for a trigger.
+        internal void Apply(BindableObject target, bool fromStyle)
         {
             if (Property == null) return;
-            if (Value is BindingBase binding) target.SetBinding(Property, binding);
-            else target.SetValue(Property, Value);
+            if (Value is BindingBase binding) target.SetBinding(Property, binding, fromStyle);
+            else if (Value is DynamicResourceValue dynamic && target is Element element) element.SetDynamicResource(Property, dynamic.Key, fromStyle);
+            else if (Value is DynamicResourceValue other) { if (Application.Current?.Resources.TryGetValue(other.Key, out var v) == true) target.SetValueCore(Property, v); }
+            else target.SetValueCore(Property, Value);
         }
     }
 
@@ -94,12 +106,12 @@ namespace Xamarin.Forms
             if (holds && !saved.ContainsKey(target))
             {
                 saved[target] = Setters.Where(s => s.Property != null).Select(s => (s.Property, target.GetValue(s.Property))).ToList();
-                foreach (var setter in Setters) setter.Apply(target);
+                foreach (var setter in Setters) setter.Apply(target, false);
             }
             else if (!holds && saved.TryGetValue(target, out var old))
             {
                 saved.Remove(target);
-                foreach (var (property, value) in old) target.SetValue(property, value);
+                foreach (var (property, value) in old) target.SetValueCore(property, value);
             }
         }
     }

@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.Forms templates and cells: DataTemplate (type, factory or XAML content), DataTemplateSelector, Cell, ViewCell, TextCell.
 using System;
-using System.Windows.Input;
 
 namespace Xamarin.Forms
 {
@@ -29,11 +28,6 @@ namespace Xamarin.Forms
 
     public abstract class Cell : Element
     {
-        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(Cell), true);
-        public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
-        public double Height { get; set; } = -1;
-        public event EventHandler Tapped;
-        public void OnTapped() => Tapped?.Invoke(this, EventArgs.Empty);
     }
 
     [ContentProperty("View")]
@@ -46,15 +40,9 @@ namespace Xamarin.Forms
     public class TextCell : Cell
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(TextCell), null);
-        public static readonly BindableProperty DetailProperty = BindableProperty.Create(nameof(Detail), typeof(string), typeof(TextCell), null);
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(TextCell), Color.Default);
-        public static readonly BindableProperty DetailColorProperty = BindableProperty.Create(nameof(DetailColor), typeof(Color), typeof(TextCell), Color.Default);
-        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(TextCell), null);
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
-        public string Detail { get => (string)GetValue(DetailProperty); set => SetValue(DetailProperty, value); }
         public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
-        public Color DetailColor { get => (Color)GetValue(DetailColorProperty); set => SetValue(DetailColorProperty, value); }
-        public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
     }
 }

@@ -21,7 +21,7 @@ namespace Pelnenix.VelneVel.UiData
 
 		    switch (precision)
 		    {
-			    case DisplayPrecisions.One:
+			    case DisplayPrecisions.Low:
 
 				    if (AbsValueGreaterAsMax(value, maxValue))
 				    {
@@ -32,7 +32,7 @@ namespace Pelnenix.VelneVel.UiData
 					    format = value < 10 ? "F1" : "F0";
 				    }
 				    break;
-			    case DisplayPrecisions.Two:
+			    case DisplayPrecisions.Medium:
 				    if (AbsValueGreaterAsMax(value, maxValue))
 				    {
 					    format = "E2";
@@ -46,7 +46,7 @@ namespace Pelnenix.VelneVel.UiData
 					    format = value < 100 ? "F1" : "F0";
 				    }
 				    break;
-			    case DisplayPrecisions.Three:
+			    case DisplayPrecisions.High:
 				    if (AbsValueGreaterAsMax(value, maxValue))
 				    {
 					    format = "E3";

@@ -29,7 +29,7 @@ namespace Pelnenix.VelneVel.UiData.PelnenixStatistics
             else if (double.IsNaN(v) && !double.IsNaN(s) && !double.IsNaN(x))
             {
                 v = s / x;
-                result.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_variation_info"), DisplayFormatter.Format(v * 100.0, DisplayPrecisions.Two)));
+                result.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_variation_info"), DisplayFormatter.Format(v * 100.0, DisplayPrecisions.Medium)));
             }
 
             // variation must be less than 25%
@@ -91,13 +91,13 @@ namespace Pelnenix.VelneVel.UiData.PelnenixStatistics
                 retval.AddMessage(
                     String.Format(DisplayFormatter.GetTextFromResource("statistics_act_your_process"), 
                                     "\n", 
-                                    DisplayFormatter.Format(termF, DisplayPrecisions.Two),
-                                    DisplayFormatter.Format(fp, DisplayPrecisions.Two)));
+                                    DisplayFormatter.Format(termF, DisplayPrecisions.Medium),
+                                    DisplayFormatter.Format(fp, DisplayPrecisions.Medium)));
             }
             retval.AddMessage(
                 String.Format(DisplayFormatter.GetTextFromResource("statistics_act_optimal_process"), 
-                                DisplayFormatter.Format(so, DisplayPrecisions.Two), 
-                                DisplayFormatter.Format(xo, DisplayPrecisions.Two)));
+                                DisplayFormatter.Format(so, DisplayPrecisions.Medium), 
+                                DisplayFormatter.Format(xo, DisplayPrecisions.Medium)));
 
             return retval;
         }
@@ -129,7 +129,7 @@ namespace Pelnenix.VelneVel.UiData.PelnenixStatistics
                     ugw = term3 / Math.Sqrt(term2);
                 }
 
-                retval.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_needed_lsl_and_usl"), DisplayFormatter.Format(ugw, DisplayPrecisions.One), DisplayFormatter.Format(ogw, DisplayPrecisions.One)));
+                retval.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_needed_lsl_and_usl"), DisplayFormatter.Format(ugw, DisplayPrecisions.Low), DisplayFormatter.Format(ogw, DisplayPrecisions.Low)));
                 goodMsg = true;
             }
 
@@ -146,7 +146,7 @@ namespace Pelnenix.VelneVel.UiData.PelnenixStatistics
                 if (!goodMsg)
                 {
                     ugw = ogw / term2;
-                    retval.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_needed_lsl"), DisplayFormatter.Format(ugw, DisplayPrecisions.One), DisplayFormatter.Format(ogw, DisplayPrecisions.One)));
+                    retval.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_needed_lsl"), DisplayFormatter.Format(ugw, DisplayPrecisions.Low), DisplayFormatter.Format(ogw, DisplayPrecisions.Low)));
                 }
             }
             else
@@ -154,7 +154,7 @@ namespace Pelnenix.VelneVel.UiData.PelnenixStatistics
                 if (!goodMsg)
                 {
                     ogw = ugw * term2;
-                    retval.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_needed_usl"), DisplayFormatter.Format(ogw, DisplayPrecisions.One), DisplayFormatter.Format(ugw, DisplayPrecisions.One)));
+                    retval.AddMessage(String.Format(DisplayFormatter.GetTextFromResource("statistics_act_needed_usl"), DisplayFormatter.Format(ogw, DisplayPrecisions.Low), DisplayFormatter.Format(ugw, DisplayPrecisions.Low)));
                 }
             }
 

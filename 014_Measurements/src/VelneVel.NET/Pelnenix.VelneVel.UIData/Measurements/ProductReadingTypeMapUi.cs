@@ -6,7 +6,6 @@ using Pelnenix.VelneVel.DataModel.Impl;
 using Pelnenix.VelneVel.Tools.Contract;
 using Pelnenix.VelneVel.Tools.Contract.Statistics;
 using Pelnenix.VelneVel.UIData.Base;
-using Pelnenix.VelneVel.UIData.Device;
 using Pelnenix.VelneVel.UIData.Measurements.Messages;
 using Pelnenix.VelneVel.UiData;
 using Xamarin.Forms;
