@@ -119,7 +119,7 @@ namespace DeviceCommunication
             finally
             {
                 _isRunning = false;
-                disconnectCallback?.BeginInvoke(phascopeDevice, null, null);
+                _ = Task.Run(() => disconnectCallback?.Invoke(phascopeDevice));
             }
         }
 

@@ -8,15 +8,15 @@ namespace Pelnenix.VelneVel.Core.Base
         public static string GetUnit(ICalculationService calculationService)
         {
             Basiseinheit basisEinheit = calculationService.GetBasisMasseinheit();
-            if (basisEinheit == Basiseinheit.Mikrometer)
+            if (basisEinheit == Basiseinheit.AlgosRsBeUm)
             {
                 return Resources.Micrometer;
             }
-            else if (basisEinheit == Basiseinheit.Millimeter)
+            else if (basisEinheit == Basiseinheit.AlgosRsBeMm)
             {
                 return Resources.Millimeter;
             }
-            else if (basisEinheit == Basiseinheit.Centimeter)
+            else if (basisEinheit == Basiseinheit.AlgosRsBeCm)
             {
                 return Resources.Centimeter;
             }

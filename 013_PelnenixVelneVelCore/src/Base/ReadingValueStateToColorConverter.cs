@@ -15,8 +15,7 @@ namespace Pelnenix.VelneVel.Core.Base
             {
                 switch (readingValueState)
                 {
-                    case ReadingValueState.NotSet:
-                    case ReadingValueState.NotMeasured:
+                    case ReadingValueState.Error:
                         return Color.Red;
                 }
             }
@@ -32,8 +31,7 @@ namespace Pelnenix.VelneVel.Core.Base
         {
             switch (readingValueState)
             {
-                case ReadingValueState.NotSet:
-                case ReadingValueState.NotMeasured:
+                case ReadingValueState.Error:
                     return Color.Red;
             }
 

@@ -29,3 +29,17 @@ namespace Prism.Unity
         public object Resolve(Type type, string name) => Instance.Resolve(type, name);
     }
 }
+
+namespace Prism.Unity
+{
+    using global::Unity;
+    using Prism.Ioc;
+
+    // Prism.Unity's way to the Unity container behind Prism's registry and provider.
+    public static class PrismIocExtensions
+    {
+        public static IUnityContainer GetContainer(this IContainerRegistry containerRegistry) => ((UnityContainerExtension)containerRegistry).Instance;
+
+        public static IUnityContainer GetContainer(this IContainerProvider containerProvider) => ((UnityContainerExtension)containerProvider).Instance;
+    }
+}

@@ -55,7 +55,7 @@ namespace DeviceCommunication
                 {
                     Log("UpdateRssiAsync for " + connectedDevice.Name);
                     await connectedDevice.UpdateRssiAsync();
-                    deviceDiscoveredCallback?.BeginInvoke(new FiBleDevice(this, connectedDevice), null, null);
+                    _ = Task.Run(() => deviceDiscoveredCallback?.Invoke(new FiBleDevice(this, connectedDevice)));
                 }
                 catch (Exception e)
                 {
@@ -101,7 +101,8 @@ namespace DeviceCommunication
 
         private void OnDeviceDiscovered(object sender, DeviceEventArgs e)
         {
-            _deviceDiscoveredCallback?.BeginInvoke(new FiBleDevice(this, e.Device), null, null);
+            var callback = _deviceDiscoveredCallback;
+            _ = Task.Run(() => callback?.Invoke(new FiBleDevice(this, e.Device)));
         }
 
         public async Task<ICharacteristic> ConnectToDevice(IDevice bleDevice)

@@ -20,7 +20,7 @@ namespace Pelnenix.VelneVel.Core
             }
             catch (NotImplementedException ex)
             {
-                ex.TrackError();
+                LogManager.TrackError(ex);
                 bluetoothLE = new FakeBle();
             }
 

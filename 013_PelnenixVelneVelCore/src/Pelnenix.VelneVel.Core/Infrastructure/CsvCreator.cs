@@ -17,7 +17,7 @@ namespace Pelnenix.VelneVel.Core.Infrastructure
     {
         private readonly ISaveFileService _saveFileService;
         private readonly IShare _share;
-        private readonly Settings _settings;
+        private readonly DataModel.Impl.Settings.Settings _settings;
         private readonly IPermissionChecker _permissionChecker;
 
         public CsvCreator(ISaveFileService saveFileService, IShare share, IDataManager dataManager, IPermissionChecker permissionChecker)

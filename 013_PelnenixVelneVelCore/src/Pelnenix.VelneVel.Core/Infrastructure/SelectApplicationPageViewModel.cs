@@ -95,7 +95,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
         {
             var settings = _dataManager.GetSettings();
             var readingType = _readingTypePersistenceService.Query()
-                                                            .FirstOrDefault(r => r.AlgosUnit == (int)ReadingTypeAlgosEnum.Value &&
+                                                            .FirstOrDefault(r => r.AlgosUnit == (int)AlgosUnitEnum.Mass &&
                                                                                  r.DisplayedUnit == (int)settings.MeasurementUnit);
             if (readingType != null)
             {

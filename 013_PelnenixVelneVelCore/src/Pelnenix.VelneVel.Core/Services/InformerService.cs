@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Pelnenix.VelneVel.Core.Properties;
-using Pelnenix.VelneVel.Core.ViewModel;
 using Pelnenix.VelneVel.Tools.Contract;
 using Pelnenix.VelneVel.Tools.Contract.Logging;
 using Plugin.LocalNotifications;

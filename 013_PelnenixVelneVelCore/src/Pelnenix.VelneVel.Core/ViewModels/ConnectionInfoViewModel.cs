@@ -37,7 +37,7 @@ namespace Pelnenix.VelneVel.Core.ViewModels
         {
             LogManager.DebugWriteLine("Got DeviceDisconnectedMessage", "Com");
             _informerService.ShowInfo(Pelnenix.VelneVel.Core.Properties.Resources.all_disconnect_message);
-            _informerService.CancelSystemNotification(SystemNotisicationIds.LowBatteryId);
+            _informerService.CancelSystemNotification(SystemNotisicationIds.AccuLow);
             ConnectedDevice = null;
         }
 
@@ -185,14 +185,14 @@ namespace Pelnenix.VelneVel.Core.ViewModels
 
         private void CancelLowBatteryNotification()
         {
-            _informerService.CancelSystemNotification(SystemNotisicationIds.LowBatteryId);
+            _informerService.CancelSystemNotification(SystemNotisicationIds.AccuLow);
         }
 
         private void ShowLowBatteryNotification()
         {
             _informerService.ShowSystemNotification(Pelnenix.VelneVel.Core.Properties.Resources.all_low_battery_notification_title,
                 Pelnenix.VelneVel.Core.Properties.Resources.all_low_battery_notification_message,
-                SystemNotisicationIds.LowBatteryId, DateTime.Now.AddSeconds(1));
+                SystemNotisicationIds.AccuLow, DateTime.Now.AddSeconds(1));
         }
     }
 }

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Graphics;
 using Syncfusion.Drawing;
-using Device = Pelnenix.VelneVel.Core.Base.Device;
 using Syncfusion.Pdf.Grid;
 using Syncfusion.Pdf.Parsing;
 

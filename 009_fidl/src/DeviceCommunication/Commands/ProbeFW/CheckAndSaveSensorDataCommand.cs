@@ -1,5 +1,6 @@
 // Brings the pen's sensor data (alg file, 0xa0/0xa3/0xa4) and temperature compensation data (0xF0/0xF3/0xF4)
-// into the database: a stored copy whose CRC equals the pen's is kept, otherwise the pen's file is read.
+// into the database: a stored copy whose CRC equals the pen's is kept, otherwise the pen's file is read. A pen without
+// sensor data still connects; PhascopeDevice then reports the missing probe data.
 using System;
 using System.Threading.Tasks;
 using DeviceCommunication.Ble;
@@ -36,12 +37,6 @@ namespace DeviceCommunication.Commands.ProbeFW
             sensor.TempParamsRawData = await ReadIfChanged(device, CommunicationCommands.GetSizeOfTemperatureCompensationData,
                 CommunicationCommands.GetCrc16CheckSumForTemperatureCompensationDataSavedInFlash,
                 CommunicationCommands.ReadTemperatureCompensationDataFromFlash, sensor.TempParamsRawData);
-
-            if (sensor.SensorData == null)
-            {
-                State = CommandState.Failed;
-                return;
-            }
 
             sensor.LastConnection = DateTime.Now;
             _dataManager.Save(sensor);

@@ -1,5 +1,4 @@
 using Pelnenix.VelneVel.Core.Measurements.ViewModels;
-using Pelnenix.VelneVel.Core.Measurements.Views.Modifiers;
 using Syncfusion.SfChart.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using Pelnenix.VelneVel.Core.Measurements.ViewModels;
-using Pelnenix.VelneVel.UIData.Models;
 using Xamarin.Forms;
 
 namespace Pelnenix.VelneVel.Core.Measurements.Views

@@ -197,7 +197,7 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels
 
     static void ClearDatabase()
     {
-      var db = _container.Resolve<DataAccess.IDatabase>();
+      var db = _container.Resolve<DataAccess.SqLite.Contract.IDatabase>();
       db.ClearAllTables();
     }
 
@@ -330,7 +330,7 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels
       var dm = _container.Resolve<IDeviceManager>();
       var sub = messenger.Subscribe<DeviceListChangedMessage>(msg =>
       {
-        if (msg.ChangingType == DeviceListChangingType.Added && msg.Device.Name.Contains(partOfDeviceName))
+        if (msg.ChangingType == DeviceListChangingType.DeviceAdded && msg.Device.Name.Contains(partOfDeviceName))
         {
           dm.ConnectToDeviceAsync(msg.Device);
         }

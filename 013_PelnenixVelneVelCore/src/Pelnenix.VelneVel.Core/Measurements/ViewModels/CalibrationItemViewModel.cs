@@ -150,7 +150,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (_isCalibration)
             {
                 AlgosRsKalInfo p = default(AlgosRsKalInfo);
-                _calibration.GetInfo(ref p);
+                _calibration.GetInfo(out p);
                 var maxSteps = p.MaxStd.ToList()[_index];
                 var calStepsList = new List<string>();
                 for (var i = 1; i <= maxSteps; i++)

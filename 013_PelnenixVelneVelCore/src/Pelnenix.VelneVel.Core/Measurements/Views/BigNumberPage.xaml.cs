@@ -1,6 +1,7 @@
 using System;
 using Pelnenix.VelneVel.Core.Base;
 using Pelnenix.VelneVel.Core.Measurements.ViewModels;
+using Pelnenix.VelneVel.UIData.Measurements;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -23,7 +24,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.Views
         {
             if (BindingContext is MeasurementPageViewModel viewModel && viewModel.IsConnected 
                                                                     && viewModel.FreeRunningReading?.ValueState !=
-                                                                    Reading.ReadingState.IsUnderTolerance)
+                                                                    ReadingValueState.Ok)
             {
                 var origColor = LabelFreeRunningValue.TextColor;
                 LabelFreeRunningValue.TextColor = Color.Orange;

@@ -2,7 +2,6 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using Pelnenix.VelneVel.Core.Properties;
 using Pelnenix.VelneVel.UIData.Measurements;
-using Pelnenix.VelneVel.UIData.Services;
 using Syncfusion.SfChart.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -16,7 +16,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.Views
             }
             catch (Exception ex)
             {
-                ex.TrackError();
+                LogManager.TrackError(ex);
             }
         }
     }

@@ -54,7 +54,7 @@ namespace Pelnenix.VelneVel.Core.ViewModels
             Settings settings = _dataManager.GetSettings();
             settings.IsDataPolicyAccepted = true;
             _dataManager.Save(settings);
-            NavigationService.FiNavigateAsync("/MainMasterDetailPage/NavigationPage/MainPage?title=Hello%20from%20Xamarin.Forms");
+            NavigationService.FiNavigateAsync($"/MainMasterDetailPage/NavigationPage/{ViewNames.MainMenu}?title=Hello%20from%20Xamarin.Forms");
         }
 
         public ICommand CancelCommand

@@ -29,7 +29,7 @@ namespace Pelnenix.VelneVel.Core.ViewModels
 
         private void DataPolicyAccepted()
         {
-            NavigationService.FiNavigateAsync("/MainMasterDetailPage/NavigationPage/MainPage?title=Hello%20from%20Xamarin.Forms");
+            NavigationService.FiNavigateAsync($"/MainMasterDetailPage/NavigationPage/{ViewNames.MainMenu}?title=Hello%20from%20Xamarin.Forms");
         }
 
 

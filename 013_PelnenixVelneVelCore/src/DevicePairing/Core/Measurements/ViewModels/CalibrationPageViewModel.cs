@@ -254,7 +254,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             AlgoSRS_NormInfo normInfo = new AlgoSRS_NormInfo();
             if (normData != null)
             {
-                normData.GetInfo(ref normInfo);
+                normData.GetInfo(out normInfo);
                 for (int knot = 0; knot < normInfo.NameOfNormalization.Count(); knot++)
                 {
                     if (normInfo.bIsNormiert[knot] == true)
@@ -270,7 +270,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             AlgosRsKalInfo kalInfo = new AlgosRsKalInfo();
             if (calData != null)
             {
-                calData.GetInfo(ref kalInfo);
+                calData.GetInfo(out kalInfo);
                 for (int knotCal = 0; knotCal < kalInfo.NameOfCalibration.Count(); knotCal++)
                 {
                     if (kalInfo.bIsKalibriert.ToList()[knotCal] == true)

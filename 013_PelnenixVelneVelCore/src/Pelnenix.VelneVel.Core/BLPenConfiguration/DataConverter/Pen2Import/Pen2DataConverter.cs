@@ -28,22 +28,22 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             AlgosCalibration calibration = EnsureCalibration();
             SensorState state = EnsureSensorState(sensor.ID, calibration.ID);
             IEnumBatches batches;
-            if (model.EnumBatches(out batches) != Status.OK || batches == null)
+            if (model.EnumBatches(out batches) != Status.Ok || batches == null)
             {
                 return;
             }
 
             IBatch batch;
-            while (batches.Next(out batch) == Status.OK && batch != null)
+            while (batches.Next(out batch) == Status.Ok && batch != null)
             {
                 IMeasurementStorage storage;
-                if (batch.GetMeasurementStorage(out storage) != Status.OK || storage == null)
+                if (batch.GetMeasurementStorage(out storage) != Status.Ok || storage == null)
                 {
                     continue;
                 }
 
                 IEnumBlocks blocks;
-                if (storage.EnumBlocks(out blocks) != Status.OK || blocks == null)
+                if (storage.EnumBlocks(out blocks) != Status.Ok || blocks == null)
                 {
                     continue;
                 }
@@ -51,11 +51,11 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
                 Product pProduct = CreateProduct(batch, storage);
                 EnsureProductSensorStateMap(pProduct.ID, state.ID);
 
-                IBlock pBlock;
-                while (blocks.Next(out pBlock) == Status.OK && pBlock != null)
+                fidlgen.series_a.pc.model.IBlock pBlock;
+                while (blocks.Next(out pBlock) == Status.Ok && pBlock != null)
                 {
                     IEnumSubBlocks subBlocks;
-                    if (pBlock.EnumSubBlocks(out subBlocks) != Status.OK || subBlocks == null)
+                    if (pBlock.EnumSubBlocks(out subBlocks) != Status.Ok || subBlocks == null)
                     {
                         continue;
                     }
@@ -65,29 +65,29 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
                     int spotCount = 0;
 
                     ISubBlock pSubBlock;
-                    while (subBlocks.Next(out pSubBlock) == Status.OK && pSubBlock != null)
+                    while (subBlocks.Next(out pSubBlock) == Status.Ok && pSubBlock != null)
                     {
                         Block subBlock = CreateSubBlock(pProduct, spotCount);
 
                         IEnumMeasurements measurements;
-                        if (pSubBlock.EnumMeasurements(out measurements) != Status.OK || measurements == null)
+                        if (pSubBlock.EnumMeasurements(out measurements) != Status.Ok || measurements == null)
                         {
                             continue;
                         }
 
                         fidlgen.series_a.pc.model.IMeasurement pMeasurement;
-                        while (measurements.Next(out pMeasurement) == Status.OK && pMeasurement != null)
+                        while (measurements.Next(out pMeasurement) == Status.Ok && pMeasurement != null)
                         {
                             Pelnenix.VelneVel.DataModel.Contract.IMeasurement measurement = CreateMeasurement(pMeasurement, subBlock, state.ID);
 
                             IEnumReadings readings;
-                            if (pMeasurement.EnumReadings(out readings) != Status.OK || readings == null)
+                            if (pMeasurement.EnumReadings(out readings) != Status.Ok || readings == null)
                             {
                                 continue;
                             }
 
-                            IReading pReading;
-                            while (readings.Next(out pReading) == Status.OK && pReading != null)
+                            fidlgen.series_a.pc.model.IReading pReading;
+                            while (readings.Next(out pReading) == Status.Ok && pReading != null)
                             {
                                 CreateReading(pReading, measurement);
                                 pReading.Release();
@@ -109,10 +109,7 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
         {
             switch (batchType)
             {
-                case BatchType_t.BatchTypeCalotte:
-                case BatchType_t.BatchTypeFibel:
-                case BatchType_t.BatchTypeMicro:
-                case BatchType_t.BatchTypeMicroC:
+                case BatchType_t.SspcPa2:
                     return true;
                 default:
                     return false;
@@ -139,13 +136,13 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             _dataManager.AddProductSensorStateMap(productId, sensorStateId);
         }
 
-        private void CreateReading(IReading reading, Pelnenix.VelneVel.DataModel.Contract.IMeasurement measurement)
+        private void CreateReading(fidlgen.series_a.pc.model.IReading reading, Pelnenix.VelneVel.DataModel.Contract.IMeasurement measurement)
         {
             Log($"CreateReading()");
             Reading createdReading = new Reading();
 
             float value;
-            if (reading.GetValue(out value) == Status.OK)
+            if (reading.GetValue(out value) == Status.Ok)
             {
                 createdReading.Value = value;
                 Log($"Set Reading Value: {value}");
@@ -166,7 +163,7 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             };
 
             ulong timeStamp;
-            if (measurement.GetMeasTime(out timeStamp) == Status.OK)
+            if (measurement.GetMeasTime(out timeStamp) == Status.Ok)
             {
                 Log($"Set Measurement Timestamp: {timeStamp}");
             }
@@ -175,7 +172,7 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             return createdMeasurement;
         }
 
-        private void CreateBlock(IBlock block, Product product)
+        private void CreateBlock(fidlgen.series_a.pc.model.IBlock block, Product product)
         {
             Log($"CreateBlock()");
             var createdBlock = new Block();
@@ -200,10 +197,10 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             return createdBlock;
         }
 
-        private void SetBlockComment(IBlock srcBlock, Block destBlock)
+        private void SetBlockComment(fidlgen.series_a.pc.model.IBlock srcBlock, Block destBlock)
         {
             byte[] comment;
-            if (srcBlock.GetComment(out comment) == Status.OK && comment != null && comment.Length > 0)
+            if (srcBlock.GetComment(out comment) == Status.Ok && comment != null && comment.Length > 0)
             {
                 destBlock.Comment = AsString(comment);
                 Log("SetBlockComment: " + destBlock.Comment);
@@ -236,13 +233,13 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
         private void SetProductName(IBatch batch, IProduct product)
         {
             byte[] name;
-            product.Description = batch.GetName(out name) == Status.OK && name != null ? AsString(name) : string.Format("ImportedBatch_{0}", DateTime.Now);
+            product.Description = batch.GetName(out name) == Status.Ok && name != null ? AsString(name) : string.Format("ImportedBatch_{0}", DateTime.Now);
         }
 
         private void SetProductCreationTime(IBatch batch, IProduct product)
         {
             ulong batchTime;
-            if (batch.GetBatchTime(out batchTime) == Status.OK)
+            if (batch.GetBatchTime(out batchTime) == Status.Ok)
             {
                 product.CreationTimestamp = new DateTime((long)batchTime);
             }
@@ -251,9 +248,9 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
         private void SetProductBlockSize(IMeasurementStorage storage, IProduct product)
         {
             BlockSizeType_t blockSizeType;
-            if (storage.GetBlockSizeType(out blockSizeType) == Status.OK)
+            if (storage.GetBlockSizeType(out blockSizeType) == Status.Ok)
             {
-                if (blockSizeType == BlockSizeType_t.BlockSizeTypeUnlimited || blockSizeType == BlockSizeType_t.BlockSizeTypeConfident)
+                if (blockSizeType == BlockSizeType_t.Free)
                 {
                     product.BlockSize = 0;
                     return;
@@ -261,7 +258,7 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             }
 
             int blockSize;
-            if (storage.GetBlockSize(out blockSize) == Status.OK)
+            if (storage.GetBlockSize(out blockSize) == Status.Ok)
             {
                 product.BlockSize = blockSize;
             }
@@ -273,7 +270,7 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
             float bottomLimit;
             float topLimit;
 
-            if (storage.GetToleranceLimit(0, out toleranceType, out bottomLimit, out topLimit) == Status.OK)
+            if (storage.GetToleranceLimit(0, out toleranceType, out bottomLimit, out topLimit) == Status.Ok)
             {
                 var productReadingTypeMap = new ProductReadingTypeMap()
                 {
@@ -282,11 +279,11 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
                     ProductId = product.ID
                 };
 
-                if (toleranceType == ToleranceLimit_t.ToleranceLimitMinOnly)
+                if (toleranceType == ToleranceLimit_t.TolLimOnlyLower)
                 {
                     productReadingTypeMap.InternalToleranceBottom = bottomLimit;
                 }
-                else if (toleranceType == ToleranceLimit_t.ToleranceLimitMinMax)
+                else if (toleranceType == ToleranceLimit_t.TolLimBoth)
                 {
                     productReadingTypeMap.InternalToleranceBottom = bottomLimit;
                     productReadingTypeMap.InternalToleranceTop = topLimit;
@@ -301,16 +298,16 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
         private void SetUnitOfMeasure(IMeasurementStorage storage)
         {
             Unit_t unit;
-            if (storage.GetThicknessUnitType(out unit) == Status.OK)
+            if (storage.GetThicknessUnitType(out unit) == Status.Ok)
             {
-                MeasurementUnitEnum muEnum = MeasurementUnitEnum.Um;
-                if (unit == Unit_t.UnitMil)
+                MeasurementUnitEnum muEnum = MeasurementUnitEnum.Micrometer;
+                if (unit == Unit_t.ThicknessMilliinch)
                 {
                     muEnum = MeasurementUnitEnum.Mil;
                 }
-                else if (unit == Unit_t.UnitMm)
+                else if (unit == Unit_t.ThicknessMillimeter)
                 {
-                    muEnum = MeasurementUnitEnum.Mm;
+                    muEnum = MeasurementUnitEnum.Millimeter;
                 }
 
                 var readingType = _dataManager.GetReadingType(muEnum);

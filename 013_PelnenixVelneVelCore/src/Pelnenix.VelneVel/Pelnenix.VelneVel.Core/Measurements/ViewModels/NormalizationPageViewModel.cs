@@ -589,17 +589,17 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
                 _calibrationStatus = _calibration.Start(_index, _steps);
 
-                if (_calibrationStatus == CalibrationStatus.CalibrationKo)
+                if (_calibrationStatus == CalibrationStatus.KalError)
                 {
                     return HandleKalError();
                 }
-                else if (_calibrationStatus == CalibrationStatus.CalibrationInProcess)
+                else if (_calibrationStatus == CalibrationStatus.KalGetKal)
                 {
                     List<Tuple<double, double>> xValues = new List<Tuple<double, double>>() { Tuple.Create(0.0, 0.0), Tuple.Create(0.0, 0.0) };
 
                     _calibrationStatus = _calibration.Next(xValues, 0.0, 0.0, _index, _steps, false);
 
-                    if (_calibrationStatus == CalibrationStatus.CalibrationKo)
+                    if (_calibrationStatus == CalibrationStatus.KalError)
                     {
                         return HandleKalError();
                     }
@@ -623,14 +623,14 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
         private void ShowKalError(KalError kalError)
         {
-            if (kalError == KalError.KalErr_NoError)
+            if (kalError == KalError.KALERROR_OK)
             {
                 return;
             }
 
             string text = GetErrorText(kalError);
 
-            if (kalError == KalError.KalErr_PosivitePointCloud)
+            if (kalError == KalError.KALERROR_PUNKTWOLKE)
             {
                 _informerService.ShowWarning(text, null, true);
             }
@@ -649,18 +649,18 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             List<double> xAirValues = xAirValueList.Select(t => t.GetMittelwert()).ToList();
             List<Tuple<double, double>> tupleList = ConvertToTupleList(xValues, xAirValues);
 
-            _calibrationStatus = _calibration.Next(tupleList, _std, 0.0, _index, _steps);
+            _calibrationStatus = _calibration.Next(tupleList, _std, 0.0, _index, _steps, false);
 
-            if (_calibrationStatus == CalibrationStatus.CalibrationKo)
+            if (_calibrationStatus == CalibrationStatus.KalError)
             {
                 return HandleKalError();
             }
-            else if (_calibrationStatus == CalibrationStatus.CalibrationDone)
+            else if (_calibrationStatus == CalibrationStatus.KalEnde)
             {
                 _calibration.End();
                 _finishedSteps++;
             }
-            else if (_calibrationStatus == CalibrationStatus.StepDone)
+            else if (_calibrationStatus == CalibrationStatus.KalStep)
             {
                 _finishedSteps++;
             }
@@ -754,7 +754,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                 _normalizationStatus = _normalization.Next(tupleList, 0.0);
             }
 
-            if (_normalization != null && _normalizationStatus == NormalizationStatus.StepsDone)
+            if (_normalization != null && _normalizationStatus == NormalizationStatus.NormEnde)
             {
                 _normalization.End();
             }
@@ -860,13 +860,13 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (IsCalibration)
             {
                 AlgosRsKalInfo kalInfo = new AlgosRsKalInfo();
-                _calibration.GetInfo(ref kalInfo);
+                _calibration.GetInfo(out kalInfo);
                 string calibrationName = kalInfo.NameOfCalibration.ToList()[_index];
                 string calibrationTitle = Resources.calibration_act_title;
                 List<string> materialNames = kalInfo.MaterialOfCalibrationSteps.ToList()[_index].ToList();
 
                 AlgoSRS_NormInfo normInfo = new AlgoSRS_NormInfo();
-                _normalization.GetInfo(ref normInfo);
+                _normalization.GetInfo(out normInfo);
                 string normalizationName = normInfo.NameOfNormalization.ToList()[_index];
                 string normalizationTitle = Resources.normalization_act_title;
                 List<string> normMaterialNames = normInfo.MaterialOfNormalizationSteps.ToList()[_index].ToList();
@@ -907,7 +907,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (IsNormalization)
             {
                 AlgoSRS_NormInfo normInfo = new AlgoSRS_NormInfo();
-                _normalization.GetInfo(ref normInfo);
+                _normalization.GetInfo(out normInfo);
                 string normalizationName = normInfo.NameOfNormalization.ToList()[_index];
                 string normalizationTitle = Resources.normalization_act_title;
                 IEnumerable<string> normMaterialNames = normInfo.MaterialOfNormalizationSteps.ToList()[_index];
@@ -969,19 +969,19 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
         private string GetErrorText(KalError error)
         {
-            if (error == KalError.KalErr_PosivitePointCloud)
+            if (error == KalError.KALERROR_PUNKTWOLKE)
             {
                 return Resources.calibrationaddoredit_act_warning_pointcloud;
             }
-            if (error == KalError.KalErr_Continuity)
+            if (error == KalError.KALERROR_STETIGKEIT)
             {
                 return Resources.calibrationaddoredit_act_error_continuity;
             }
-            if (error == KalError.KalErr_CoatingThicknessToothick)
+            if (error == KalError.KALERROR_GROSS)
             {
                 return Resources.calibrationaddoredit_act_error_big;
             }
-            if (error == KalError.KalErr_CoatingThicknessTooThin)
+            if (error == KalError.KALERROR_KLEIN)
             {
                 return Resources.calibrationaddoredit_act_error_small;
             }
@@ -1003,8 +1003,8 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
             _vibrationService.Vibrate(100);
 
-            if (_normalizationStatus == NormalizationStatus.StepsDone && _normalizationStatus == NormalizationStatus.StepsNotDone &&
-           _calibrationStatus == CalibrationStatus.CalibrationDone && _calibrationStatus == CalibrationStatus.CalibrationKo)
+            if (_normalizationStatus == NormalizationStatus.NormEnde && _normalizationStatus == NormalizationStatus.NormError &&
+           _calibrationStatus == CalibrationStatus.KalEnde && _calibrationStatus == CalibrationStatus.KalError)
             {
                 return;
             }
@@ -1116,7 +1116,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
         private void OnMeasuringStateMessage(MeasuringStateMessage measuringStateMessage)
         {
-            if (measuringStateMessage.MeasurementState == MeasurementState.NoMaterial)
+            if (measuringStateMessage.MeasurementState == MeasurementState.Air)
             {
                 if (_step == 0)
                 {

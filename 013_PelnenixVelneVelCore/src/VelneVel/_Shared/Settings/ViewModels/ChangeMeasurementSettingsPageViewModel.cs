@@ -78,7 +78,7 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels
             _measurementUnitDescription.Clear();
             _measurementUnitDescription.Add(MeasurementUnitEnum.Millimeter, Resources.Millimeter);
             _measurementUnitDescription.Add(MeasurementUnitEnum.Micrometer, Resources.Micrometer);
-            _measurementUnitDescription.Add(MeasurementUnitEnum.Mils, Resources.Mils);
+            _measurementUnitDescription.Add(MeasurementUnitEnum.Mil, Resources.Mils);
         }
         private void InitialState()
         {
@@ -100,28 +100,28 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels
         private void FillMeasurementModeDescription()
         {
             _measurementModeDescription.Clear();
-            _measurementModeDescription.Add(MeasurementModeEnum.StandardMode, Resources.settingsmeasurement_act_standard_mode);
-            _measurementModeDescription.Add(MeasurementModeEnum.FreeRunMode, Resources.settingsmeasurement_act_free_run_mode);
+            _measurementModeDescription.Add(MeasurementModeEnum.Standard, Resources.settingsmeasurement_act_standard_mode);
+            _measurementModeDescription.Add(MeasurementModeEnum.Continuous, Resources.settingsmeasurement_act_free_run_mode);
         }
         private void FillGpsIntervallAfterSecondsEnumDescription()
         {
             _measurementGPSIntervallDescription.Clear();
-            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.AfterTenSeconds,
-                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.AfterTenSeconds));
-            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.AfterTwentySeconds,
-                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.AfterTwentySeconds));
-            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.AfterFifteySeconds,
-                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.AfterFifteySeconds));
-            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.AfterOneHundredSeconds,
-                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.AfterOneHundredSeconds));
+            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.Ten,
+                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.Ten));
+            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.Twenty,
+                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.Twenty));
+            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.Fifty,
+                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.Fifty));
+            _measurementGPSIntervallDescription.Add(MeasurementGPSIntervallEnum.Hundred,
+                string.Format(Resources.settingsmeasurement_act_after_x_seconds, (int)MeasurementGPSIntervallEnum.Hundred));
         }
         private void FillEnergySavingModeAfterMinutesEnumDescription()
         {
             _energySavingModeAfterMinutesEnum.Clear();
-            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.AfterOneMinute, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.AfterOneMinute));
-            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.AfterTwoMinutes, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.AfterTwoMinutes));
-            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.AfterFiveMinutes, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.AfterFiveMinutes));
-            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.AfterTenMinutes, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.AfterTenMinutes));
+            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.One, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.One));
+            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.Two, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.Two));
+            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.Five, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.Five));
+            _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.Ten, string.Format(Resources.settingsmeasurement_act_after_x_minutes, (int)EnergySavingModeAfterMinutesEnum.Ten));
             _energySavingModeAfterMinutesEnum.Add(EnergySavingModeAfterMinutesEnum.Never, Resources.settingsmeasurement_act_never_shutdown);
         }
         #endregion ctor

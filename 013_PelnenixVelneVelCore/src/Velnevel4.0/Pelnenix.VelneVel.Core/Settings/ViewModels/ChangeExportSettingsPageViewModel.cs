@@ -91,9 +91,9 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels
 		private void FillDecimalPlacesDescription()
 		{
 			_decimalPlacesDescription.Clear();
-			_decimalPlacesDescription.Add(EnumDecimalPlaces.Automatic, Resources.settingsexport_act_digits_from_appl);
+			_decimalPlacesDescription.Add(EnumDecimalPlaces.FromApplication, Resources.settingsexport_act_digits_from_appl);
 			_decimalPlacesDescription.Add(EnumDecimalPlaces.Low, Resources.batchaddoredit_act_low);
-			_decimalPlacesDescription.Add(EnumDecimalPlaces.Mid, Resources.batchaddoredit_act_medium);
+			_decimalPlacesDescription.Add(EnumDecimalPlaces.Medium, Resources.batchaddoredit_act_medium);
 			_decimalPlacesDescription.Add(EnumDecimalPlaces.High, Resources.batchaddoredit_act_high);
 		}
 

@@ -190,12 +190,12 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             _calibration = penDevice.CreateCalibration(false, false, true, calibration);
 
             AlgosRsKalInfo info = default;
-            _calibration.GetInfo(ref info);
+            _calibration.GetInfo(out info);
             _nGruppenCal = info.nGruppen;
             _nKorrKal = info.nKorrkal;
 
             AlgoSRS_NormInfo algoSRS_NormInfo = default;
-            _normalization.GetInfo(ref algoSRS_NormInfo);
+            _normalization.GetInfo(out algoSRS_NormInfo);
             _nGruppenNorm = algoSRS_NormInfo.nGruppen;
         }
 
@@ -277,7 +277,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (_normalization != null)
             {
                 AlgoSRS_NormInfo algoSRS_NormInfo = default;
-                _normalization.GetInfo(ref algoSRS_NormInfo);
+                _normalization.GetInfo(out algoSRS_NormInfo);
                 List<string> sNameOfNormalization = algoSRS_NormInfo.NameOfNormalization.ToList();
                 int count = sNameOfNormalization.Count;
                 for (int i = 0; i < count; i++)
@@ -291,7 +291,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (_calibration != null)
             {
                 AlgosRsKalInfo algosRsKalInfo = default;
-                _calibration.GetInfo(ref algosRsKalInfo);
+                _calibration.GetInfo(out algosRsKalInfo);
                 List<bool> sStateOfcalibration = algosRsKalInfo.bIsKalibriert.ToList();
                 List<string> sNameOfCalibration = algosRsKalInfo.NameOfCalibration.ToList();
                 for (int i = 0; i < sNameOfCalibration.Count; i++)
@@ -309,7 +309,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (_normalization != null)
             {
                 AlgoSRS_NormInfo algoSRS_NormInfo = default;
-                _normalization.GetInfo(ref algoSRS_NormInfo);
+                _normalization.GetInfo(out algoSRS_NormInfo);
                 //Update Items
                 for (int i = 0; i < _nGruppenNorm; i++)
                 {
@@ -325,7 +325,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             if (_calibration != null)
             {
                 AlgosRsKalInfo algosRsKalInfo = default;
-                _calibration.GetInfo(ref algosRsKalInfo);
+                _calibration.GetInfo(out algosRsKalInfo);
                 List<bool> sStateOfcalibration = algosRsKalInfo.bIsKalibriert.ToList();
 
                 for (int i = 0; i < _nGruppenCal; i++)

@@ -102,7 +102,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                 IHardwareDevice deviceListChangedDevice = deviceListChangedMessage.Device;
                 IHardwareDevice deviceOnDeviceList = deviceListChangedDevice != null ? DeviceList.FirstOrDefault(d => d.Name == deviceListChangedDevice.Name) : null;
 
-                if (deviceListChangedMessage.ChangingType == DeviceListChangingType.Add)
+                if (deviceListChangedMessage.ChangingType == DeviceListChangingType.DeviceAdded)
                 {
                     if (deviceOnDeviceList != null)
                     {
@@ -114,7 +114,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                         DeviceList.Add(deviceListChangedDevice);
                     }
                 }
-                else if (deviceListChangedMessage.ChangingType == DeviceListChangingType.Remove)
+                else if (deviceListChangedMessage.ChangingType == DeviceListChangingType.DeviceRemoved)
                 {
                     if (deviceListChangedDevice != null && deviceOnDeviceList != null)
                     {

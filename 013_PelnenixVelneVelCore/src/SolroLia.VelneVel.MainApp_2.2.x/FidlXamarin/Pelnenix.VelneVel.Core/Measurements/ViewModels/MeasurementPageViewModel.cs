@@ -13,7 +13,6 @@ using Pelnenix.VelneVel.DataAccess.Contract;
 using Pelnenix.VelneVel.DataModel.Contract;
 using Pelnenix.VelneVel.DataModel.Impl;
 using Pelnenix.VelneVel.DataModel.Impl.Settings;
-using Pelnenix.VelneVel.PlatformServices;
 using Pelnenix.VelneVel.Tools.Contract;
 using Pelnenix.VelneVel.Tools.Contract.Logging;
 using Pelnenix.VelneVel.UIData;
@@ -202,7 +201,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
       RefreshCloseBlockButton();
       UpdateCalibrationData();
-      FreerunningMode = _dataManager.GetSettings().MeasurementMode == MeasurementModeEnum.Freerunning;
+      FreerunningMode = _dataManager.GetSettings().MeasurementMode == MeasurementModeEnum.Continuous;
       if (FreerunningMode) FreeRunningReading = Product?.ActualBlock?.ActualMeasurement?.ActualReading;
       SubscribeToMessages();
 
@@ -296,7 +295,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
       _penDevice?.SetNextValueAsAirValue();
     }
 
-    private void OnMeasurementModeChanged(MeasurementModeChangedMessage msg) => FreerunningMode = (msg.MeasurementMode == MeasurementModeEnum.Freerunning);
+    private void OnMeasurementModeChanged(MeasurementModeChangedMessage msg) => FreerunningMode = (msg.MeasurementMode == MeasurementModeEnum.Continuous);
 
     private void OnToleranceLimitsChanged(ToleranceLimitsChangedMessage msg)
     {
@@ -428,19 +427,17 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
     {
       switch (errorStatus)
       {
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_NO_NORMALIZATION:
+        case NewValuesFromDeviceMessage.ErrorCodes.XnENormierung:
           return Resources.measurement_act_no_normalization;
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_INVALID_MEASUREMENT:
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_GENERAL:
+        case NewValuesFromDeviceMessage.ErrorCodes.XnEx0Xs0:
+        case NewValuesFromDeviceMessage.ErrorCodes.Unknown:
           return Resources.measurement_act_invalid_measurement;
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_LESS_THAN_SENSOR_RANGE:
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_MORE_THAN_SENSOR_RANGE:
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_LESS_THAN_CALIBRATION_RANGE:
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_MORE_THAN_CALIBRATION_RANGE:
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_OUT_OF_RANGE:
+        case NewValuesFromDeviceMessage.ErrorCodes.DeDtsUnten:
+        case NewValuesFromDeviceMessage.ErrorCodes.DeDtsOben:
+        case NewValuesFromDeviceMessage.ErrorCodes.DeXn0001:
+        case NewValuesFromDeviceMessage.ErrorCodes.DeXn099999:
+        case NewValuesFromDeviceMessage.ErrorCodes.AMessbereich:
           return Resources.all_measurement_out_of_range;
-        case NewValuesFromDeviceMessage.ErrorCodes.ERROR_COMMUNICATION:
-          return string.Empty;
       }
 
       return errorStatus.ToString();
