@@ -12,16 +12,22 @@ namespace Pelnenix.VelneVel.Droid
         public static void Main()
         {
             Trace.Listeners.Add(new TextWriterTraceListener(Console.Out));
+            var app = Start();
+            Console.WriteLine($"Shown: {Describe(app.MainPage)}");
+            while (Console.ReadLine() != null)
+            {
+            }
+        }
+
+        public static App Start()
+        {
             var app = new App(new PlatformInitializer());
 #if DEBUG
             // the Android head's test hooks: a virtual pen that a scan finds
             DebugHelper.Init(app.Container);
             DebugHelper.AddVirtualDevice();
 #endif
-            Console.WriteLine($"Shown: {Describe(app.MainPage)}");
-            while (Console.ReadLine() != null)
-            {
-            }
+            return app;
         }
 
         public static string Describe(Page page)
