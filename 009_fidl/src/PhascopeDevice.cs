@@ -171,9 +171,9 @@ namespace DeviceCommunication
             var coil1DiffToAir = coil1Air - l1AirRef;
             var coil2DiffToAir = coil2Air - l2AirRef;
             var coil1Coil2MeanTarget = (coil1Target + coil2Target) / 2 -
-                                       (l1AirRef + l1AirRef) / 2;
+                                       (l1AirRef + l2AirRef) / 2;
             var coil1DiffTarget = coil1Target - l1AirRef;
-            var coil2DiffTarget = coil2Target - l1AirRef;
+            var coil2DiffTarget = coil2Target - l2AirRef;
             var airXOffset = air.X - (coil1Coil2MeanAir * l1L2X + coil1DiffToAir * l1X + coil2DiffToAir * l2X);
             var airYOffset = air.Y - (coil1Coil2MeanAir * l1L2Y + coil1DiffToAir * l1Y + coil2DiffToAir * l2Y);
             var targetXOffset = target.X - (coil1Coil2MeanTarget * l1L2X + coil1DiffTarget * l1X + coil2DiffTarget * l2X);

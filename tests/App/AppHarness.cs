@@ -22,6 +22,7 @@ namespace VelneVel.Tests.App
             Directory.CreateDirectory(ExportFolder);
             Environment.SetEnvironmentVariable("VELNEVEL_DATABASE", Path.Combine(_folder, "app.db3"));
             Environment.SetEnvironmentVariable("VELNEVEL_EXPORTS", ExportFolder);
+            Environment.SetEnvironmentVariable("VELNEVEL_DISPLAY_UNIT", "127.0.0.1");
             Start();
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Pelnenix.VelneVel.Core;
 using Pelnenix.VelneVel.Core.Infrastructure;
@@ -49,7 +50,9 @@ namespace Pelnenix.VelneVel.Droid
                 return Task.CompletedTask;
             }
 
-            public bool DoesFileExists(string fileName) => File.Exists(Path.Combine(ExportFolder, fileName));
+            // FileNameChecker asks for the name without its extension (the creators add ".csv" or ".pdf").
+            public bool DoesFileExists(string fileName) => File.Exists(Path.Combine(ExportFolder, fileName))
+                || Directory.Exists(ExportFolder) && Directory.EnumerateFiles(ExportFolder, fileName + ".*").Any();
 
             public Task ShareFile(string title, string subject, string filePath)
             {

@@ -28,7 +28,7 @@ namespace Pelnenix.Sdk.MMSInspection.FIDL.Channels
             Pelnenix.VelneVel.Tools.Contract.Logging.LogManager.DebugWriteLine("SerialTCP ctor");
 
             m_server = server;
-            m_tcp_client = new TcpClient("192.168.4.1", ServerPort);
+            m_tcp_client = new TcpClient(Environment.GetEnvironmentVariable("VELNEVEL_DISPLAY_UNIT") ?? "192.168.4.1", ServerPort);
             Pelnenix.VelneVel.Tools.Contract.Logging.LogManager.DebugWriteLine("SerialTCP TcpClient created");
 
             m_tcp_client.LingerState = new LingerOption(true, 0);
@@ -39,7 +39,7 @@ namespace Pelnenix.Sdk.MMSInspection.FIDL.Channels
 
         ~SerialTcp()
         {
-            m_tcp_client.Close();
+            m_tcp_client?.Close();
         }
 
         public void Stop()

@@ -76,6 +76,11 @@ namespace fidlgen
                 case InterfaceId.Interface__series_a__pc__IDisplayUnit:
                     return new series_a.pc.IDisplayUnitStub(middleware, (series_a.pc.IDisplayUnit)obj);
                 default:
+                    // pelnenix and CalibrationManager interfaces have no InterfaceId
+                    if (requestedInterface == typeof(pelnenix.IVersionInfo).GUID)
+                        return new pelnenix.IVersionInfoStub(middleware, (pelnenix.IVersionInfo)obj);
+                    if (requestedInterface == typeof(CalibrationManager.ICalibrationManager).GUID)
+                        return new CalibrationManager.ICalibrationManagerStub(middleware, (CalibrationManager.ICalibrationManager)obj);
                     return null;
             }
         }

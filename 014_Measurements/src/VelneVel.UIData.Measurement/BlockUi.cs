@@ -328,6 +328,7 @@ namespace Pelnenix.VelneVel.UIData.Measurements
 
                     // update actual value
                     measurement.ActualReading.Entity.Value = value;
+                    measurement.ActualReading.Entity.State = groupIndex;
                     measurement.UpdateReading(measurement.ActualReading.Entity);
                 }
 

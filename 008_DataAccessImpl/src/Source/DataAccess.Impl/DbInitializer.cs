@@ -27,7 +27,7 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
             {
                 var exportSettings = new ExportSettings(false, false, false, EnumDecimalPlaces.FromApplication, ";", null, null);
                 _database.Save(exportSettings);
-                _database.Save(new Settings { LanguageKey = "DE", ExportSettings = exportSettings });
+                _database.Save(new Settings { LanguageKey = "DE", ExportSettings = exportSettings, GPSIntervall_s = MeasurementGPSIntervallEnum.Ten });
             }
 
             if (_database.Count<ReadingType>() == 0)

@@ -10,6 +10,7 @@
 //   or aluminium (eddy currents: -X), rest there and lift it off again. RepeatedSimulation does so every few seconds.
 // - 0xd2 (LED) is acknowledged; after 0xc4 the pen is off (disconnected); after 0xe0 it talks over USB, silent here.
 // It answers at once, so what it has not answered when asked never comes: a receive then gives null without waiting.
+// A name that holds "pen2" makes it a pen2, which answers FIDL instead (FakeDevice.Fidl.cs).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,7 +24,7 @@ using Pelnenix.VelneVel.Tools.Contract.Logging;
 
 namespace DeviceCommunication.Ble
 {
-    public class FakeDevice : FiBindableBase, IHardwareDevice
+    public partial class FakeDevice : FiBindableBase, IHardwareDevice
     {
         private const ushort FirmwareVersion = 112;
         private const int AirX = 100000;
@@ -51,6 +52,10 @@ namespace DeviceCommunication.Ble
         public FakeDevice(string name)
         {
             Name = "PicoPen " + name;
+            if (Name.Contains("pen2"))
+            {
+                StartFidl();
+            }
             _repeatTimer = new Timer(_ => Repeat(), null, RepeatPeriodMs, RepeatPeriodMs);
         }
 
@@ -81,7 +86,7 @@ namespace DeviceCommunication.Ble
         public Task<bool> ConnectAsync()
         {
             SetState(PenDeviceState.Connected);
-            if (!_usbMode)
+            if (!_usbMode && _fidlChannel == null)
             {
                 _receivedQueue.Enqueue(new[] { (byte)'D' });
             }
@@ -137,6 +142,12 @@ namespace DeviceCommunication.Ble
         {
             if (!IsConnected || _usbMode)
             {
+                return;
+            }
+
+            if (_fidlChannel != null)
+            {
+                _fidlChannel.Receive(msg);
                 return;
             }
 

@@ -60,6 +60,7 @@ namespace Pelnenix.VelneVel.Core.ViewModels
                     if (_connectedDevice == null)
                     {
                         LogManager.DebugWriteLine("Actually no connected device");
+                        _connectedDevice = message.PenDevice; // its first reading can come before DeviceConnectedMessage
                     }
 
                     SetBatteryInfo(message);

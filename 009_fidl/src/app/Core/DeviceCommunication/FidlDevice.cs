@@ -80,6 +80,12 @@ namespace DeviceCommunication
             GetVersion(out var version);
             _messenger.Publish(new FidlVersionMessage(version));
           }
+          else if (command == FidlCommand.GetCalibrations)
+          {
+            Log($"{this}.FidlAccess() GetCalibrations...");
+            GetCalibrations(out var calibrations);
+            _messenger.Publish(new FidlGetCalibrationsMessage(calibrations));
+          }
         }
 
         // Sleep just briefly otherwise we will block others.
@@ -102,7 +108,7 @@ namespace DeviceCommunication
     {
       version = new fidlgen.pelnenix.Version();
 
-      _middleware.GetRemoteService(fidlgen.fidl.ProxyHelper.InfoServiceGuid, out fidlgen.pelnenix.IVersionInfo versionInfo);
+      _middleware.GetRemoteService(fidltest.Server.ServiceGuid_VersionInfo, out fidlgen.pelnenix.IVersionInfo versionInfo);
 
       if (RefHelper.MakeRef(versionInfo).@get().GetVersion(out var receivedVersion) == (fidlgen.fidl.Status)Status.Ok)
       {
@@ -113,6 +119,31 @@ namespace DeviceCommunication
             $" Minor: {version.minor}, " +
             $"Patch: {version.patch}, " +
             $"Revision: {version.revision}");
+
+        return true;
+      }
+
+      return false;
+    }
+
+    private bool GetCalibrations(out fidlgen.CalibrationManager.CalibrationListItem[] calibrations)
+    {
+      calibrations = new fidlgen.CalibrationManager.CalibrationListItem[0];
+
+      if (CalibrationManager == null)
+      {
+        _middleware.GetRemoteService(fidltest.Server.ServiceGuid_CalibrationManager, out fidlgen.CalibrationManager.ICalibrationManager calibrationManager);
+        CalibrationManager = calibrationManager;
+      }
+
+      var calibrationManagerRef = RefHelper.MakeRef(CalibrationManager);
+
+      if (calibrationManagerRef.@get().GetCalibrationCount(out var count) == (fidlgen.fidl.Status)Status.Ok &&
+          calibrationManagerRef.@get().GetCalibrationList(0, count, out var receivedCalibrations) == (fidlgen.fidl.Status)Status.Ok)
+      {
+        calibrations = receivedCalibrations;
+
+        Log($"{this} FIDL Calibrations: {calibrations.Length}");
 
         return true;
       }

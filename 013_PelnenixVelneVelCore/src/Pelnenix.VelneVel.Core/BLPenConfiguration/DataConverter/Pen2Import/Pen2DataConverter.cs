@@ -223,6 +223,7 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
 
             SetProductCreationTime(batch, createdProduct);
             SetProductBlockSize(storage, createdProduct);
+            _dataManager.Save(createdProduct);
             _productReadingTypeMap = SetToleranceLimits(createdProduct, storage);
 
             SetUnitOfMeasure(storage);

@@ -705,6 +705,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                         }
 
                         NavigationService.FiNavigateBackAsync();
+                        return;
                     }
 
                     if (_steps == 1)

@@ -368,7 +368,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
         if (FreeRunningReading.Entity.State >= 0)
         {
-          SaveReading(FreeRunningReading.Value, FreeRunningReading.Entity.State, FreeRunningReading.DeviceName);
+          SaveReading(FreeRunningReading.Entity.Value, FreeRunningReading.Entity.State, FreeRunningReading.DeviceName);
         }
       }
     }
