@@ -1,8 +1,12 @@
 // Starts the app the way the head does (Program.Start: App with its PlatformInitializer, the virtual pen),
 // on a temporary database and export folder; restarts it on the same files.
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Pelnenix.VelneVel.Core;
 using Pelnenix.VelneVel.Core.Settings.ViewModels;
 using Pelnenix.VelneVel.DataAccess.SqLite.Contract;
@@ -16,9 +20,11 @@ namespace VelneVel.Tests.App
     public sealed class AppHarness : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), $"velnevel-app-{Guid.NewGuid():N}");
+        private readonly TraceLines _trace = new TraceLines();
 
         public AppHarness()
         {
+            Trace.Listeners.Add(_trace);
             Directory.CreateDirectory(ExportFolder);
             Environment.SetEnvironmentVariable("VELNEVEL_DATABASE", Path.Combine(_folder, "app.db3"));
             Environment.SetEnvironmentVariable("VELNEVEL_EXPORTS", ExportFolder);
@@ -47,6 +53,33 @@ namespace VelneVel.Tests.App
 
         public T ViewModel<T>() => (T)Page.BindingContext;
 
+        // The view model of the page on top, once that page shows.
+        public T Shown<T>()
+        {
+            WaitFor(() => Page.BindingContext is T, typeof(T).Name);
+            return ViewModel<T>();
+        }
+
+        // What the app and the stand-ins wrote to the log since the start, the lines that hold the part.
+        public List<string> Log(string part) => _trace.Lines.Where(l => l.Contains(part)).ToList();
+
+        // Polls for up to 10 s a condition that another thread (the pen's reading loop, an import) makes true.
+        public static void WaitFor(Func<bool> condition, string what = null)
+        {
+            for (var watch = Stopwatch.StartNew(); ; Thread.Sleep(20))
+            {
+                try
+                {
+                    if (condition()) return;
+                }
+                catch (Exception) when (watch.ElapsedMilliseconds < 10000)
+                {
+                    continue;
+                }
+                if (watch.ElapsedMilliseconds >= 10000) throw new TimeoutException(what);
+            }
+        }
+
         public T Resolve<T>() => App.Container.Resolve<T>();
 
         public void Start()
@@ -65,8 +98,16 @@ namespace VelneVel.Tests.App
 
         public void Dispose()
         {
+            Trace.Listeners.Remove(_trace);
             Close();
             Directory.Delete(_folder, true);
+        }
+
+        private sealed class TraceLines : TraceListener
+        {
+            public readonly ConcurrentQueue<string> Lines = new ConcurrentQueue<string>();
+            public override void Write(string message) => WriteLine(message);
+            public override void WriteLine(string message) => Lines.Enqueue(message);
         }
     }
 }

@@ -16,6 +16,7 @@ using Pelnenix.VelneVel.DataAccess.Contract;
 using Pelnenix.VelneVel.Tools.Contract;
 using Prism.Services;
 using VelneVel.Tests.App;
+using static VelneVel.Tests.App.AppHarness;
 using Xunit;
 
 namespace VelneVel.Tests.Jobs
@@ -24,7 +25,6 @@ namespace VelneVel.Tests.Jobs
     public class CalibrationTests : IDisposable
     {
         private readonly AppHarness _app = new AppHarness();
-        private readonly Toasts _toasts = new Toasts();
 
         public CalibrationTests()
         {
@@ -35,7 +35,6 @@ namespace VelneVel.Tests.Jobs
 
         public void Dispose()
         {
-            Trace.Listeners.Remove(_toasts);
             Pen?.DisconnectAsync().Wait();
             _app.Dispose();
         }
@@ -44,22 +43,9 @@ namespace VelneVel.Tests.Jobs
 
         private static readonly string Fe = Resources.calibration_act_title + " FE";
 
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 250 && !condition(); i++) Thread.Sleep(20);
-            Assert.True(condition());
-        }
-
-        // the view model of the page on top, once it shows
-        private T Shown<T>()
-        {
-            WaitFor(() => _app.Page.BindingContext is T);
-            return _app.ViewModel<T>();
-        }
-
         private void Choose(int option)
         {
-            var modal = Shown<ModalPageViewModel>();
+            var modal = _app.Shown<ModalPageViewModel>();
             modal.SelectItemCommand.Execute(modal.Items[option]);
         }
 
@@ -67,9 +53,9 @@ namespace VelneVel.Tests.Jobs
         private MeasurementPageViewModel OpenNewApplication()
         {
             ((MainMasterDetailPageViewModel)_app.App.MainPage.BindingContext).MenuItems[1].Command.Execute(null);
-            var select = Shown<SelectApplicationPageViewModel>();
+            var select = _app.Shown<SelectApplicationPageViewModel>();
             select.ControlButtons[0].Command.Execute(null);
-            Shown<EditApplicationPageViewModel>().NavigateBackCommand.Execute();
+            _app.Shown<EditApplicationPageViewModel>().NavigateBackCommand.Execute();
             select.SelectedItem = select.Items.Last();
             var frames = 0;
             var messenger = _app.Resolve<IMessenger>();
@@ -77,17 +63,17 @@ namespace VelneVel.Tests.Jobs
             Choose(0); // the page takes the pen's next reading as its air value: wait for it before the pen goes down
             WaitFor(() => frames > 3);
             messenger.UnSubscribe(subscription);
-            return Shown<MeasurementPageViewModel>();
+            return _app.Shown<MeasurementPageViewModel>();
         }
 
         // on the calibration page: a new calibration, its FE calibration begun with the given number of standards
         private (EditCalibrationPageViewModel, NormalizationPageViewModel) AddAndStartFeCalibration(int standards)
         {
-            Shown<CalibrationPageViewModel>().BottomBarButtons[0].Command.Execute(null);
-            var edit = Shown<EditCalibrationPageViewModel>();
+            _app.Shown<CalibrationPageViewModel>().BottomBarButtons[0].Command.Execute(null);
+            var edit = _app.Shown<EditCalibrationPageViewModel>();
             edit.CalibrationItemViewModels.Single(i => i.Name == Fe).IsNormalized = true;
             Choose(standards - 1);
-            return (edit, Shown<NormalizationPageViewModel>());
+            return (edit, _app.Shown<NormalizationPageViewModel>());
         }
 
         // the pen goes down and up, the page takes the value
@@ -100,36 +86,17 @@ namespace VelneVel.Tests.Jobs
         // the standard's thickness on AskForStandardPage; the page then shows the step for it
         private void EnterStandard(NormalizationPageViewModel page, double value)
         {
-            var standard = Shown<AskForStandardPageViewModel>();
+            var standard = _app.Shown<AskForStandardPageViewModel>();
             var title = page.Title;
             standard.StandardValue = value;
             standard.NavigateBackCommand.Execute();
             WaitFor(() => _app.Page is NormalizationPage && page.Title != title);
         }
 
-        private CalibrationViewModel Listed(string name) => Shown<CalibrationPageViewModel>().Calibrations.Single(c => c.Name == name);
+        private CalibrationViewModel Listed(string name) => _app.Shown<CalibrationPageViewModel>().Calibrations.Single(c => c.Name == name);
 
         private string CalibrationOf(MeasurementPageViewModel measurement) =>
             _app.Resolve<IDataManager>().GetCalibrationForProduct(measurement.Product.ID, Pen.Name)?.Name;
-
-        private sealed class Toasts : TraceListener
-        {
-            private readonly List<string> _lines = new List<string>();
-
-            public Toasts() => Trace.Listeners.Add(this);
-
-            public bool Shown(string text)
-            {
-                lock (_lines) return _lines.Any(l => l.StartsWith("Toast") && l.EndsWith(text));
-            }
-
-            public override void Write(string message) => WriteLine(message);
-
-            public override void WriteLine(string message)
-            {
-                lock (_lines) _lines.Add(message);
-            }
-        }
 
         [Fact]
         public void CalibrationWithTwoStandards_AssignedToAnApplication_ChangesItsReading()
@@ -149,12 +116,12 @@ namespace VelneVel.Tests.Jobs
             Measure(normalization, DebugHelper.MeasureOnFe);
             normalization.OkCommand.Execute(null);
 
-            Assert.Same(edit, Shown<EditCalibrationPageViewModel>());
+            Assert.Same(edit, _app.Shown<EditCalibrationPageViewModel>());
             Assert.Equal("110 µm - 130 µm", edit.CalibrationItemViewModels.Single(i => i.Name == Fe).CoatingThicknesses);
             edit.SaveCommand.Execute(null);
             edit.NavigateBackCommand.Execute();
-            Shown<CalibrationPageViewModel>().NavigateBackCommand.Execute();
-            Assert.Same(measurement, Shown<MeasurementPageViewModel>());
+            _app.Shown<CalibrationPageViewModel>().NavigateBackCommand.Execute();
+            Assert.Same(measurement, _app.Shown<MeasurementPageViewModel>());
             var stored = _app.Resolve<IDataManager>().GetCalibrationForProduct(measurement.Product.ID, Pen.Name);
             Assert.Equal(Resources.calibration_act_title + " 1", stored.Name);
             Assert.Contains(stored.Data, b => b != 0); // what the algorithm wrote back through its callback
@@ -175,8 +142,8 @@ namespace VelneVel.Tests.Jobs
             ((MainMasterDetailPageViewModel)_app.App.MainPage.BindingContext).MenuItems[3].Command.Execute(null);
             var listed = Listed(Resources.calibration_act_title + " 1");
             Assert.Contains("C.FE", listed.CalInfoNames);
-            Shown<CalibrationPageViewModel>().SelectedItem = listed;
-            Assert.Equal("110 µm - 130 µm", Shown<EditCalibrationPageViewModel>().CalibrationItemViewModels.Single(i => i.Name == Fe).CoatingThicknesses);
+            _app.Shown<CalibrationPageViewModel>().SelectedItem = listed;
+            Assert.Equal("110 µm - 130 µm", _app.Shown<EditCalibrationPageViewModel>().CalibrationItemViewModels.Single(i => i.Name == Fe).CoatingThicknesses);
         }
 
         [Fact]
@@ -185,34 +152,34 @@ namespace VelneVel.Tests.Jobs
             var measurement = OpenNewApplication();
             var first = Resources.calibration_act_title + " 1";
             measurement.ChangeMeasurementButtons[2].Command.Execute(null);
-            var calibrations = Shown<CalibrationPageViewModel>();
+            var calibrations = _app.Shown<CalibrationPageViewModel>();
             calibrations.BottomBarButtons[0].Command.Execute(null);
-            Shown<EditCalibrationPageViewModel>().NavigateBackCommand.Execute();
+            _app.Shown<EditCalibrationPageViewModel>().NavigateBackCommand.Execute();
             calibrations.BottomBarButtons[0].Command.Execute(null);
-            var second = Shown<EditCalibrationPageViewModel>();
+            var second = _app.Shown<EditCalibrationPageViewModel>();
             Assert.Equal(Resources.calibration_act_title + " 2", second.CalibrationName);
             second.CalibrationName = first;
             var dialogs = PageDialogService.Shown.Count;
             second.NavigateBackCommand.Execute();
 
             Assert.Contains(PageDialogService.Shown.Skip(dialogs), d => d.Contains(Resources.calibrationaddoredit_act_name_exists_changed));
-            Assert.Equal(new[] { first, first + "(1)" }, Shown<CalibrationPageViewModel>().Calibrations.Select(c => c.Name).OrderBy(n => n));
+            Assert.Equal(new[] { first, first + "(1)" }, _app.Shown<CalibrationPageViewModel>().Calibrations.Select(c => c.Name).OrderBy(n => n));
             Assert.Equal(first + "(1)", CalibrationOf(measurement)); // a calibration added for the application is its calibration
 
             calibrations.SelectedItem = Listed(first);
-            Assert.Same(measurement, Shown<MeasurementPageViewModel>());
+            Assert.Same(measurement, _app.Shown<MeasurementPageViewModel>());
             Assert.Equal(first, CalibrationOf(measurement));
             Assert.NotNull(measurement.Calibration);
 
             measurement.ChangeMeasurementButtons[2].Command.Execute(null);
-            calibrations = Shown<CalibrationPageViewModel>();
+            calibrations = _app.Shown<CalibrationPageViewModel>();
             Listed(first).Selected = true;
             PageDialogService.Tap(Resources.ok);
             calibrations.BottomBarButtons[1].Command.Execute(null);
             Assert.Equal(first + "(1)", calibrations.Calibrations.Single().Name);
             Assert.Null(CalibrationOf(measurement));
             calibrations.NavigateBackCommand.Execute();
-            Assert.Same(measurement, Shown<MeasurementPageViewModel>());
+            Assert.Same(measurement, _app.Shown<MeasurementPageViewModel>());
             Assert.Null(measurement.Calibration);
         }
 
@@ -235,7 +202,7 @@ namespace VelneVel.Tests.Jobs
             EnterStandard(normalization, 50);
             Measure(normalization, DebugHelper.MeasureOnFe);
             normalization.OkCommand.Execute(null);
-            WaitFor(() => _toasts.Shown(Resources.calibrationaddoredit_act_error_small));
+            WaitFor(() => _app.Log("Toast").Any(l => l.EndsWith(Resources.calibrationaddoredit_act_error_small)));
             Assert.IsType<EditCalibrationPage>(_app.Page);
             Assert.Same(edit, _app.Page.BindingContext);
             var fe = edit.CalibrationItemViewModels.Single(i => i.Name == Fe);
@@ -245,10 +212,10 @@ namespace VelneVel.Tests.Jobs
             // normalized now: the base may be skipped; cancelling the standard leaves FE uncalibrated
             fe.IsNormalized = true;
             Choose(0);
-            normalization = Shown<NormalizationPageViewModel>();
+            normalization = _app.Shown<NormalizationPageViewModel>();
             Assert.True(normalization.ShowSkip);
             normalization.SkipCommand.Execute(null);
-            var standard = Shown<AskForStandardPageViewModel>();
+            var standard = _app.Shown<AskForStandardPageViewModel>();
             var entry = (EntryWithNumericKeyboard)typeof(AskForStandardPage).GetField("StandardValueEntry", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_app.Page);
             entry.Text = "12";
             entry.Text = "12x"; // not a number: refused
@@ -256,17 +223,17 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal(12, standard.StandardValue);
             EnterStandard(normalization, 12);
             normalization.CancelCommand.Execute(null);
-            Assert.Same(edit, Shown<EditCalibrationPageViewModel>());
+            Assert.Same(edit, _app.Shown<EditCalibrationPageViewModel>());
             Assert.False(fe.IsNormalized);
             Assert.Equal("", fe.CoatingThicknesses);
 
             // the NF normalization on its own
             var nf = edit.CalibrationItemViewModels.Single(i => i.Name == Resources.normalization_act_title + " NF");
             nf.IsNormalized = true;
-            normalization = Shown<NormalizationPageViewModel>();
+            normalization = _app.Shown<NormalizationPageViewModel>();
             Measure(normalization, DebugHelper.MeasureOnNf);
             normalization.OkCommand.Execute(null);
-            Assert.Same(edit, Shown<EditCalibrationPageViewModel>());
+            Assert.Same(edit, _app.Shown<EditCalibrationPageViewModel>());
             Assert.True(nf.IsNormalized);
             Assert.False(nf.IsEnabled);
         }

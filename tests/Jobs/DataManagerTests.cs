@@ -12,6 +12,7 @@ using Pelnenix.VelneVel.DataModel.Contract;
 using Pelnenix.VelneVel.DataModel.Impl;
 using Prism.Services;
 using VelneVel.Tests.App;
+using static VelneVel.Tests.App.AppHarness;
 using Xunit;
 
 namespace VelneVel.Tests.Jobs
@@ -36,16 +37,6 @@ namespace VelneVel.Tests.Jobs
             password.NavigateBackCommand.Execute();
             PageDialogService.Tap("2");
             app.ViewModel<ServiceMenuPageViewModel>().GenerateDataCommand.Execute(null);
-        }
-
-        internal static void WaitFor(Func<bool> condition, string what)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.ElapsedMilliseconds > 5000) throw new TimeoutException(what);
-                Thread.Sleep(20);
-            }
         }
 
         [Fact]

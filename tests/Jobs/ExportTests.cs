@@ -20,6 +20,7 @@ using PdfSharpCore.Pdf.Content.Objects;
 using PdfSharpCore.Pdf.IO;
 using VelneVel.Tests.App;
 using Xunit;
+using static VelneVel.Tests.App.AppHarness;
 using static VelneVel.Tests.Jobs.DataManagerTests;
 
 namespace VelneVel.Tests.Jobs

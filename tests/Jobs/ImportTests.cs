@@ -11,6 +11,7 @@ using Pelnenix.VelneVel.Core.ViewModels;
 using Pelnenix.VelneVel.UIData.Measurements;
 using Prism.Services;
 using VelneVel.Tests.App;
+using static VelneVel.Tests.App.AppHarness;
 using Xunit;
 
 namespace VelneVel.Tests.Jobs
@@ -35,25 +36,6 @@ block Top
 subblock
 measurement 75.5
 ";
-
-        // Polls the condition for up to 10 s: the import runs on its own thread, and until it ends the database may
-        // hold an application without its unit or blocks.
-        private static void Until(Func<bool> condition)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < 10000)
-            {
-                try
-                {
-                    if (condition()) return;
-                }
-                catch (NullReferenceException)
-                {
-                }
-
-                Thread.Sleep(50);
-            }
-        }
 
         // Opens the data manager from the menu (a new page each time, listing what the database holds).
         private static ApplicationListPageViewModel OpenDataManager(AppHarness app)
@@ -108,7 +90,7 @@ measurement 75.5
                 {
                     Import(OpenDataManager(app));
                     // the second import replaces the applications of the first
-                    Until(() => Applications(app, out ids).SequenceEqual(expected) && !ids.Intersect(imported).Any());
+                    WaitFor(() => Applications(app, out ids).SequenceEqual(expected) && !ids.Intersect(imported).Any());
 
                     Assert.Equal(expected, Applications(app, out ids));
                     Assert.Empty(ids.Intersect(imported));
@@ -130,7 +112,7 @@ measurement 75.5
 
             Import(OpenDataManager(app));
 
-            Until(() => ImportErrors() == errors + 1);
+            WaitFor(() => ImportErrors() == errors + 1);
             Assert.Equal(errors + 1, ImportErrors());
             // the channel that could not connect is finalized without taking the app down
             GC.Collect();

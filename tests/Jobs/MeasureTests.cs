@@ -22,6 +22,7 @@ using Pelnenix.VelneVel.UIData.Measurements;
 using Prism.Services;
 using SQLite;
 using VelneVel.Tests.App;
+using static VelneVel.Tests.App.AppHarness;
 using Xamarin.Forms;
 using Xunit;
 
@@ -31,7 +32,6 @@ namespace VelneVel.Tests.Jobs
     public class MeasureTests : IDisposable
     {
         private readonly AppHarness _app = new AppHarness();
-        private readonly TraceLog _trace = new TraceLog();
 
         public MeasureTests()
         {
@@ -40,7 +40,6 @@ namespace VelneVel.Tests.Jobs
 
         public void Dispose()
         {
-            Trace.Listeners.Remove(_trace);
             _app.Resolve<IDeviceManager>().CurrentDevice?.DisconnectAsync().Wait();
             _app.Dispose();
         }
@@ -51,29 +50,17 @@ namespace VelneVel.Tests.Jobs
 
         private T Resolve<T>() => _app.Resolve<T>();
 
-        private static void WaitFor(Func<bool> condition, string what)
-        {
-            for (var i = 0; i < 250 && !condition(); i++) Thread.Sleep(20);
-            Assert.True(condition(), what);
-        }
-
-        private T WaitForPage<T>() where T : class
-        {
-            WaitFor(() => _app.Page.BindingContext is T, typeof(T).Name);
-            return _app.ViewModel<T>();
-        }
-
         // the user's choice on the app's option list (ModalPage)
         private void Choose(string option)
         {
-            var modal = WaitForPage<ModalPageViewModel>();
+            var modal = _app.Shown<ModalPageViewModel>();
             modal.SelectItemCommand.Execute(modal.Items.Single(i => i.Name == option));
         }
 
         // on the connection page: the scan lists the virtual pen, selecting it connects
         private void SelectThePen()
         {
-            var connection = WaitForPage<ConnectionPageViewModel>();
+            var connection = _app.Shown<ConnectionPageViewModel>();
             WaitFor(() => connection.DeviceList.Count == 1, "the scan lists the pen");
             connection.SelectedDevice = connection.DeviceList.Single();
             WaitFor(() => Resolve<IDeviceManager>().IsConnected && ConnectionInfo.BatteryPercentageText != null, "connected");
@@ -93,7 +80,7 @@ namespace VelneVel.Tests.Jobs
             {
                 TakeTheAirValue();
             }
-            return WaitForPage<MeasurementPageViewModel>();
+            return _app.Shown<MeasurementPageViewModel>();
         }
 
         // the measurement page's calibration button: a new calibration of the pen, taken for the application
@@ -179,26 +166,6 @@ namespace VelneVel.Tests.Jobs
 
         private List<string> Texts<T>() where T : Element => Tree(View<T>()).OfType<Label>().Select(l => l.Text).ToList();
 
-        // what the pen was told to do, from its trace
-        private sealed class TraceLog : TraceListener
-        {
-            private readonly List<string> _lines = new List<string>();
-
-            public TraceLog() => Trace.Listeners.Add(this);
-
-            public List<string> Lines(string part)
-            {
-                lock (_lines) return _lines.Where(l => l.Contains(part)).ToList();
-            }
-
-            public override void Write(string message) => WriteLine(message);
-
-            public override void WriteLine(string message)
-            {
-                lock (_lines) _lines.Add(message);
-            }
-        }
-
         [Fact]
         public void ConnectFromTheMenu_ShowsThePensNameAndBattery_LowBatteryNotifies_DisconnectingIsSeen()
         {
@@ -215,7 +182,7 @@ namespace VelneVel.Tests.Jobs
             Resolve<IMessenger>().Publish(new BatteryStateMessage(pen, 10, 0));
             Assert.True(ConnectionInfo.ShowWarningLowBattery);
             Assert.Equal("10 %", ConnectionInfo.BatteryPercentageText);
-            Assert.Single(_trace.Lines(Resources.all_low_battery_notification_title));
+            Assert.Single(_app.Log(Resources.all_low_battery_notification_title));
 
             // the pen goes away
             var hardware = _app.ViewModel<ConnectionPageViewModel>().DeviceList.Single();
@@ -233,9 +200,9 @@ namespace VelneVel.Tests.Jobs
             Assert.False(measurement.IsConnected);
             measurement.ConnectCommand.Execute(null);
             SelectThePen();
-            Assert.Equal(Resources.all_force_air_value, WaitForPage<ModalPageViewModel>().Title);
+            Assert.Equal(Resources.all_force_air_value, _app.Shown<ModalPageViewModel>().Title);
             TakeTheAirValue();
-            Assert.Same(measurement, WaitForPage<MeasurementPageViewModel>());
+            Assert.Same(measurement, _app.Shown<MeasurementPageViewModel>());
             Assert.Equal("PicoPen VirtualDevice0816", measurement.DeviceInfo);
             CalibrateForTheApplication(measurement);
 
@@ -262,8 +229,8 @@ namespace VelneVel.Tests.Jobs
             Assert.All(stored, r => Assert.Equal(120, r.ToleranceTop, 6));
             Assert.Equal(new[] { ReadingValueState.Ok, ReadingValueState.Ok, ReadingValueState.OutOfTolerance },
                 block.Measurements.Select(m => m.ActualReading.ValueState));
-            WaitFor(() => _trace.Lines("LED flashes in 255/0/0").Count == 1, "the pen flashes red once");
-            Assert.Equal(2, _trace.Lines("LED flashes in 0/255/0").Count);
+            WaitFor(() => _app.Log("LED flashes in 255/0/0").Count == 1, "the pen flashes red once");
+            Assert.Equal(2, _app.Log("LED flashes in 0/255/0").Count);
 
             // big number, statistics, histogram and tolerance bars show the block in mm
             var map = product.FirstProductReadingTypeMap;
@@ -390,7 +357,7 @@ namespace VelneVel.Tests.Jobs
             var measurement = OpenNewApplication("Lack");
             measurement.ControlButtons[1].Command.Execute(null);
             Choose(Resources.all_sub_batch);
-            var edit = WaitForPage<EditBlockPageViewModel>();
+            var edit = _app.Shown<EditBlockPageViewModel>();
             edit.Block.LotNumber = 12;
             edit.Block.LotSize = 500;
             edit.Block.MissionNumber = 7;
@@ -448,7 +415,7 @@ namespace VelneVel.Tests.Jobs
             Assert.True(edit.CameraViewModel.ShowEditBtn);
             var photo = product.Picture;
             edit.CameraViewModel.EditImageCommand.Execute(null);
-            var image = WaitForPage<ImageEditPageViewModel>();
+            var image = _app.Shown<ImageEditPageViewModel>();
             Assert.NotNull(image.Image);
             image.SaveCommand.Execute(null);
             image.NavigateBackCommand.Execute();
@@ -499,7 +466,7 @@ namespace VelneVel.Tests.Jobs
             Pick(settings, 1, Resources.settingsmeasurement_act_standard_mode);
             settings.NavigateBackCommand.Execute();
             WaitFor(() => ConnectionInfo.TextConnectedDevice == Resources.expert_act_no_connection, "the pen is switched off");
-            Assert.Single(_trace.Lines("FakeDevice switched off"));
+            Assert.Single(_app.Log("FakeDevice switched off"));
         }
 
         [Fact]
@@ -519,7 +486,7 @@ namespace VelneVel.Tests.Jobs
             {
                 Assert.Equal(1, database.ExecuteScalar<int>("SELECT COUNT(*) FROM Measurement WHERE Latitude IS NULL AND Longitude IS NULL"));
             }
-            Assert.NotEmpty(_trace.Lines(Resources.location_not_available));
+            Assert.NotEmpty(_app.Log(Resources.location_not_available));
             LocationWorkerThread.Instance.Cancel();
         }
     }

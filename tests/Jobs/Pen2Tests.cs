@@ -12,6 +12,7 @@ using Pelnenix.VelneVel.Core.ViewModels;
 using Pelnenix.VelneVel.DataAccess.Contract;
 using Pelnenix.VelneVel.Tools.Contract;
 using VelneVel.Tests.App;
+using static VelneVel.Tests.App.AppHarness;
 using Xunit;
 
 namespace VelneVel.Tests.Jobs
@@ -20,12 +21,6 @@ namespace VelneVel.Tests.Jobs
     public class Pen2Tests
     {
         private const string Pen2Name = "PicoPen pen2 Virtual";
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 250 && !condition(); i++) Thread.Sleep(20);
-            Assert.True(condition());
-        }
 
         private static async Task<AppHarness> StartAndConnectPen2(Action<FidlVersionMessage> onVersion = null)
         {

@@ -24,6 +24,7 @@ using Pelnenix.VelneVel.DataModel.Impl.Settings;
 using Pelnenix.VelneVel.Tools.Contract;
 using Prism.Services;
 using VelneVel.Tests.App;
+using static VelneVel.Tests.App.AppHarness;
 using Xunit;
 
 namespace VelneVel.Tests.Jobs
@@ -54,16 +55,6 @@ namespace VelneVel.Tests.Jobs
 
         private static Settings Stored(AppHarness app) => app.Resolve<IDataManager>().GetSettings();
 
-        private static void WaitFor(Func<bool> condition, string what)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.ElapsedMilliseconds > 5000) throw new TimeoutException(what);
-                Thread.Sleep(20);
-            }
-        }
-
         // Connects the virtual pen and waits until its reading loop runs (its first frame comes).
         private static async Task Connect(AppHarness app)
         {
@@ -71,17 +62,6 @@ namespace VelneVel.Tests.Jobs
             app.Resolve<IMessenger>().Subscribe<NewRawDataMessage>(_ => frames++, false);
             await DebugHelper.ConnectTo("VirtualDevice");
             WaitFor(() => frames > 0, "the virtual pen is connected and measures");
-        }
-
-        // What the app and the stand-ins write to the trace while a test runs.
-        private sealed class TraceLines : TraceListener
-        {
-            private readonly ConcurrentQueue<string> _lines = new ConcurrentQueue<string>();
-            public TraceLines() => Trace.Listeners.Add(this);
-            public bool Has(string part) => _lines.Any(l => l.Contains(part));
-            public override void Write(string message) { }
-            public override void WriteLine(string message) => _lines.Enqueue(message);
-            protected override void Dispose(bool disposing) { Trace.Listeners.Remove(this); base.Dispose(disposing); }
         }
 
         [Fact]
@@ -127,7 +107,6 @@ namespace VelneVel.Tests.Jobs
         [Fact]
         public async Task MeasurementSettingsAreStoredAndSentToThePenInactivityAndGps()
         {
-            using var trace = new TraceLines();
             using var app = new AppHarness();
             var settings = OpenSettings(app);
             await Connect(app);
@@ -143,11 +122,11 @@ namespace VelneVel.Tests.Jobs
             Entry("settingsmeasurement_act_measurement_unit").Command.Execute(null);
             PageDialogService.Tap(string.Format(Resources.settingsmeasurement_act_after_x_minutes, 5));
             Entry("settingsmeasurement_act_energy_saving_mode").Command.Execute(null);
-            Assert.True(trace.Has("InactivityManager received EnergySavingModeChangedMessage. New value: Five"));
+            Assert.True(app.Log("InactivityManager received EnergySavingModeChangedMessage. New value: Five").Any());
             PageDialogService.Tap(string.Format(Resources.settingsmeasurement_act_after_x_seconds, 20));
             Entry("settingslocation_act_gps_intervall").Command.Execute(null);
             Entry("settingslocation_act_gps").Command.Execute(null);
-            Assert.True(trace.Has("start _locationWorker with intervall 20 seconds"));
+            Assert.True(app.Log("start _locationWorker with intervall 20 seconds").Any());
             Entry("settingsmeasurement_act_sound").Command.Execute(null);
             Entry("settingsmeasurement_act_vibrator").Command.Execute(null);
             Assert.Equal((Resources.Mils, Resources.settingsmeasurement_act_free_run_mode, true, true),
@@ -166,7 +145,7 @@ namespace VelneVel.Tests.Jobs
             app.ViewModel<SelectApplicationPageViewModel>().ControlButtons[0].Command.Execute(null);
             Assert.Equal("mils", app.ViewModel<EditApplicationPageViewModel>().Product.FirstProductReadingTypeMap.UnitName);
             app.Resolve<IVibrationService>().Vibrate();
-            Assert.True(trace.Has("Vibrate 100 ms"));
+            Assert.True(app.Log("Vibrate 100 ms").Any());
         }
 
         [Fact]
@@ -276,7 +255,6 @@ namespace VelneVel.Tests.Jobs
         [Fact]
         public async Task ServiceMenuRefusesAWrongPasswordGeneratesDataAndSetsThePenToUsb()
         {
-            using var trace = new TraceLines();
             using var app = new AppHarness();
             var settings = OpenSettings(app);
             EnterServiceMenu(app, settings, "951");
@@ -291,7 +269,7 @@ namespace VelneVel.Tests.Jobs
             await Connect(app);
             EnterServiceMenu(app, OpenSettings(app), "159");
             app.ViewModel<ServiceMenuPageViewModel>().SetToUsbModeCommand.Execute(null);
-            WaitFor(() => trace.Has("FakeDevice talks over USB now") && !app.Resolve<IDeviceManager>().IsConnected, "the pen switches to USB and leaves Bluetooth");
+            WaitFor(() => app.Log("FakeDevice talks over USB now").Any() && !app.Resolve<IDeviceManager>().IsConnected, "the pen switches to USB and leaves Bluetooth");
         }
     }
 }
