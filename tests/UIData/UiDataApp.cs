@@ -1,52 +1,26 @@
-// Shared fixture: 014's objects built the way the app's Unity container builds them, on a temporary database.
+// Shared fixture: 014's objects as the app's own container builds them, the app started as the head does.
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using Pelnenix.VelneVel.DataAccess.Contract;
-using Pelnenix.VelneVel.DataAccess.Impl;
-using Pelnenix.VelneVel.DataAccess.SqLite.Contract;
-using Pelnenix.VelneVel.DataAccess.SqLite.Impl;
 using Pelnenix.VelneVel.DataModel.Contract;
 using Pelnenix.VelneVel.DataModel.Impl;
-using Pelnenix.VelneVel.Tools.Contract;
-using Pelnenix.VelneVel.Tools.Impl;
-using Pelnenix.VelneVel.UIData.Base;
 using Pelnenix.VelneVel.UIData.Measurements;
-using Unity;
-using Unity.Resolution;
-using Settings = Pelnenix.VelneVel.DataModel.Impl.Settings.Settings;
+using VelneVel.Tests.App;
 
 namespace VelneVel.Tests.UIData
 {
     public sealed class UiDataApp : IDisposable
     {
         public const string Pen = "TF4711";
-        private readonly string _file = Path.Combine(Path.GetTempPath(), $"velnevel-uidata-{Guid.NewGuid():N}.db3");
-        private readonly Database _database;
-        public IUnityContainer Container { get; } = new UnityContainer();
+        private readonly AppHarness _app = new AppHarness();
 
         public UiDataApp()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            _database = new Database(_file);
-            Container.RegisterInstance<IDatabase>(_database);
-            Container.RegisterInstance<IDbSchemaSynchronizer>(new DbSchemaSynchronizer(_database, new[] { typeof(Settings).Assembly }));
-            Container.RegisterType<IDbInitializer, DbInitializer>();
-            Container.RegisterSingleton<IRuntimeSettings, Pelnenix.VelneVel.DataModel.Impl.Settings.RuntimeSettings>();
-            Container.RegisterSingleton<IDataManager, DataManager>();
-            Container.RegisterType(typeof(IPersistenceService<>), typeof(PersistenceServiceSqlite<>));
-            Container.RegisterType<IProductPersistenceService, ProductPersistenceService>();
-            Container.RegisterSingleton<IMessenger, Messenger>();
-            Container.RegisterType<IContainer, ContainerAdapter>();
-            Container.RegisterType<IUiFactory, UiFactory>();
-            Container.RegisterType(typeof(IChildUiFactory<>), typeof(ChildUiFactory<>));
-            Container.RegisterType<IProductUiProvider, ProductUiProvider>();
-            Container.RegisterType<IReadingUiFactory, ReadingUiFactory>();
-            Container.RegisterSingleton<IReadingTypeUiRepository, ReadingTypeUiRepository>();
         }
 
-        public T Resolve<T>() => Container.Resolve<T>();
+        public T Resolve<T>() => _app.Resolve<T>();
 
         // A new application as SelectApplicationPage adds it, with the pen's calibration assigned to it.
         public int NewApplication()
@@ -62,20 +36,6 @@ namespace VelneVel.Tests.UIData
 
         public IProductUi Open(int productId) => Resolve<IProductUiProvider>().GetProductById(productId);
 
-        public void Dispose()
-        {
-            _database.Close();
-            File.Delete(_file);
-        }
-
-        // What 013's UnityContainerWrapper does: the given objects override dependencies of their type.
-        private sealed class ContainerAdapter : IContainer
-        {
-            private readonly IUnityContainer _c;
-            public ContainerAdapter(IUnityContainer c) => _c = c;
-            public T Resolve<T>() => _c.Resolve<T>();
-            public T Resolve<T, TD>(TD d) => _c.Resolve<T>(new DependencyOverride<TD>(d));
-            public T Resolve<T, TD1, TD2>(TD1 d1, TD2 d2) => _c.Resolve<T>(new DependencyOverride<TD1>(d1), new DependencyOverride<TD2>(d2));
-        }
+        public void Dispose() => _app.Dispose();
     }
 }
