@@ -55,6 +55,16 @@ static unsigned char writeKal(void *usr)
     return g_schreibeInKal && usr ? (unsigned char)(g_schreibeInKal(0, KORRKAL_SIZE, g_kal.raw, usr) != 0) : 0;
 }
 
+/* End of a normalization or calibration: only a finished one (state ende) takes its work and writes it back. */
+static unsigned char endKal(int *state, int ende, const KorrKal *work, void *usr)
+{
+    int done = *state == ende;
+    *state = 0;
+    if (!done) return 0;
+    g_kal = *work;
+    return writeKal(usr);
+}
+
 /* ---- callbacks ---- */
 void RegisterSchreibeInSondeCB(SchreibeCb cb) { g_schreibeInSonde = cb; }
 void RegisterSchreibeInKalCB(SchreibeCb cb) { g_schreibeInKal = cb; }
@@ -200,11 +210,7 @@ int NextNormalization(void *obj, const int *x, const int *xLuft, double T)
 unsigned char EndNormalization(void *obj)
 {
     Normalization *n = obj;
-    int done = n->state == NORM_ENDE;
-    n->state = 0;
-    if (!done) return 0;
-    g_kal = n->work;
-    return writeKal(n->usr);
+    return endKal(&n->state, NORM_ENDE, &n->work, n->usr);
 }
 
 unsigned char GetInfoNormalization(void *obj, unsigned char *bHasNormierungAufSchicht, unsigned char *bMesseLuft,
@@ -232,7 +238,7 @@ unsigned char ResetCheckNormalization(void *obj) { return 1; }
 
 /* ---- calibration: Start 200; Next without standard (the base) 201; per foil 206, the last (nStep) 208; error 207 ---- */
 typedef struct {
-    unsigned char needsTempKorr, isDuplex, skipNorm;
+    unsigned char needsTempKorr, isDuplex;
     void *usr;
     int group, state, error, nFoils;
     double su, uu;
@@ -244,7 +250,6 @@ void *CreateCalibration(unsigned char bNeedsTempKorr, unsigned char bIsDuplex, u
     Calibration *c = calloc(1, sizeof *c);
     c->needsTempKorr = bNeedsTempKorr;
     c->isDuplex = bIsDuplex;
-    c->skipNorm = bSkipNorm;
     c->usr = usr;
     return c;
 }
@@ -292,11 +297,7 @@ int NextCalibration(void *obj, const int *x, const int *xLuft, double std, doubl
 unsigned char EndCalibration(void *obj)
 {
     Calibration *c = obj;
-    int done = c->state == KAL_ENDE;
-    c->state = 0;
-    if (!done) return 0;
-    g_kal = c->work;
-    return writeKal(c->usr);
+    return endKal(&c->state, KAL_ENDE, &c->work, c->usr);
 }
 
 unsigned char GetInfoCalibration(void *obj, unsigned char *bNeedsTempKorr, unsigned char *bDuplexSpezial, unsigned char *bIsDuplex,

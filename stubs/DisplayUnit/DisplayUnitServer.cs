@@ -17,16 +17,16 @@ namespace DisplayUnit
         private readonly TcpListener _listener;
         private readonly IDisplayUnit _displayUnit;
 
-        private DisplayUnitServer(string file, int port)
+        private DisplayUnitServer(string file)
         {
             _displayUnit = ModelFile.Load(file);
-            _listener = new TcpListener(IPAddress.Loopback, port);
+            _listener = new TcpListener(IPAddress.Loopback, Port);
             _listener.Start();
             new Thread(Accept) { IsBackground = true }.Start();
         }
 
         // Starts listening on 127.0.0.1 with the model of the file; Dispose stops listening.
-        public static DisplayUnitServer Start(string file, int port = Port) => new DisplayUnitServer(file, port);
+        public static DisplayUnitServer Start(string file) => new DisplayUnitServer(file);
 
         public void Dispose() => _listener.Stop();
 

@@ -11,9 +11,7 @@ namespace Plugin.BLE
 {
     public static class CrossBluetoothLE
     {
-        private static readonly Lazy<IBluetoothLE> Implementation = new Lazy<IBluetoothLE>(() => new BluetoothLE());
-
-        public static IBluetoothLE Current => Implementation.Value;
+        public static IBluetoothLE Current { get; } = new BluetoothLE();
 
         private class BluetoothLE : IBluetoothLE
         {
@@ -44,7 +42,7 @@ namespace Plugin.BLE
 
             public Task ConnectToDeviceAsync(IDevice device)
             {
-                throw new DeviceConnectionException(device.Id, device.Name, "No Bluetooth radio on this machine.");
+                throw new DeviceConnectionException("No Bluetooth radio on this machine.");
             }
 
             public Task DisconnectDeviceAsync(IDevice device)

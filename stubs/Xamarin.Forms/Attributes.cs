@@ -13,9 +13,7 @@ namespace Xamarin.Forms
     [AttributeUsage(AttributeTargets.All)]
     public sealed class TypeConverterAttribute : Attribute
     {
-        public TypeConverterAttribute(Type type) { ConverterTypeName = type.AssemblyQualifiedName; }
-        public TypeConverterAttribute(string typeName) { ConverterTypeName = typeName; }
-        public string ConverterTypeName { get; }
+        public TypeConverterAttribute(Type type) { }
     }
 }
 
@@ -27,14 +25,12 @@ namespace Xamarin.Forms.Xaml
     [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module | AttributeTargets.Class)]
     public sealed class XamlCompilationAttribute : Attribute
     {
-        public XamlCompilationAttribute(XamlCompilationOptions options) { XamlCompilationOptions = options; }
-        public XamlCompilationOptions XamlCompilationOptions { get; set; }
+        public XamlCompilationAttribute(XamlCompilationOptions options) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class XamlFilePathAttribute : Attribute
     {
-        public XamlFilePathAttribute(string filePath = "") { FilePath = filePath; }
-        public string FilePath { get; }
+        public XamlFilePathAttribute(string filePath = "") { }
     }
 }

@@ -112,7 +112,6 @@ namespace Xamarin.Forms
 
         public string PropertyName { get; private set; }
         public Type ReturnType { get; private set; }
-        public Type DeclaringType { get; private set; }
         public object DefaultValue { get; private set; }
         public BindingMode DefaultBindingMode { get; private set; }
         internal BindingPropertyChangedDelegate PropertyChanged { get; private set; }
@@ -127,7 +126,7 @@ namespace Xamarin.Forms
                 defaultValue = Activator.CreateInstance(returnType);
             return new BindableProperty
             {
-                PropertyName = propertyName, ReturnType = returnType, DeclaringType = declaringType, DefaultValue = defaultValue,
+                PropertyName = propertyName, ReturnType = returnType, DefaultValue = defaultValue,
                 DefaultBindingMode = defaultBindingMode == BindingMode.Default ? BindingMode.OneWay : defaultBindingMode,
                 PropertyChanged = propertyChanged, DefaultValueCreator = defaultValueCreator,
             };

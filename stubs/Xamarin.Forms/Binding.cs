@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Binding: Path (dotted, with [index]), Converter, ConverterParameter, Mode, Source and StringFormat, applied through INotifyPropertyChanged.
+// Stand-in for Xamarin.Forms.Binding: Path (dotted, with [index]), Converter, Mode, Source and StringFormat, applied through INotifyPropertyChanged.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,15 +19,13 @@ namespace Xamarin.Forms
     {
         public Binding() { }
 
-        public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null,
-            object converterParameter = null, string stringFormat = null, object source = null)
+        public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null)
         {
-            Path = path; Mode = mode; Converter = converter; ConverterParameter = converterParameter; StringFormat = stringFormat; Source = source;
+            Path = path; Mode = mode; Converter = converter;
         }
 
         public string Path { get; set; }
         public IValueConverter Converter { get; set; }
-        public object ConverterParameter { get; set; }
         public object Source { get; set; }
     }
 
@@ -84,7 +82,7 @@ namespace Xamarin.Forms
             if (resolved)
             {
                 value = current;
-                if (_binding.Converter != null) value = _binding.Converter.Convert(value, _property.ReturnType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
+                if (_binding.Converter != null) value = _binding.Converter.Convert(value, _property.ReturnType, null, CultureInfo.CurrentCulture);
                 if (_binding.StringFormat != null && value != null) value = string.Format(CultureInfo.CurrentCulture, _binding.StringFormat, value);
                 if (value == null && _binding.Converter == null) value = _property.DefaultFor(_target);
             }
@@ -105,7 +103,7 @@ namespace Xamarin.Forms
             Step(_leafOwner, _leafPart, out var member);
             if (!(member is PropertyInfo prop) || !prop.CanWrite) return;
             object value = _target.GetValue(_property);
-            if (_binding.Converter != null) value = _binding.Converter.ConvertBack(value, prop.PropertyType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
+            if (_binding.Converter != null) value = _binding.Converter.ConvertBack(value, prop.PropertyType, null, CultureInfo.CurrentCulture);
             value = ValueConverter.To(value, prop.PropertyType, out var ok, CultureInfo.CurrentCulture);
             if (ok) prop.SetValue(_leafOwner, value);
         }
@@ -157,8 +155,7 @@ namespace Xamarin.Forms
                     if (Nullable.GetUnderlyingType(type) != null && s.Length == 0) return null;
                     if (target.IsEnum) return Enum.Parse(target, s.Replace("|", ","), true);
                     if (target == typeof(Color)) return Color.FromString(s);
-                    if (target == typeof(ImageSource)) return ImageSource.FromFile(s);
-                    if (target == typeof(FileImageSource)) return new FileImageSource { File = s };
+                    if (target == typeof(ImageSource) || target == typeof(FileImageSource)) return ImageSource.FromFile(s);
                     if (target == typeof(double) && Enum.IsDefined(typeof(NamedSize), s)) return NamedSizes[(int)Enum.Parse(typeof(NamedSize), s)];
                     if (target == typeof(Thickness)) return Thickness.Parse(s);
                     if (target == typeof(GridLength)) return GridLength.Parse(s);

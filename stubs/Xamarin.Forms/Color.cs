@@ -22,7 +22,6 @@ namespace Xamarin.Forms
         public double G { get; }
         public double B { get; }
         public double A { get; }
-        public bool IsDefault => _isDefault;
 
         static double Clamp(double v) => v < 0 ? 0 : v > 1 ? 1 : v;
 

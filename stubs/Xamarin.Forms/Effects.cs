@@ -4,14 +4,11 @@ using System.Windows.Input;
 
 namespace Xamarin.Forms
 {
-    public abstract class Effect
-    {
-        public string ResolveId { get; protected set; }
-    }
+    public abstract class Effect { }
 
     public class RoutingEffect : Effect
     {
-        protected RoutingEffect(string effectId) { ResolveId = effectId; }
+        protected RoutingEffect(string effectId) { }
     }
 
     public class GestureRecognizer : Element { }

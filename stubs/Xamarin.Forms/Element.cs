@@ -38,8 +38,6 @@ namespace Xamarin.Forms
 
         internal IReadOnlyList<Element> LogicalChildren => _logicalChildren;
 
-        public void SetDynamicResource(BindableProperty property, string key) => SetDynamicResource(property, key, false);
-
         internal void SetDynamicResource(BindableProperty property, string key, bool fromStyle)
         {
             if (!fromStyle) LocalValues.Add(property);
@@ -115,7 +113,6 @@ namespace Xamarin.Forms
         public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
         public double Scale { get => (double)GetValue(ScaleProperty); set => SetValue(ScaleProperty, value); }
         public Style Style { get => (Style)GetValue(StyleProperty); set => SetValue(StyleProperty, value); }
-        public bool IsFocused { get; private set; }
         public IList<TriggerBase> Triggers { get; }
         public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
 
@@ -129,7 +126,7 @@ namespace Xamarin.Forms
         // Navigation of the page this element is on (a NavigationPage's stack, else the application's).
         public INavigation Navigation => new NavigationProxy(this);
 
-        public bool Focus() { IsFocused = true; return true; }
+        public bool Focus() => true;
 
         // Animations end at once: the property takes its final value.
         public Task<bool> FadeTo(double opacity, uint length = 250) { Opacity = opacity; return Task.FromResult(true); }
@@ -206,14 +203,7 @@ namespace Xamarin.Forms
         public LayoutOptions(LayoutAlignment alignment, bool expands) { Alignment = alignment; Expands = expands; }
         public LayoutAlignment Alignment { get; set; }
         public bool Expands { get; set; }
-        public static readonly LayoutOptions Start = new LayoutOptions(LayoutAlignment.Start, false);
-        public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
-        public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
-        public static readonly LayoutOptions StartAndExpand = new LayoutOptions(LayoutAlignment.Start, true);
-        public static readonly LayoutOptions CenterAndExpand = new LayoutOptions(LayoutAlignment.Center, true);
-        public static readonly LayoutOptions EndAndExpand = new LayoutOptions(LayoutAlignment.End, true);
-        public static readonly LayoutOptions FillAndExpand = new LayoutOptions(LayoutAlignment.Fill, true);
 
         internal static LayoutOptions Parse(string s)
         {

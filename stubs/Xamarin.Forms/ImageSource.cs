@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.ImageSource, FileImageSource (also made from a string) and StreamImageSource.
+// Stand-in for Xamarin.Forms.ImageSource, FileImageSource (also read as its file name) and StreamImageSource.
 using System;
 using System.IO;
 using System.Threading;
@@ -8,28 +8,21 @@ namespace Xamarin.Forms
 {
     public abstract class ImageSource : Element
     {
-        public virtual bool IsEmpty => false;
-
         public static ImageSource FromFile(string file) => new FileImageSource { File = file };
 
         public static ImageSource FromStream(Func<Stream> stream) => new StreamImageSource { Stream = token => Task.FromResult(stream()) };
-
-        public static implicit operator ImageSource(string source) => source == null ? null : FromFile(source);
     }
 
     public sealed class FileImageSource : ImageSource
     {
         public static readonly BindableProperty FileProperty = BindableProperty.Create(nameof(File), typeof(string), typeof(FileImageSource), null);
         public string File { get => (string)GetValue(FileProperty); set => SetValue(FileProperty, value); }
-        public override bool IsEmpty => string.IsNullOrEmpty(File);
 
-        public static implicit operator FileImageSource(string file) => file == null ? null : new FileImageSource { File = file };
         public static implicit operator string(FileImageSource file) => file?.File;
     }
 
     public class StreamImageSource : ImageSource
     {
         public Func<CancellationToken, Task<Stream>> Stream { get; set; }
-        public override bool IsEmpty => Stream == null;
     }
 }

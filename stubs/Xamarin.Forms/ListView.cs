@@ -7,13 +7,7 @@ using System.Linq;
 
 namespace Xamarin.Forms
 {
-    public class ItemTappedEventArgs : EventArgs
-    {
-        public ItemTappedEventArgs(object group, object item, int itemIndex = -1) { Group = group; Item = item; ItemIndex = itemIndex; }
-        public object Group { get; }
-        public object Item { get; }
-        public int ItemIndex { get; }
-    }
+    public class ItemTappedEventArgs : EventArgs { }
 
     public class ListView : View
     {
@@ -32,9 +26,6 @@ namespace Xamarin.Forms
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public int RowHeight { get => (int)GetValue(RowHeightProperty); set => SetValue(RowHeightProperty, value); }
         public object Footer { get => GetValue(FooterProperty); set => SetValue(FooterProperty, value); }
-
-        // The cells made from ItemTemplate, one per item, each with its item as BindingContext.
-        public IReadOnlyList<Cell> Cells => _cells;
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
 

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms pages: Page (Appearing/Disappearing, ToolbarItems), ContentPage, NavigationPage (a real stack), MasterDetailPage, CarouselPage.
+// Stand-in for Xamarin.Forms pages: Page (Appearing, OnAppearing/OnDisappearing, ToolbarItems), ContentPage, NavigationPage (a real stack), MasterDetailPage, CarouselPage.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,14 +22,13 @@ namespace Xamarin.Forms
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
         public IList<ToolbarItem> ToolbarItems { get; }
-        public bool IsAppeared { get; private set; }
+        internal bool IsAppeared { get; private set; }
 
         public event EventHandler Appearing;
-        public event EventHandler Disappearing;
 
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
-        public virtual void SendAppearing()
+        internal virtual void SendAppearing()
         {
             if (IsAppeared) return;
             IsAppeared = true;
@@ -37,12 +36,11 @@ namespace Xamarin.Forms
             Appearing?.Invoke(this, EventArgs.Empty);
         }
 
-        public virtual void SendDisappearing()
+        internal virtual void SendDisappearing()
         {
             if (!IsAppeared) return;
             IsAppeared = false;
             OnDisappearing();
-            Disappearing?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -95,8 +93,8 @@ namespace Xamarin.Forms
             page.Parent = null;
         }
 
-        public override void SendAppearing() { base.SendAppearing(); CurrentPage?.SendAppearing(); }
-        public override void SendDisappearing() { CurrentPage?.SendDisappearing(); base.SendDisappearing(); }
+        internal override void SendAppearing() { base.SendAppearing(); CurrentPage?.SendAppearing(); }
+        internal override void SendDisappearing() { CurrentPage?.SendDisappearing(); base.SendDisappearing(); }
     }
 
     public enum MasterBehavior { Default, Popover, Split, SplitOnLandscape, SplitOnPortrait }
@@ -130,8 +128,8 @@ namespace Xamarin.Forms
             }
         }
 
-        public override void SendAppearing() { base.SendAppearing(); Master?.SendAppearing(); Detail?.SendAppearing(); }
-        public override void SendDisappearing() { Detail?.SendDisappearing(); Master?.SendDisappearing(); base.SendDisappearing(); }
+        internal override void SendAppearing() { base.SendAppearing(); Master?.SendAppearing(); Detail?.SendAppearing(); }
+        internal override void SendDisappearing() { Detail?.SendDisappearing(); Master?.SendDisappearing(); base.SendDisappearing(); }
     }
 
     public abstract class MultiPage<T> : Page where T : Page

@@ -59,13 +59,11 @@ namespace Xamarin.Forms
         public Style(Type targetType) { TargetType = targetType; }
         public Type TargetType { get; }
         public bool ApplyToDerivedTypes { get; set; }
-        public Style BasedOn { get; set; }
         public IList<Setter> Setters { get; } = new List<Setter>();
         public IList<TriggerBase> Triggers { get; } = new List<TriggerBase>();
 
         internal void ApplyTo(BindableObject target)
         {
-            BasedOn?.ApplyTo(target);
             foreach (var setter in Setters) if (setter.Property != null && !target.LocalValues.Contains(setter.Property)) setter.Apply(target, true);
             if (target is VisualElement element) foreach (var trigger in Triggers) element.Triggers.Add(trigger);
         }
@@ -83,7 +81,6 @@ namespace Xamarin.Forms
             if (Property == null) return;
             if (Value is BindingBase binding) target.SetBinding(Property, binding, fromStyle);
             else if (Value is DynamicResourceValue dynamic && target is Element element) element.SetDynamicResource(Property, dynamic.Key, fromStyle);
-            else if (Value is DynamicResourceValue other) { if (Application.Current?.Resources.TryGetValue(other.Key, out var v) == true) target.SetValueCore(Property, v); }
             else target.SetValueCore(Property, Value);
         }
     }

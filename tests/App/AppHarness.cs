@@ -7,12 +7,16 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using DeviceCommunication.Contract;
 using Pelnenix.VelneVel.Core;
 using Pelnenix.VelneVel.Core.Settings.ViewModels;
+using Pelnenix.VelneVel.Core.ViewModels;
 using Pelnenix.VelneVel.DataAccess.SqLite.Contract;
 using Pelnenix.VelneVel.DataAccess.SqLite.Impl;
 using Pelnenix.VelneVel.Droid;
 using Prism.Ioc;
+using Prism.Services;
 using Xamarin.Forms;
 
 namespace VelneVel.Tests.App
@@ -81,6 +85,42 @@ namespace VelneVel.Tests.App
         }
 
         public T Resolve<T>() => App.Container.Resolve<T>();
+
+        // The main menu, once the data policy is accepted.
+        public MainMasterDetailPageViewModel Menu => (MainMasterDetailPageViewModel)App.MainPage.BindingContext;
+
+        public MainMasterDetailPageViewModel AcceptDataPolicy()
+        {
+            ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
+            return Menu;
+        }
+
+        // The user's choice on the app's option list (ModalPage).
+        public void Choose(string option)
+        {
+            var modal = Shown<ModalPageViewModel>();
+            modal.SelectItemCommand.Execute(modal.Items.Single(i => i.Name == option));
+        }
+
+        // Connects the pen that the device manager knows by the name, as the head's test hooks do.
+        public async Task ConnectPen(string name)
+        {
+            await DebugHelper.ConnectTo(name);
+            WaitFor(() => Resolve<IDeviceManager>().IsConnected, "the pen is connected");
+        }
+
+        // Two applications of two blocks with two readings each (µm, shown in the first reading type: mm), made by the
+        // service menu's "generate test data" (settings > expert mode, password 159).
+        public void GenerateData()
+        {
+            Menu.MenuItems[5].Command.Execute(null);
+            ViewModel<ChangeSettingsPageViewModel>().MenuItems.OfType<MenuItemViewModel>().Single(m => m.AutomationId == "settings_act_expert_mode").Command.Execute(null);
+            var password = ViewModel<ServiceMenuPasswordValidationPageViewModel>();
+            password.ServiceMenuPassword = "159";
+            password.NavigateBackCommand.Execute();
+            PageDialogService.Tap("2");
+            ViewModel<ServiceMenuPageViewModel>().GenerateDataCommand.Execute(null);
+        }
 
         public void Start()
         {

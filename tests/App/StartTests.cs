@@ -35,8 +35,7 @@ namespace VelneVel.Tests.App
         public void EachMenuItemOpensItsPageWithItsViewModel()
         {
             using var app = new AppHarness();
-            app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
-            var menu = (MainMasterDetailPageViewModel)app.App.MainPage.BindingContext;
+            var menu = app.AcceptDataPolicy();
             Assert.Equal(new[] { "menu_connection", "menu_act_measure", "menu_act_datamanager", "menu_act_calibration", "menu_act_statistics", "menu_act_settings" },
                 menu.MenuItems.Select(m => m.AutomationId));
             Assert.False(menu.MenuItems[3].CanExecute); // calibration needs a connected pen

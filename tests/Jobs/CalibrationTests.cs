@@ -28,9 +28,8 @@ namespace VelneVel.Tests.Jobs
 
         public CalibrationTests()
         {
-            _app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
-            DebugHelper.ConnectTo("VirtualDevice").Wait();
-            WaitFor(() => Pen != null);
+            _app.AcceptDataPolicy();
+            _app.ConnectPen("VirtualDevice").Wait();
         }
 
         public void Dispose()
@@ -43,16 +42,10 @@ namespace VelneVel.Tests.Jobs
 
         private static readonly string Fe = Resources.calibration_act_title + " FE";
 
-        private void Choose(int option)
-        {
-            var modal = _app.Shown<ModalPageViewModel>();
-            modal.SelectItemCommand.Execute(modal.Items[option]);
-        }
-
         // Measure > add an application > back > select it > the pen's air value: its measurement page
         private MeasurementPageViewModel OpenNewApplication()
         {
-            ((MainMasterDetailPageViewModel)_app.App.MainPage.BindingContext).MenuItems[1].Command.Execute(null);
+            _app.Menu.MenuItems[1].Command.Execute(null);
             var select = _app.Shown<SelectApplicationPageViewModel>();
             select.ControlButtons[0].Command.Execute(null);
             _app.Shown<EditApplicationPageViewModel>().NavigateBackCommand.Execute();
@@ -60,7 +53,7 @@ namespace VelneVel.Tests.Jobs
             var frames = 0;
             var messenger = _app.Resolve<IMessenger>();
             var subscription = messenger.Subscribe<NewRawDataMessage>(m => frames++);
-            Choose(0); // the page takes the pen's next reading as its air value: wait for it before the pen goes down
+            _app.Choose(Resources.ok); // the page takes the pen's next reading as its air value: wait for it before the pen goes down
             WaitFor(() => frames > 3);
             messenger.UnSubscribe(subscription);
             return _app.Shown<MeasurementPageViewModel>();
@@ -72,7 +65,7 @@ namespace VelneVel.Tests.Jobs
             _app.Shown<CalibrationPageViewModel>().BottomBarButtons[0].Command.Execute(null);
             var edit = _app.Shown<EditCalibrationPageViewModel>();
             edit.CalibrationItemViewModels.Single(i => i.Name == Fe).IsNormalized = true;
-            Choose(standards - 1);
+            _app.Choose($"{standards} - {Resources.calibrationaddoredit_act_step}");
             return (edit, _app.Shown<NormalizationPageViewModel>());
         }
 
@@ -139,7 +132,7 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal(reading.AValues.ElementAt(0) / 1000, measurement.Product.ActualBlock.ActualMeasurement.ActualReading.Value, 6); // in mm
 
             // from the menu: the pen's calibrations; the stored one shows its standards again
-            ((MainMasterDetailPageViewModel)_app.App.MainPage.BindingContext).MenuItems[3].Command.Execute(null);
+            _app.Menu.MenuItems[3].Command.Execute(null);
             var listed = Listed(Resources.calibration_act_title + " 1");
             Assert.Contains("C.FE", listed.CalInfoNames);
             _app.Shown<CalibrationPageViewModel>().SelectedItem = listed;
@@ -211,7 +204,7 @@ namespace VelneVel.Tests.Jobs
 
             // normalized now: the base may be skipped; cancelling the standard leaves FE uncalibrated
             fe.IsNormalized = true;
-            Choose(0);
+            _app.Choose($"1 - {Resources.calibrationaddoredit_act_step}");
             normalization = _app.Shown<NormalizationPageViewModel>();
             Assert.True(normalization.ShowSkip);
             normalization.SkipCommand.Execute(null);

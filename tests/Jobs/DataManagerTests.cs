@@ -19,32 +19,12 @@ namespace VelneVel.Tests.Jobs
 {
     public class DataManagerTests
     {
-        // The app started as the head does, with the data policy accepted; returns the main menu.
-        internal static MainMasterDetailPageViewModel Start(AppHarness app)
-        {
-            app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
-            return (MainMasterDetailPageViewModel)app.App.MainPage.BindingContext;
-        }
-
-        // Two applications of two blocks with two readings each (µm, shown in the first reading type: mm), made by the
-        // service menu's "generate test data" (settings > expert mode, password 159).
-        internal static void GenerateData(AppHarness app, MainMasterDetailPageViewModel menu)
-        {
-            menu.MenuItems[5].Command.Execute(null);
-            app.ViewModel<ChangeSettingsPageViewModel>().MenuItems.OfType<MenuItemViewModel>().Single(m => m.AutomationId == "settings_act_expert_mode").Command.Execute(null);
-            var password = app.ViewModel<ServiceMenuPasswordValidationPageViewModel>();
-            password.ServiceMenuPassword = "159";
-            password.NavigateBackCommand.Execute();
-            PageDialogService.Tap("2");
-            app.ViewModel<ServiceMenuPageViewModel>().GenerateDataCommand.Execute(null);
-        }
-
         [Fact]
         public void ApplicationListCountsSearchesAndDeletesTheSelectedWithTheirRows()
         {
             using var app = new AppHarness();
-            var menu = Start(app);
-            GenerateData(app, menu);
+            var menu = app.AcceptDataPolicy();
+            app.GenerateData();
             menu.MenuItems[2].Command.Execute(null);
             var list = app.ViewModel<ApplicationListPageViewModel>();
             Assert.Equal(new[] { (2, 4), (2, 4) }, list.Items.Select(i => (i.BlockCount, i.MeasurementCount)));
@@ -86,7 +66,7 @@ namespace VelneVel.Tests.Jobs
         public void ProcessStatisticsPageComputesFromTheEnteredValues()
         {
             using var app = new AppHarness();
-            Start(app).MenuItems[4].Command.Execute(null);
+            app.AcceptDataPolicy().MenuItems[4].Command.Execute(null);
             var page = app.ViewModel<PelnenixProcessStatisticsPageViewModel>();
             page.X = "100";
             page.S = "10";
@@ -121,8 +101,8 @@ namespace VelneVel.Tests.Jobs
         public void BlockListOpensEvaluatesAndDeletesBlocks()
         {
             using var app = new AppHarness();
-            var menu = Start(app);
-            GenerateData(app, menu);
+            var menu = app.AcceptDataPolicy();
+            app.GenerateData();
             var blocks = OpenBlocks(app, menu);
             var product = app.Resolve<IPersistenceService<Product>>().Query().First();
             Assert.Equal(product.Description, blocks.Title);

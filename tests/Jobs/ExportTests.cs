@@ -31,8 +31,8 @@ namespace VelneVel.Tests.Jobs
         // user has renamed and set to µm on its edit page.
         private static BlockListPageViewModel Prepare(AppHarness app, Action<ExportSettings> change)
         {
-            var menu = Start(app);
-            GenerateData(app, menu);
+            var menu = app.AcceptDataPolicy();
+            app.GenerateData();
             var dataManager = app.Resolve<IDataManager>();
             var settings = dataManager.GetSettings();
             change(settings.ExportSettings);
@@ -66,6 +66,7 @@ namespace VelneVel.Tests.Jobs
                 .Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
             var product = app.Resolve<IPersistenceService<Product>>().Query().First();
             Assert.Equal("Bracket B7", lines[1]);
+            Assert.StartsWith($"{Resources.all_sub_batch}\t{Resources.csv_timestamp}\t", lines[2]);
             var measurements = app.Resolve<IPersistenceService<Measurement>>().Query().ToList();
             var expected = app.Resolve<IPersistenceService<Block>>().Query(b => b.ProductId == product.ID).ToList()
                 .SelectMany((block, index) => measurements.Where(m => m.BlockId == block.ID)
@@ -80,9 +81,8 @@ namespace VelneVel.Tests.Jobs
             var blocks = app.ViewModel<BlockListPageViewModel>();
             blocks.Items[0].Selected = true;
             blocks.ControlButtons[5].Command.Execute(null);
-            var modal = app.ViewModel<ModalPageViewModel>();
-            Assert.Equal(Resources.measurement_act_pick_format, modal.Title);
-            modal.SelectItemCommand.Execute(modal.Items.Single(i => i.Name == format));
+            Assert.Equal(Resources.measurement_act_pick_format, app.ViewModel<ModalPageViewModel>().Title);
+            app.Choose(format);
             WaitFor(() => app.Page.BindingContext is ExportFileNamePageViewModel, "file name page");
             var fileName = app.ViewModel<ExportFileNamePageViewModel>();
             var name = fileName.ExportFileName;

@@ -40,7 +40,7 @@ measurement 75.5
         // Opens the data manager from the menu (a new page each time, listing what the database holds).
         private static ApplicationListPageViewModel OpenDataManager(AppHarness app)
         {
-            ((MainMasterDetailPageViewModel)app.App.MainPage.BindingContext).MenuItems[2].Command.Execute(null);
+            app.Menu.MenuItems[2].Command.Execute(null);
             return app.ViewModel<ApplicationListPageViewModel>();
         }
 
@@ -74,7 +74,7 @@ measurement 75.5
             var file = Path.GetTempFileName();
             File.WriteAllText(file, TwoBatches);
             using var app = new AppHarness();
-            app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
+            app.AcceptDataPolicy();
             var errors = ImportErrors();
 
             var expected = new[]
@@ -107,7 +107,7 @@ measurement 75.5
         {
             Environment.SetEnvironmentVariable("VELNEVEL_DISPLAY_UNIT", "127.0.0.1");
             using var app = new AppHarness();
-            app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
+            app.AcceptDataPolicy();
             var errors = ImportErrors();
 
             Import(OpenDataManager(app));

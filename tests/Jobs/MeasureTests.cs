@@ -35,7 +35,7 @@ namespace VelneVel.Tests.Jobs
 
         public MeasureTests()
         {
-            _app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
+            _app.AcceptDataPolicy();
         }
 
         public void Dispose()
@@ -44,18 +44,9 @@ namespace VelneVel.Tests.Jobs
             _app.Dispose();
         }
 
-        private MainMasterDetailPageViewModel Menu => (MainMasterDetailPageViewModel)_app.App.MainPage.BindingContext;
-
-        private ConnectionInfoViewModel ConnectionInfo => (ConnectionInfoViewModel)Menu.MenuItems[0];
+        private ConnectionInfoViewModel ConnectionInfo => (ConnectionInfoViewModel)_app.Menu.MenuItems[0];
 
         private T Resolve<T>() => _app.Resolve<T>();
-
-        // the user's choice on the app's option list (ModalPage)
-        private void Choose(string option)
-        {
-            var modal = _app.Shown<ModalPageViewModel>();
-            modal.SelectItemCommand.Execute(modal.Items.Single(i => i.Name == option));
-        }
 
         // on the connection page: the scan lists the virtual pen, selecting it connects
         private void SelectThePen()
@@ -69,7 +60,7 @@ namespace VelneVel.Tests.Jobs
         // Measure > add an application > back > select it: its measurement page
         private MeasurementPageViewModel OpenNewApplication(string description)
         {
-            Menu.MenuItems[1].Command.Execute(null);
+            _app.Menu.MenuItems[1].Command.Execute(null);
             var select = _app.ViewModel<SelectApplicationPageViewModel>();
             select.ControlButtons[0].Command.Execute(null);
             var edit = _app.ViewModel<EditApplicationPageViewModel>();
@@ -97,7 +88,7 @@ namespace VelneVel.Tests.Jobs
         // a connected pen and a new application with a calibration, on its measurement page
         private MeasurementPageViewModel ConnectAndOpenNewApplication(string description = "Lack")
         {
-            Menu.MenuItems[0].Command.Execute(null);
+            _app.Menu.MenuItems[0].Command.Execute(null);
             SelectThePen();
             var measurement = OpenNewApplication(description);
             CalibrateForTheApplication(measurement);
@@ -110,7 +101,7 @@ namespace VelneVel.Tests.Jobs
             var messenger = Resolve<IMessenger>();
             var frames = 0;
             var subscription = messenger.Subscribe<NewRawDataMessage>(m => frames++);
-            Choose(Resources.ok);
+            _app.Choose(Resources.ok);
             WaitFor(() => frames >= 3, "the pen in the air");
             messenger.UnSubscribe(subscription);
         }
@@ -136,7 +127,7 @@ namespace VelneVel.Tests.Jobs
         // Settings > measurement
         private ChangeMeasurementSettingsPageViewModel MeasurementSettings()
         {
-            Menu.MenuItems[5].Command.Execute(null);
+            _app.Menu.MenuItems[5].Command.Execute(null);
             ((MenuItemViewModel)_app.ViewModel<ChangeSettingsPageViewModel>().MenuItems[3]).Command.Execute(null);
             return _app.ViewModel<ChangeMeasurementSettingsPageViewModel>();
         }
@@ -169,14 +160,14 @@ namespace VelneVel.Tests.Jobs
         [Fact]
         public void ConnectFromTheMenu_ShowsThePensNameAndBattery_LowBatteryNotifies_DisconnectingIsSeen()
         {
-            Menu.MenuItems[0].Command.Execute(null);
+            _app.Menu.MenuItems[0].Command.Execute(null);
             SelectThePen();
 
             var pen = Resolve<IDeviceManager>().CurrentDevice;
             Assert.Equal("PicoPen VirtualDevice0816", ConnectionInfo.TextConnectedDevice);
             Assert.Equal("87 %", ConnectionInfo.BatteryPercentageText);
             Assert.False(ConnectionInfo.ShowWarningLowBattery);
-            Assert.True(Menu.MenuItems[3].CanExecute); // calibration needs a connected pen
+            Assert.True(_app.Menu.MenuItems[3].CanExecute); // calibration needs a connected pen
 
             // the pen reports a low battery
             Resolve<IMessenger>().Publish(new BatteryStateMessage(pen, 10, 0));
@@ -189,7 +180,7 @@ namespace VelneVel.Tests.Jobs
             _ = hardware.DisconnectAsync();
             WaitFor(() => ConnectionInfo.TextConnectedDevice == Resources.expert_act_no_connection, "the menu shows no connection");
             Assert.False(Resolve<IDeviceManager>().IsConnected);
-            Assert.False(Menu.MenuItems[3].CanExecute);
+            Assert.False(_app.Menu.MenuItems[3].CanExecute);
             Assert.Null(ConnectionInfo.BatteryPercentageText);
         }
 
@@ -260,7 +251,7 @@ namespace VelneVel.Tests.Jobs
         [Fact]
         public void AddEditCopyAndSearchApplications_TheChosenOneOpensOnTheMeasurementPage()
         {
-            Menu.MenuItems[1].Command.Execute(null);
+            _app.Menu.MenuItems[1].Command.Execute(null);
             var select = _app.ViewModel<SelectApplicationPageViewModel>();
             select.ControlButtons[0].Command.Execute(null);
             var edit = _app.ViewModel<EditApplicationPageViewModel>();
@@ -356,7 +347,7 @@ namespace VelneVel.Tests.Jobs
         {
             var measurement = OpenNewApplication("Lack");
             measurement.ControlButtons[1].Command.Execute(null);
-            Choose(Resources.all_sub_batch);
+            _app.Choose(Resources.all_sub_batch);
             var edit = _app.Shown<EditBlockPageViewModel>();
             edit.Block.LotNumber = 12;
             edit.Block.LotSize = 500;
@@ -410,7 +401,7 @@ namespace VelneVel.Tests.Jobs
             measurement.EditToleranceCommand.Execute(null);
             var edit = _app.ViewModel<EditApplicationPageViewModel>();
             edit.CameraViewModel.Command.Execute(null);
-            Choose(Resources.all_photo_from_camera);
+            _app.Choose(Resources.all_photo_from_camera);
             WaitFor(() => edit.CameraViewModel.ImageLoaded, "the photo is shown");
             Assert.True(edit.CameraViewModel.ShowEditBtn);
             var photo = product.Picture;
@@ -426,7 +417,7 @@ namespace VelneVel.Tests.Jobs
             foreach (var option in new[] { Resources.all_sub_batch, Resources.measurement_act_measurement_value })
             {
                 measurement.ControlButtons[0].Command.Execute(null);
-                Choose(option);
+                _app.Choose(option);
             }
             byte[] StoredPictureOfTheBlock() => Resolve<IPersistenceService<Block>>().GetById(block.ID).Picture;
             byte[] StoredPictureOfTheValue() => Resolve<IPersistenceService<Measurement>>().GetById(block.ActualMeasurement.Entity.ID).Picture;

@@ -25,11 +25,10 @@ namespace VelneVel.Tests.Jobs
         private static async Task<AppHarness> StartAndConnectPen2(Action<FidlVersionMessage> onVersion = null)
         {
             var app = new AppHarness();
-            app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
+            app.AcceptDataPolicy();
             app.Resolve<IDeviceManager>().AddVirtualDevice(new FakeDevice("pen2 Virtual"));
             if (onVersion != null) app.Resolve<IMessenger>().Subscribe(onVersion, false);
-            await DebugHelper.ConnectTo("pen2");
-            WaitFor(() => app.Resolve<IDeviceManager>().IsConnected);
+            await app.ConnectPen("pen2");
             return app;
         }
 
@@ -49,7 +48,7 @@ namespace VelneVel.Tests.Jobs
         public async Task CalibrationPage_ListsAndStoresThePen2sCalibrations_OnceForItsSerialNumber()
         {
             using var app = await StartAndConnectPen2();
-            var menu = (MainMasterDetailPageViewModel)app.App.MainPage.BindingContext;
+            var menu = app.Menu;
             WaitFor(() => menu.MenuItems[3].CanExecute);
 
             menu.MenuItems[3].Command.Execute(null);

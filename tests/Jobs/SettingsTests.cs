@@ -40,13 +40,11 @@ namespace VelneVel.Tests.Jobs
             CultureInfo.CurrentUICulture = _uiCulture;
         }
 
-        private static MainMasterDetailPageViewModel Menu(AppHarness app) => (MainMasterDetailPageViewModel)app.App.MainPage.BindingContext;
-
         // The settings page opened from the main menu, the data policy accepted first if it is asked for.
         private static ChangeSettingsPageViewModel OpenSettings(AppHarness app)
         {
-            if (app.Page is DataPolicyPage) app.ViewModel<DataPolicyPageViewModel>().DataPolicyAcceptedCommand.Execute(null);
-            Menu(app).MenuItems[5].Command.Execute(null);
+            if (app.Page is DataPolicyPage) app.AcceptDataPolicy();
+            app.Menu.MenuItems[5].Command.Execute(null);
             return app.ViewModel<ChangeSettingsPageViewModel>();
         }
 
@@ -60,7 +58,7 @@ namespace VelneVel.Tests.Jobs
         {
             var frames = 0;
             app.Resolve<IMessenger>().Subscribe<NewRawDataMessage>(_ => frames++, false);
-            await DebugHelper.ConnectTo("VirtualDevice");
+            await app.ConnectPen("VirtualDevice");
             WaitFor(() => frames > 0, "the virtual pen is connected and measures");
         }
 
@@ -76,7 +74,7 @@ namespace VelneVel.Tests.Jobs
 
             app.Restart();
             Assert.Equal("Erika Muster", Item(OpenSettings(app).MenuItems, "settings_act_user").Detail);
-            Menu(app).MenuItems[1].Command.Execute(null);
+            app.Menu.MenuItems[1].Command.Execute(null);
             app.ViewModel<SelectApplicationPageViewModel>().ControlButtons[0].Command.Execute(null);
             Assert.Equal("Erika Muster", Assert.Single(app.Resolve<IPersistenceService<Block>>().Query()).TesterName);
         }
@@ -141,7 +139,7 @@ namespace VelneVel.Tests.Jobs
                 (stored.MeasurementMode, stored.MeasurementUnit, stored.EnergySavingModeAfterMinutes, stored.UseGPS, stored.GPSIntervall_s, stored.ToneActive, stored.VibrationActive));
 
             // where they act: a new application shows its readings in mils, the vibration service vibrates
-            Menu(app).MenuItems[1].Command.Execute(null);
+            app.Menu.MenuItems[1].Command.Execute(null);
             app.ViewModel<SelectApplicationPageViewModel>().ControlButtons[0].Command.Execute(null);
             Assert.Equal("mils", app.ViewModel<EditApplicationPageViewModel>().Product.FirstProductReadingTypeMap.UnitName);
             app.Resolve<IVibrationService>().Vibrate();
@@ -186,8 +184,8 @@ namespace VelneVel.Tests.Jobs
             Assert.Null(Stored(app).ExportSettings.Logo);
 
             // the CSV of two blocks of generated data (in mm): separated by tabs, tolerances with three decimals
-            GenerateData(app, OpenSettings(app));
-            Menu(app).MenuItems[2].Command.Execute(null);
+            app.GenerateData();
+            app.Menu.MenuItems[2].Command.Execute(null);
             var applications = app.ViewModel<ApplicationListPageViewModel>();
             applications.SelectApplicationCommand.Execute(applications.Items[0]);
             var blocks = app.ViewModel<BlockListPageViewModel>();
@@ -207,14 +205,6 @@ namespace VelneVel.Tests.Jobs
             var validation = app.ViewModel<ServiceMenuPasswordValidationPageViewModel>();
             validation.ServiceMenuPassword = password;
             validation.NavigateBackCommand.Execute();
-        }
-
-        // The service menu's "generate test data" with two applications.
-        private static void GenerateData(AppHarness app, ChangeSettingsPageViewModel settings)
-        {
-            EnterServiceMenu(app, settings, "159");
-            PageDialogService.Tap("2");
-            app.ViewModel<ServiceMenuPageViewModel>().GenerateDataCommand.Execute(null);
         }
 
         [Fact]
@@ -260,9 +250,9 @@ namespace VelneVel.Tests.Jobs
             EnterServiceMenu(app, settings, "951");
             Assert.IsType<ChangeSettingsPage>(app.Page);
 
-            GenerateData(app, settings);
+            app.GenerateData();
             Assert.Contains(Resources.settings_data_generation_finished, PageDialogService.Shown.Last());
-            Menu(app).MenuItems[2].Command.Execute(null);
+            app.Menu.MenuItems[2].Command.Execute(null);
             Assert.Equal(new[] { (2, 4), (2, 4) }, app.ViewModel<ApplicationListPageViewModel>().Items.Select(i => (i.BlockCount, i.MeasurementCount)));
             Assert.Equal(8, app.Resolve<IPersistenceService<Reading>>().Query().Count());
 

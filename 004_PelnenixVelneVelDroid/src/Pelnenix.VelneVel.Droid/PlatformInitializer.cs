@@ -27,9 +27,10 @@ namespace Pelnenix.VelneVel.Droid
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
             containerRegistry.RegisterInstance<IDatabase>(new Database(DatabaseFile));
-            containerRegistry.RegisterInstance<ISaveFileService>(new FileService());
-            containerRegistry.RegisterInstance<IOpenFileService>(new FileService());
-            containerRegistry.RegisterInstance<IShare>(new FileService());
+            var files = new FileService();
+            containerRegistry.RegisterInstance<ISaveFileService>(files);
+            containerRegistry.RegisterInstance<IOpenFileService>(files);
+            containerRegistry.RegisterInstance<IShare>(files);
             containerRegistry.RegisterInstance<IChartService>(new ChartService());
             containerRegistry.RegisterInstance(CrossPermissions.Current);
         }
@@ -51,8 +52,8 @@ namespace Pelnenix.VelneVel.Droid
             }
 
             // FileNameChecker asks for the name without its extension (the creators add ".csv" or ".pdf").
-            public bool DoesFileExists(string fileName) => File.Exists(Path.Combine(ExportFolder, fileName))
-                || Directory.Exists(ExportFolder) && Directory.EnumerateFiles(ExportFolder, fileName + ".*").Any();
+            public bool DoesFileExists(string fileName) =>
+                Directory.Exists(ExportFolder) && Directory.EnumerateFiles(ExportFolder, fileName + ".*").Any();
 
             public Task ShareFile(string title, string subject, string filePath)
             {

@@ -15,8 +15,6 @@ namespace Prism.Ioc
         void Register(Type from, Type to);
 
         void Register(Type from, Type to, string name);
-
-        bool IsRegistered(Type type);
     }
 
     public interface IContainerProvider
@@ -40,12 +38,8 @@ namespace Prism.Ioc
         public static void RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom =>
             registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
 
-        public static void RegisterSingleton<T>(this IContainerRegistry registry) => registry.RegisterSingleton(typeof(T), typeof(T));
-
         public static void Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom =>
             registry.Register(typeof(TFrom), typeof(TTo));
-
-        public static bool IsRegistered<T>(this IContainerRegistry registry) => registry.IsRegistered(typeof(T));
 
         // The page is created for the segment "name" (default: the page's class name).
         public static void RegisterForNavigation<TView>(this IContainerRegistry registry, string name = null) where TView : Page =>

@@ -22,8 +22,6 @@ namespace Prism.Unity
 
         public void Register(Type from, Type to, string name) => Instance.RegisterType(from, to, name);
 
-        public bool IsRegistered(Type type) => Instance.IsRegistered(type);
-
         public object Resolve(Type type) => Instance.Resolve(type);
 
         public object Resolve(Type type, string name) => Instance.Resolve(type, name);

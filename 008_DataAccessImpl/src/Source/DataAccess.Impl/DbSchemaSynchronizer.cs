@@ -29,7 +29,6 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
         public void Synchronize()
         {
             var tables = _assemblies.SelectMany(a => a.GetTypes())
-                .Where(t => !t.IsAbstract && typeof(BaseEntity).IsAssignableFrom(t))
                 .Select(t => new { Type = t, Table = t.GetCustomAttribute<TableAttribute>(false) })
                 .Where(t => t.Table != null)
                 .OrderBy(t => t.Table.Order);
@@ -47,8 +46,7 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
             var foreignKeys = new List<string>();
 
             foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                         .Where(p => p.GetGetMethod() != null && p.GetSetMethod() != null)
-                         .OrderBy(p => p.Name == nameof(BaseEntity.ID) ? 0 : 1))
+                         .Where(p => p.GetGetMethod() != null && p.GetSetMethod() != null))
             {
                 var column = property.GetCustomAttribute<ColumnAttribute>() ?? new ColumnAttribute();
                 if (!column.Serializable || property.GetCustomAttribute<IgnoreAttribute>() != null)
@@ -93,11 +91,11 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
         private static string SqlType(Type type)
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
-            if (type == typeof(string) || type == typeof(Guid))
+            if (type == typeof(string))
             {
                 return "varchar";
             }
-            if (type == typeof(double) || type == typeof(float) || type == typeof(decimal))
+            if (type == typeof(double) || type == typeof(float))
             {
                 return "float";
             }
@@ -105,7 +103,7 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
             {
                 return "blob";
             }
-            return type == typeof(DateTime) || type == typeof(long) || type == typeof(ulong) || type == typeof(uint) ? "bigint" : "integer";
+            return type == typeof(DateTime) || type == typeof(uint) ? "bigint" : "integer";
         }
     }
 }

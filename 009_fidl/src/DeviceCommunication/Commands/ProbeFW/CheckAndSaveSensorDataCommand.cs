@@ -41,7 +41,6 @@ namespace DeviceCommunication.Commands.ProbeFW
             sensor.LastConnection = DateTime.Now;
             _dataManager.Save(sensor);
             Sensor = sensor;
-            State = CommandState.Ok;
         }
 
         // A file the pen does not have (size 0) is null; a file that arrives with another CRC than the pen's is an error.

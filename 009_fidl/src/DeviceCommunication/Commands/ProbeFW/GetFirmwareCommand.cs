@@ -19,16 +19,8 @@ namespace DeviceCommunication.Commands.ProbeFW
         protected override async Task InternExecuteAsync(IHardwareDevice device)
         {
             var data = await _crcSender.SendWithCrc(1000, device, CommunicationCommands.GetPicoPenInfo, 2);
-            if (data?.Length == 2)
-            {
-                FirmwareVersion = data[0] | data[1] << 8;
-                Log($"firmware version {FirmwareVersion}");
-                State = CommandState.Ok;
-            }
-            else
-            {
-                State = CommandState.Timeout;
-            }
+            FirmwareVersion = data[0] | data[1] << 8;
+            Log($"firmware version {FirmwareVersion}");
         }
     }
 }

@@ -1,5 +1,4 @@
 // The runtime types that Middleware, its callers and the generated code name: results, versions, message contexts, the worker thread.
-using System;
 using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using fidlgen.osal.Thread;
@@ -142,19 +141,11 @@ namespace fidlgen.fidl
 
         private static _Header ToStruct<_Header>(RxBufferNode node, out byte[] payload) where _Header : struct
         {
-            var headerSize = Marshal.SizeOf(typeof(_Header));
-            payload = new byte[(int)node.bufferSize - headerSize];
-            Array.Copy(node.buffer, headerSize, payload, 0, payload.Length);
-            var handle = GCHandle.Alloc(node.buffer, GCHandleType.Pinned);
-
-            try
-            {
-                return (_Header)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(_Header));
-            }
-            finally
-            {
-                handle.Free();
-            }
+            var decoder = new Deserializer(node.buffer);
+            decoder.Deserialize(false, out _Header header);
+            payload = new byte[(int)node.bufferSize - Marshal.SizeOf(typeof(_Header))];
+            decoder.Deserialize(ref payload);
+            return header;
         }
     }
 
