@@ -44,6 +44,7 @@ namespace Pelnenix.VelneVel.UIData.Measurements
             DisplayValueWithUnit = DisplayValue + " " + UnitName;
 
             ValueState = GetValueState(_productReadingTypeMap, Value, entity.State);
+            RaisePropertyChanged(nameof(ReadingState));
         }
 
         private void OnValueDisplaySettingsChanged(ValueDisplaySettingsChangedMessage obj)

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Device: there is one thread of UI here, so the main thread is the caller's; the platform is a desktop one (neither Android nor iOS).
+// Stand-in for Xamarin.Forms.Device: there is one thread of UI here, so the main thread is the caller's; the platform is the head's, Android.
 using System;
 
 namespace Xamarin.Forms
@@ -7,9 +7,8 @@ namespace Xamarin.Forms
     {
         public const string iOS = "iOS";
         public const string Android = "Android";
-        public const string GTK = "GTK";
 
-        public static string RuntimePlatform => GTK;
+        public static string RuntimePlatform => Android;
 
         public static bool IsInvokeRequired => false;
 

@@ -129,6 +129,9 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal(4, evaluation.HistogramData.Classes.Concat(evaluation.HistogramData.OutsideClasses).Sum(c => c.Count));
             Assert.Equal(9, evaluation.ProcessStatisticItems.Count);
             Assert.StartsWith(Resources.blockstatistics_act_cp, evaluation.ProcessStatisticItems[7]);
+            // the lower and upper limits, of the given tolerances and of the current process, in mm around the mean
+            double Limit(int item) => double.Parse(evaluation.ProcessStatisticItems[item].Split(' ')[1]);
+            Assert.All(new[] { 1, 5 }, item => Assert.InRange(evaluation.Statistic.StatistikEw.GetMittelwert(), Limit(item), Limit(item + 1)));
             evaluation.NavigateBackCommand.Execute();
 
             blocks = app.ViewModel<BlockListPageViewModel>();

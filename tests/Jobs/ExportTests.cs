@@ -94,12 +94,13 @@ namespace VelneVel.Tests.Jobs
         public void PdfOfABlockIsReadableAndTheNextExportGetsTheNextFreeName()
         {
             using var app = new AppHarness();
-            Prepare(app, e => { e.SaveOnSdCard = true; e.DecimalPlaces = EnumDecimalPlaces.High; });
+            Prepare(app, e => { e.SaveOnSdCard = true; e.DecimalPlaces = EnumDecimalPlaces.High; e.Histogram = true; });
 
             var name = ExportFirstBlock(app, Resources.measurement_act_pdf_export);
             Assert.Equal($"{Resources.measurement_act_export_default_file_name}_{DateTime.Now:ddMMyy}", name);
             var text = ReadWhenWritten(Path.Combine(app.ExportFolder, name + ".pdf"), PdfText);
             Assert.Contains("Bracket B7", text);
+            Assert.Equal(new[] { 2, 1 }, PdfImages(Path.Combine(app.ExportFolder, name + ".pdf"))); // the logo on each page, the histogram
             var block = app.Resolve<IPersistenceService<Block>>().Query().First();
             var measurements = app.Resolve<IPersistenceService<Measurement>>().Query(m => m.BlockId == block.ID).ToList();
             foreach (var measurement in measurements)
@@ -124,6 +125,13 @@ namespace VelneVel.Tests.Jobs
             text = ReadWhenWritten(Path.Combine(app.ExportFolder, name + "_2.pdf"), PdfText);
             Assert.Contains("Bracket B7", text);
             Assert.Contains("2/2", text);
+        }
+
+        // The images that each page of a PDF draws.
+        internal static int[] PdfImages(string file)
+        {
+            using var document = PdfReader.Open(file, PdfDocumentOpenMode.ReadOnly);
+            return document.Pages.Cast<PdfPage>().Select(p => p.Resources.Elements.GetDictionary("/XObject")?.Elements.Count ?? 0).ToArray();
         }
 
         // The text of a PDF read back with PdfSharpCore: the glyphs that each page shows, mapped to characters through the

@@ -213,7 +213,7 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal(new[] { 0, 0, 1 }, readings.Select(r => r.GroupIndex)); // steel, steel, aluminium
             var values = readings.Select(r => r.AValues.ElementAt(r.GroupIndex)).ToList(); // µm
             Assert.Single(product.Blocks);
-            Assert.Equal(Resources.all_sub_batch + " 1", product.BlockInfo);
+            Assert.Equal("Untercharge 1", product.BlockInfo);
             var stored = StoredMeasurements(block.ID).Select(m => StoredReading(m.ID)).ToList();
             Assert.Equal(values, stored.Select(r => r.Value));
             Assert.Equal(new[] { 0, 0, 1 }, stored.Select(r => r.State));
@@ -363,6 +363,11 @@ namespace VelneVel.Tests.Jobs
         public void EditAValue_ItsCommentIsStored_ReMeasuringReplacesIt_DeletingRemovesIt()
         {
             var measurement = ConnectAndOpenNewApplication();
+            measurement.EditToleranceCommand.Execute(null);
+            var application = _app.ViewModel<EditApplicationPageViewModel>();
+            application.FixedBlockSize = true;
+            application.Product.BlockSize = 2; // the block is full after two readings: re-measuring stays in it
+            application.NavigateBackCommand.Execute();
             var block = measurement.Product.ActualBlock;
             Measure(DebugHelper.MeasureOnFe, () => block.MeasurementCount == 1);
             Measure(DebugHelper.MeasureOnFe, () => block.MeasurementCount == 2);
@@ -374,9 +379,12 @@ namespace VelneVel.Tests.Jobs
             first.Comment = "Kante";
             edit.MeasurementValueButtonBarItems[0].Command.Execute(null);
             var nf = Measure(DebugHelper.MeasureOnNf, () => !edit.TextWaitForNewValueIsVisible);
+            Assert.Equal(Resources.all_sub_batch + " 1 #1/2", edit.BlockInfo);
             edit.NavigateBackCommand.Execute();
 
             Assert.Equal(2, block.MeasurementCount);
+            Assert.Same(block, Assert.Single(measurement.Product.Blocks));
+            Assert.Equal(new[] { "#1", "NF", "#2", "Fe" }, Texts<MeasurementsList>().Where(t => t == "Fe" || t == "NF" || t.StartsWith("#")));
             var stored = Resolve<IPersistenceService<Measurement>>().GetById(first.ID);
             var reading = StoredReading(first.ID);
             Assert.Equal(("Kante", nf.AValues.ElementAt(1), 1), (stored.Comment, reading.Value, reading.State));
@@ -425,6 +433,21 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal(photo, StoredPictureOfTheBlock());
             Assert.Equal(photo, StoredPictureOfTheValue());
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, photo.Take(2)); // the camera's JPEG
+
+            // deleting each picture on the edit page of the application, the block and the value removes it from the database
+            foreach (var option in new[] { Resources.batchaddoredit_act_default_name, Resources.all_sub_batch, Resources.measurement_act_measurement_value })
+            {
+                measurement.ControlButtons[1].Command.Execute(null);
+                _app.Choose(option);
+                WaitFor(() => _app.Page.BindingContext != measurement, option);
+                dynamic page = _app.Page.BindingContext;
+                Assert.True(page.CameraViewModel.ImageLoaded);
+                ((System.Windows.Input.ICommand)page.CameraViewModel.DeleteCommand).Execute(null);
+                page.NavigateBackCommand.Execute();
+            }
+            Assert.Null(Resolve<IPersistenceService<Product>>().GetById(product.ID).Picture);
+            Assert.Null(StoredPictureOfTheBlock());
+            Assert.Null(StoredPictureOfTheValue());
         }
 
         [Fact]

@@ -54,9 +54,9 @@ namespace VelneVel.Tests.Jobs
             menu.MenuItems[3].Command.Execute(null);
             var page = app.ViewModel<CalibrationPageViewModel>();
             WaitFor(() => page.Calibrations.Count == 2);
-            Assert.Equal(new[] { "Steel", "Aluminium" }, page.Calibrations.Select(c => c.Name));
+            Assert.Equal(new[] { "Steel", "Aluminium" }, page.Calibrations.Select(c => c.Name), StringComparer.Ordinal);
             var stored = app.Resolve<IDataManager>().GetCalibrationsForSerialNumber(Pen2Name);
-            Assert.Equal(new[] { "Steel", "Aluminium" }, stored.Select(c => c.Name));
+            Assert.Equal(new[] { "Steel", "Aluminium" }, stored.Select(c => c.Name), StringComparer.Ordinal);
             Assert.Equal(new uint[] { 1, 2 }, stored.Select(c => c.CalibrationId));
 
             // Asked again, the pen's calibrations are known already and are not stored twice.

@@ -215,7 +215,7 @@ namespace VelneVel.Tests.Jobs
             Item(settings.MenuItems, "imprint_act_title").Command.Execute(null);
             var html = app.ViewModel<HtmlPageViewModel>();
             Assert.Equal(Resources.imprint_act_title, html.HtmlInfoTitle);
-            Assert.Contains(string.Format(Resources.imprint_act_large_text, Resources.settings_app_store), html.HtmlInfo.Html);
+            Assert.Contains(string.Format(Resources.imprint_act_large_text, Resources.settings_play_store), html.HtmlInfo.Html);
             html.NavigateBackCommand.Execute();
 
             Item(settings.MenuItems, "settings_act_system_software").Command.Execute(null);

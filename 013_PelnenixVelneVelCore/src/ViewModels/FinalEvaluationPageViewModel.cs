@@ -77,8 +77,8 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
       statistic.Calculate(mwgt, mwgo);
 
       ProcessStatisticItems.Add(Resources.blockstatistics_act_hint ?? "");
-      ProcessStatisticItems.Add($"{Resources.all_lsl} {FormatDoubleHigh(statistic.Ugw)} {unit}");
-      ProcessStatisticItems.Add($"{Resources.all_usl} {FormatDoubleHigh(statistic.Ogw)} {unit}");
+      ProcessStatisticItems.Add($"{Resources.all_lsl} {FormatDoubleHigh(_productReadingTypeMapUi.ConvertToDisplayUnit(statistic.Ugw))} {unit}");
+      ProcessStatisticItems.Add($"{Resources.all_usl} {FormatDoubleHigh(_productReadingTypeMapUi.ConvertToDisplayUnit(statistic.Ogw))} {unit}");
       ProcessStatisticItems.Add("");
       ProcessStatisticItems.Add(Resources.blockstatistics_act_current_process ?? "");
       ProcessStatisticItems.Add($"{Resources.all_lsl} {FormatDoubleHigh(mwgt)} {unit}");

@@ -42,7 +42,7 @@ namespace Pelnenix.VelneVel.Core.ViewModels
 
             Command = new DelegateCommand(TakePicture);
 
-            DeleteCommand = new DelegateCommand(() => { PictureToDisplay = null; });
+            DeleteCommand = new DelegateCommand(() => { PictureToDisplay = null; _haveAPictureViewModel.Picture = null; });
             PictureToDisplay = _haveAPictureViewModel.Picture != null
                 ? ImageSource.FromStream(() => new MemoryStream(_haveAPictureViewModel.Picture))
                 : null;

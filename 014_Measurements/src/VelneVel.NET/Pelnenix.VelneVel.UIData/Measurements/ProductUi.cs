@@ -267,7 +267,7 @@ namespace Pelnenix.VelneVel.UIData.Measurements
                 return;
             }
 
-            if (ActualBlock == null || (BlockSize > 0 && ActualBlock.Measurements.Count >= BlockSize))
+            if (ActualBlock == null || (index < 0 && BlockSize > 0 && ActualBlock.Measurements.Count >= BlockSize))
             {
                 AddBlock();
             }

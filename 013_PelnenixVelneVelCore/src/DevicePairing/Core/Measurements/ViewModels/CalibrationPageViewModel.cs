@@ -197,7 +197,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                 {
                     var newCal = new AlgosCalibration
                     {
-                        Name = Encoding.UTF8.GetString(calibration.calibrationName),
+                        Name = Encoding.UTF8.GetString(calibration.calibrationName).TrimEnd('\0'),
                         CalibrationId = calibration.calibrationId
                     };
                     calibrations.Add(newCal);
