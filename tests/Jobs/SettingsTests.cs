@@ -31,13 +31,10 @@ namespace VelneVel.Tests.Jobs
 {
     public class SettingsTests : IDisposable
     {
-        private readonly CultureInfo _culture = CultureInfo.CurrentCulture, _uiCulture = CultureInfo.CurrentUICulture;
-
-        // The app sets the thread's culture from the stored language: give it back.
+        // The app sets the culture of all its threads from the stored language: give them back the machine's.
         public void Dispose()
         {
-            CultureInfo.CurrentCulture = _culture;
-            CultureInfo.CurrentUICulture = _uiCulture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
         }
 
         // The settings page opened from the main menu, the data policy accepted first if it is asked for.
@@ -80,26 +77,37 @@ namespace VelneVel.Tests.Jobs
         }
 
         [Fact]
-        public void LanguagesOfTheResourcesAreOfferedAndTheChosenOneIsStoredAndSetAsCulture()
+        public void TheChosenLanguageSwitchesTextsAndNumbersAtOnce_IsOfferedFromTheResources_AndStoredForTheNextStart()
         {
-            CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US"); // the device's language
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.GetCultureInfo("en-GB"); // the phone's
             using var app = new AppHarness();
             Assert.Equal("de", CultureInfo.CurrentUICulture.Name); // the stored "DE" of the first start
-            var settings = OpenSettings(app);
-            var english = CultureInfo.GetCultureInfo("en-US").DisplayName;
-            PageDialogService.Tap(english);
-            Item(settings.MenuItems, "settings_language").Command.Execute(null);
-            // offered: the language of the resources (the neutral German ones; no satellites) and the device's
+            string[] names = { CultureInfo.GetCultureInfo("de").DisplayName, CultureInfo.GetCultureInfo("en").DisplayName, CultureInfo.GetCultureInfo("en-GB").DisplayName };
+            PageDialogService.Tap(names[1]);
+            Item(OpenSettings(app).MenuItems, "settings_language").Command.Execute(null);
+            // offered: the languages of the resources (the neutral German ones and the English satellite) and the phone's
             var offered = PageDialogService.Shown.Last().Split('[', ']')[1].Split('|').Skip(1).OrderBy(l => l);
-            Assert.Equal(new[] { CultureInfo.GetCultureInfo("de").DisplayName, english }.OrderBy(l => l), offered);
-            Assert.Equal("en-US", app.Resolve<ILocalisationService>().CurrentLanguage.CultureName);
-            Assert.Equal("en-US", Item(settings.MenuItems, "settings_language").Detail);
+            Assert.Equal(names.OrderBy(l => l), offered);
+            Assert.Equal("en", Stored(app).LanguageKey);
 
-            CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("fr-FR");
+            // the page shown next speaks English, and its numbers too
+            string ProcessStatistics()
+            {
+                app.Menu.MenuItems[4].Command.Execute(null);
+                var page = app.ViewModel<PelnenixProcessStatisticsPageViewModel>();
+                (page.X, page.S, page.LSL, page.USL) = ("100", "10", "80", "125");
+                page.DoMathCommand.Execute(null);
+                return page.SList[1];
+            }
+            Assert.Contains("production tolerance: 0.75", ProcessStatistics());
+
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.GetCultureInfo("fr-FR");
             app.Restart();
-            Assert.Equal("en-US", Stored(app).LanguageKey);
-            Assert.Equal("en-US", CultureInfo.CurrentUICulture.Name);
-            Assert.Equal("en-US", CultureInfo.CurrentCulture.Name);
+            Assert.Equal("en", CultureInfo.CurrentCulture.Name);
+            Assert.Equal("Measure", app.Menu.MenuItems[1].Caption);
+            PageDialogService.Tap(CultureInfo.GetCultureInfo("de").DisplayName);
+            Item(OpenSettings(app).MenuItems, "settings_language").Command.Execute(null);
+            Assert.Contains("Fertigungstoleranz: 0,75", ProcessStatistics());
         }
 
         [Fact]

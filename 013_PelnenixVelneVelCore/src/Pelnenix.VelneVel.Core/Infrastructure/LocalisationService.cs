@@ -113,8 +113,8 @@ namespace Pelnenix.VelneVel.Core.Infrastructure
             if (ci.Name != CultureInfo.CurrentUICulture.Name)
             {
                 Trace.WriteLine($"Switching language from {CultureInfo.CurrentUICulture.EnglishName} to {ci.EnglishName}");
-                Thread.CurrentThread.CurrentUICulture = ci;
-                Thread.CurrentThread.CurrentCulture = ci;
+                CultureInfo.DefaultThreadCurrentUICulture = ci; // the app's culture, not one of the async flow that chose it
+                CultureInfo.DefaultThreadCurrentCulture = ci;
                 CurrentLanguageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
