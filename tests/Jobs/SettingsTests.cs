@@ -84,11 +84,13 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal("de", CultureInfo.CurrentUICulture.Name); // the stored "DE" of the first start
             string[] names = { CultureInfo.GetCultureInfo("de").DisplayName, CultureInfo.GetCultureInfo("en").DisplayName, CultureInfo.GetCultureInfo("en-GB").DisplayName };
             PageDialogService.Tap(names[1]);
-            Item(OpenSettings(app).MenuItems, "settings_language").Command.Execute(null);
+            var settings = OpenSettings(app);
+            Item(settings.MenuItems, "settings_language").Command.Execute(null);
             // offered: the languages of the resources (the neutral German ones and the English satellite) and the phone's
             var offered = PageDialogService.Shown.Last().Split('[', ']')[1].Split('|').Skip(1).OrderBy(l => l);
             Assert.Equal(names.OrderBy(l => l), offered);
-            Assert.Equal("en", Stored(app).LanguageKey);
+            Assert.Equal(("en", "en", "en"), (Stored(app).LanguageKey, app.Resolve<ILocalisationService>().CurrentLanguage.CultureName,
+                Item(settings.MenuItems, "settings_language").Detail));
 
             // the page shown next speaks English, and its numbers too
             string ProcessStatistics()
