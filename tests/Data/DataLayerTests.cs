@@ -84,6 +84,11 @@ namespace VelneVel.Tests.Data
             Assert.Single(maps.Query(m => m.ProductId == copy.ID));
             Assert.Equal(1, _dataManager.GetBlockCount(copy.ID));
             Assert.Equal(2, products.GetAllFilteredByDescription("kopie").Count());
+
+            // a new one after a deletion: the number that the count gives is taken, the next one is used
+            Assert.Equal("Anwendung 4", ((Product)products.InsertNewComplete(ReadingTypeIds().Take(1))).Description);
+            _dataManager.Delete<Product>(copy.ID);
+            Assert.Equal("Anwendung 5", ((Product)products.InsertNewComplete(ReadingTypeIds().Take(1))).Description);
         }
 
         [Fact]

@@ -102,7 +102,13 @@ namespace Pelnenix.VelneVel.DataModel.Impl
         public IProduct InsertNewComplete(IEnumerable<int> readingTypes)
         {
             var product = new Product();
-            product.Description = string.Format("{0} {1}", Properties.Resources.batchaddoredit_act_default_name, Query().Count() + 1);
+            var number = Query().Count() + 1;
+            product.Description = string.Format("{0} {1}", Properties.Resources.batchaddoredit_act_default_name, number);
+            while (Query(p => p.Description == product.Description).Any())
+            {
+                number++;
+                product.Description = string.Format("{0} {1}", Properties.Resources.batchaddoredit_act_default_name, number);
+            }
             Save(product);
             SetProductReadingTypeMap(product.ID, readingTypes);
             AddFirstBlock(product);
