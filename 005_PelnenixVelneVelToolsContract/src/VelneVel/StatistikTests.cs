@@ -390,7 +390,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
             v = v / (n - 1);
 
             long f1 = n - 1;
-            long f2 = n * (long)(np - 1);
+            long f2 = (long)Math.Round(n * (np - 1));
 
             if (Math.Abs(y) < double.Epsilon)
             {
@@ -1222,7 +1222,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
                 {
                     WriteToLogFile("Werte fuer KruskalWallis Test\r\n");
                     WriteToLogFile("BlockNr    Median\r\n");
-                    for (i = 0; i < MedianWert.Count; i++)
+                    for (i = 0; i < n1; i++)
                     {
                         j = m_FDDWerte.m_Blk_Nr[i];
                         string s = string.Format("{0:D3}    {1:000000.0000}\r\n", j, MedianWert[j]);
@@ -2233,7 +2233,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
 
                 m_n /= anz;
 
-                Quant = StatistikEw.FQuant(anz - 1, (long)(anz * (m_n - 1)), w);
+                Quant = StatistikEw.FQuant(anz - 1, (long)Math.Round(anz * (m_n - 1)), w);
 
                 for (i = 0; i < anz; i++)
                 {
@@ -2341,7 +2341,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
                     {2.86,3.44,3.79,4.04,4.24,4.40,4.53,4.64,4.75,4.83,4.92,4.99,5.06,5.12,5.17,5.23,5.28,5.32,5.37},
                     {2.86,3.44,3.79,4.04,4.23,4.39,4.52,4.63,4.73,4.82,4.9,4.98,5.04,5.11,5.16,5.22,5.27,5.31,5.36},
                     {2.84, 3.41, 3.76, 4.0, 4.19, 4.34, 4.47, 4.58,4.69, 4.76, 4.85, 4.92, 4.99, 5.05, 5.1, 5.15, 5.2, 5.24, 5.29},
-                    {2.83, 3.40, 3.74, 3.98, 4.16, 4.31, 4.44, 4.55,4.65, 4.73, 4.81, 4.19, 4.94, 5.0, 5.06, 5.11, 5.15, 5.20, 5.24},
+                    {2.83, 3.40, 3.74, 3.98, 4.16, 4.31, 4.44, 4.55,4.65, 4.73, 4.81, 4.88, 4.94, 5.0, 5.06, 5.11, 5.15, 5.20, 5.24},
                     {2.80, 3.36, 3.68, 3.92, 4.10, 4.24, 4.36, 4.47,4.56, 4.64, 4.71, 4.78, 4.84, 4.9, 4.95, 5.0, 5.04, 5.09, 5.13},
                     {2.77, 3.31, 3.63, 3.86, 4.03, 4.17, 4.29, 4.39,4.47, 4.55, 4.62, 4.68, 4.74, 4.8, 4.85, 4.89, 4.93, 4.97, 5.01}
                 };
@@ -2726,7 +2726,8 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
 				else
 				{
                     flag = true;
-					untereGrenze = untereGrenze + s;
+					while (m_FDDWerte.m_Blk_xp[i] >= untereGrenze)
+						untereGrenze = untereGrenze + s;
 					k = k + 1;
                     farbe = GetColor(k);
                     m_FDDWerte.m_Colors[i] = farbe;
