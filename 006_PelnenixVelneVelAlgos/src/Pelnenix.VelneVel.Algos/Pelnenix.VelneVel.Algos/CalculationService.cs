@@ -234,7 +234,7 @@ namespace Pelnenix.VelneVel.Algos
         }
 
         [DllImport("CLib_Android")]
-        private static extern byte AlgoSRS_GetnRegelsatzMetadata(IntPtr pData, short sizeData, char[,] regelsatznamen);
+        private static extern byte AlgoSRS_GetnRegelsatzMetadata(IntPtr pData, short sizeData, [In, Out] char[,] regelsatznamen);
         
         /// <remarks>GetnRegelsatzMetadata is implemented in "RegelsatzStruct.cpp"</remarks>
         public int GetnRegelsatzMetadata(byte[] eeprom, out IEnumerable<string> regelsatznamen)
