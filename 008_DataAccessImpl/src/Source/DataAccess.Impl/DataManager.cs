@@ -514,12 +514,20 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
         public void SaveMany<T>(IEnumerable<T> records) where T : BaseEntity
         {
             this._database.ExecuteSql("BEGIN TRANSACTION");
-            foreach (var record in records)
+            try
             {
-                this.Save(record);
-            }
+                foreach (var record in records)
+                {
+                    this.Save(record);
+                }
 
-            this._database.ExecuteSql("COMMIT TRANSACTION");
+                this._database.ExecuteSql("COMMIT TRANSACTION");
+            }
+            catch
+            {
+                this._database.ExecuteSql("ROLLBACK TRANSACTION");
+                throw;
+            }
 
         }
 
