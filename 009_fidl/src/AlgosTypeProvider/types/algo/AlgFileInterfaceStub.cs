@@ -238,7 +238,7 @@ namespace fidlgen.Algos
         }
         
         public delegate Status delegateAlgFileInterfaceStub(UInt64 context,byte[] data);
-        private static readonly delegateAlgFileInterfaceStub[] m_method = new delegateAlgFileInterfaceStub[7];
+        private readonly delegateAlgFileInterfaceStub[] m_method = new delegateAlgFileInterfaceStub[7];
         private enum MethodId : byte
         {
 			MethodIdCallRelease,
