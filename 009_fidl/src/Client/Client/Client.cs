@@ -72,16 +72,15 @@ namespace fidlgen.fidltest
                     {
                         Console.WriteLine("\tCLIENT: Raw Value [{0}]: {1}, {2}\n", i, rawValues[j].x, rawValues[j].xAir);
                     }
-
-                    if (m_messageContext != null)
-                    {
-                        m_messageContext.rawValues.Add(rawValues[j]);
-                    }
                 }
             }
 
             if (m_messageContext != null)
             {
+                for (int j = 0; j < numberOfRawValues; ++j)
+                {
+                    m_messageContext.rawValues.Add(rawValues[j]);
+                }
                 m_messageContext.Set();
             }
         }
