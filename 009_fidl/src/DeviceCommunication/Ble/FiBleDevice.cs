@@ -208,7 +208,7 @@ namespace DeviceCommunication.Ble
             Log(message);
         }
 
-        private static readonly SemaphoreSlim NewValueReceivedSemaphore = new SemaphoreSlim(0, 1);
+        private readonly SemaphoreSlim NewValueReceivedSemaphore = new SemaphoreSlim(0);
 
         public void Write(byte[] msg)
         {
