@@ -1,8 +1,9 @@
+using System;
 using System.IO.Ports;
 
 namespace Pelnenix.Sdk.MMSInspection.FIDL.Channels
 {
-    public class ComPort
+    public class ComPort : IDisposable
     {
         static readonly int baudrateDflt = 115200;
         static readonly int timeoutDflt = 500; // ms
@@ -21,6 +22,12 @@ namespace Pelnenix.Sdk.MMSInspection.FIDL.Channels
         ~ComPort()
         {
             m_serial.Close();
+        }
+
+        public void Dispose()
+        {
+            m_serial.Close();
+            GC.SuppressFinalize(this);
         }
     }
 }
