@@ -70,6 +70,7 @@ namespace Pelnenix.Sdk.MMSInspection.FIDL.Channels
                 catch (Exception ex)
                 {
                     Console.WriteLine("ERROR: " + ex.ToString());
+                    break;
                 }
             }
         }
