@@ -74,6 +74,8 @@ namespace Pelnenix.Sdk.MMSInspection.FIDL.Channels
                 while (true)
                 {
                     int bytesCnt = m_tcp_client.Client.Receive(buffer);
+                    if (bytesCnt == 0)
+                        break;
                     byte[] data = new byte[bytesCnt];
                     Array.Copy(buffer, data, bytesCnt);
                     if (data.Length > 0)
