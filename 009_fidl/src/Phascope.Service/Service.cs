@@ -23,7 +23,9 @@ namespace Pelnenix.Sdk.MMSInspection
         private readonly ConcurrentQueue<FidlCommand> _commandQueue = new System.Collections.Concurrent.ConcurrentQueue<FidlCommand>();
         public static readonly Guid Guid = new Guid("D6C5C0E6-F7A6-3C47-A88E-85835C68EC25");
 
-        private static readonly SemaphoreSlim _commandQueueSemaphore = new SemaphoreSlim(0, 2);
+        private static readonly SemaphoreSlim _commandQueueSemaphore = new SemaphoreSlim(0);
+
+        private CancellationTokenSource _fidlAccessCts;
 
         private SerialTcp commChannel;
 
@@ -45,6 +47,7 @@ namespace Pelnenix.Sdk.MMSInspection
             middleware = new Middleware(framing, CommunicationTimeout, 2ul, 10ul);
 
             // start access thread
+            _fidlAccessCts = new CancellationTokenSource();
             _fidlAccessThread = new fidlgen.osal.Thread.Thread(new fidlgen.osal.details.Thread.Thread.delegateThreadProc(FidlAccess));
             _fidlAccessThread.Start();
 
@@ -72,7 +75,12 @@ namespace Pelnenix.Sdk.MMSInspection
             // get the version
             version = default(IVersion);
             IVersionInfo iface;
-            middleware.GetRemoteService(ProxyHelper.InfoServiceGuid, out iface);
+            var currentMiddleware = middleware;
+            if (currentMiddleware == null)
+            {
+                return false;
+            }
+            currentMiddleware.GetRemoteService(ProxyHelper.InfoServiceGuid, out iface);
             var info = RefHelper.MakeRef(iface);
             IVersion result;
             Status status = info.@get().GetVersion(out result);
@@ -93,7 +101,8 @@ namespace Pelnenix.Sdk.MMSInspection
 
         private void FidlAccess()
         {
-            while (true)
+            var token = _fidlAccessCts.Token;
+            while (!token.IsCancellationRequested)
             {
                 _commandQueueSemaphore.Wait(100);
                 FidlCommand cmd;
@@ -113,6 +122,7 @@ namespace Pelnenix.Sdk.MMSInspection
 
         public void Disconnect()
         {
+            _fidlAccessCts?.Cancel();
             displayUnit = null;
 
             commChannel?.Stop();
