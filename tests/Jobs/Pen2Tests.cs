@@ -42,6 +42,12 @@ namespace VelneVel.Tests.Jobs
             Assert.Equal(Pen2Name, pen.Name);
             WaitFor(() => version != null);
             Assert.Equal(new byte[] { 2, 1, 0, 7 }, new[] { version.Version.major, version.Version.minor, version.Version.patch, version.Version.revision });
+
+            // commands sent at once are queued and all answered
+            var versions = 0;
+            app.Resolve<IMessenger>().Subscribe<FidlVersionMessage>(m => Interlocked.Increment(ref versions), false);
+            for (var i = 0; i < 3; i++) pen.SendFidlCommand(FidlCommand.GetVersion);
+            WaitFor(() => versions == 3);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace DeviceCommunication
     private readonly ICalibrationFactory _calibrationFactory;
     private Thread _fidlAccessThread;
     private readonly ConcurrentQueue<FidlCommand> _commandQueue = new ConcurrentQueue<FidlCommand>();
-    private readonly static SemaphoreSlim _commandQueueSemaphore = new SemaphoreSlim(0, 2);
+    private readonly SemaphoreSlim _commandQueueSemaphore = new SemaphoreSlim(0);
     private Middleware _middleware;
     private FidlComm _fidlComm;
 
