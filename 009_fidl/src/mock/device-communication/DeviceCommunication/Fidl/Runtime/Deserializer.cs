@@ -134,7 +134,7 @@ namespace fidlgen.fidl
             {
                 for (var count = 0; count < obj.Length; count++)
                 {
-                    if (typeof(_Type).IsPrimitive)
+                    if (typeof(_Type).IsPrimitive || typeof(_Type).IsEnum)
                     {
                         Deserialize(ref obj[count]);
                     }
