@@ -285,7 +285,7 @@ namespace fidlgen.fidl
             if (obj != null)
             {
                 obj.QueryInterface(interfaceGuid, out iface);
-                return Status.Ok;
+                return iface != null ? Status.Ok : Status.InvalidType;
             }
 
             return Status.InvalidType;
@@ -399,6 +399,12 @@ namespace fidlgen.fidl
                     try
                     {
                         var index = m_messageContext.FindIndex(x => x.context.Equals(messageData.context));
+
+                        if (index < 0)
+                        {
+                            break;
+                        }
+
                         m_messageContext[index].getRemoteService.objectId = messageData.objectId;
                         m_messageContext[index].com.Set(Status.Ok);
                     }
@@ -418,6 +424,12 @@ namespace fidlgen.fidl
                     try
                     {
                         var index = m_messageContext.FindIndex(x => x.context.Equals(messageData.context));
+
+                        if (index < 0)
+                        {
+                            break;
+                        }
+
                         var headerSize = Marshal.SizeOf(typeof(RemoteProcedureCallMessageResponseData));
                         var payloadSize = data.Length - headerSize;
 
@@ -523,7 +535,7 @@ namespace fidlgen.fidl
 
             public MessageContext(GetRemoteServiceMessageContext _messageContext)
             {
-                context = unchecked((ulong)_messageContext.GetHashCode());
+                context = unchecked((ulong)GetHashCode());
                 com = new MessageContextBase();
                 getRemoteService = _messageContext;
             }
