@@ -92,7 +92,7 @@ namespace fidlgen.fidl
             {
                 for (var count = 0; count < obj.Length; count++)
                 {
-                    if (typeof(_Type).IsPrimitive)
+                    if (typeof(_Type).IsPrimitive || typeof(_Type).IsEnum)
                     {
                         Serialize(obj[count]);
                     }
