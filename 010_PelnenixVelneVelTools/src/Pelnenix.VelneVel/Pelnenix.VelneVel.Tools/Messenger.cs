@@ -12,6 +12,7 @@ namespace Pelnenix.VelneVel.Tools.Impl
     {
         private readonly Dictionary<Type, IList> _subscriberDictionary;
         private readonly Dictionary<long, Type> _messageDictionary;
+        private readonly Queue<long> _messageOrder;
 
 
 
@@ -19,6 +20,7 @@ namespace Pelnenix.VelneVel.Tools.Impl
         {
              _subscriberDictionary = new Dictionary<Type, IList>();
             _messageDictionary = new Dictionary<long, Type>();
+            _messageOrder = new Queue<long>();
         }
 
 
@@ -92,12 +94,13 @@ namespace Pelnenix.VelneVel.Tools.Impl
         public void AddProcessedMessage(long id, Type type)
         {
             _messageDictionary.Add(id, type);
+            _messageOrder.Enqueue(id);
 
             if(_messageDictionary.Count > 100)
             {
                 for (int i = 0; i < 90; i++)
                 {
-                    _messageDictionary.Remove(_messageDictionary.Keys.ElementAt(0));
+                    _messageDictionary.Remove(_messageOrder.Dequeue());
                 }
             }
         }
