@@ -21,7 +21,7 @@ namespace Pelnenix.VelneVel.Core.Base
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             string stringValue = value as string;
-            if (stringValue == "")
+            if (string.IsNullOrEmpty(stringValue))
             {
                 return null;
             }
@@ -29,7 +29,7 @@ namespace Pelnenix.VelneVel.Core.Base
             {
                 stringValue = Regex.Replace(stringValue, @"\.", "");
             }
-            return long.Parse(stringValue);
+            return long.TryParse(stringValue, out long result) ? result : value;
         }
 
         public object ProvideValue(IServiceProvider serviceProvider)
