@@ -293,7 +293,12 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels.DataConverter
                 return productReadingTypeMap;
             }
 
-            return null;
+            return new ProductReadingTypeMap()
+            {
+                InternalToleranceBottom = null,
+                InternalToleranceTop = null,
+                ProductId = product.ID
+            };
         }
 
         private void SetUnitOfMeasure(IMeasurementStorage storage)
