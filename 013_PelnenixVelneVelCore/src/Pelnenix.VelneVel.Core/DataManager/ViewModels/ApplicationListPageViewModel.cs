@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using DeviceCommunication.Contract;
 using Pelnenix.Sdk.MMSInspection;
@@ -180,21 +181,23 @@ namespace Pelnenix.VelneVel.Core.DataManager.ViewModels {
         public bool ShowDeselectAll { get { return _showDeselectAll; } set { SetProperty(ref _showDeselectAll, value); } }
 
 
-        private void Export() {
+        private async void Export() {
             var apps = Items.Where(bl => bl.Selected).ToList();
             if (apps.Count < 1) {
                 return;
             }
 
-            var product = _productUiProvider.GetProductById(apps[0].Id);
-            if (product == null) {
-                return;
-            }
+            foreach (var app in apps) {
+                var product = _productUiProvider.GetProductById(app.Id);
+                if (product == null) {
+                    continue;
+                }
 
-            Export(product);
+                await Export(product);
+            }
         }
 
-        private async void Export(IProductUi product) {
+        private async Task Export(IProductUi product) {
             var saveOnSd = _dataManager.GetSettings().ExportSettings.SaveOnSdCard;
             await _exportHelper.Export(product, saveOnSd);
         }
