@@ -27,17 +27,20 @@ namespace Pelnenix.VelneVel.Core.Measurements.Views
 
 		private void ScrollToEnd(object sender)
 		{
-			if (sender is ListView lv && lv.ItemsSource != null)
+			Device.BeginInvokeOnMainThread(() =>
 			{
-				var last = lv.ItemsSource.OfType<object>().LastOrDefault();
-				if (last != null)
+				if (sender is ListView lv && lv.ItemsSource != null)
 				{
-					Device.BeginInvokeOnMainThread(() => lv.ScrollTo(last, ScrollToPosition.MakeVisible, false));
+					var last = lv.ItemsSource.OfType<object>().LastOrDefault();
+					if (last != null)
+					{
+						lv.ScrollTo(last, ScrollToPosition.MakeVisible, false);
 
-					_timer?.Dispose();
-					_timer = null;
+						_timer?.Dispose();
+						_timer = null;
+					}
 				}
-			}
+			});
 		}
 
 		private async void AnimateOnTapped(object sender, EventArgs e)
