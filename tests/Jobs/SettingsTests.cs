@@ -259,6 +259,11 @@ namespace VelneVel.Tests.Jobs
             var settings = OpenSettings(app);
             EnterServiceMenu(app, settings, "951");
             Assert.IsType<ChangeSettingsPage>(app.Page);
+            EnterServiceMenu(app, settings, "159");
+            PageDialogService.Tap(null); // the number of applications: the sheet closed without a choice
+            app.ViewModel<ServiceMenuPageViewModel>().GenerateDataCommand.Execute(null);
+            Assert.Contains(Resources.settings_data_generation_finished, PageDialogService.Shown.Last());
+            Assert.Empty(app.Resolve<IPersistenceService<Product>>().Query());
 
             app.GenerateData();
             Assert.Contains(Resources.settings_data_generation_finished, PageDialogService.Shown.Last());

@@ -64,7 +64,7 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels {
 
             var rt = _readingTypeService.Query(null).First();
 
-            if (numberOfProducts != Properties.Resources.dialog_cancel)
+            if (numberOfProducts != null && numberOfProducts != Properties.Resources.dialog_cancel)
             {
                 var count = int.Parse(numberOfProducts);
 
