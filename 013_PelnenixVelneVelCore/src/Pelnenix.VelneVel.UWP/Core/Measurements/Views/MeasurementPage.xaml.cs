@@ -41,6 +41,8 @@ namespace Pelnenix.VelneVel.Core.Measurements.Views
 		    if (_currentConnectCommand != null)
 		    {
 			    _currentConnectCommand.CanExecuteChanged += OnCanExecuteChangedOfConnect;
+
+			    ShowConnect(_currentConnectCommand.CanExecute(null));
 			}
 	    }
 
