@@ -54,6 +54,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
         private List<List<int>> _xValueList = new List<List<int>>();
         private List<List<int>> _xAirValueList = new List<List<int>>();
         private IList<double> _dValuesForDelete = new List<double>();
+        private List<int> _dIndicesForDelete = new List<int>();
         private IList<CalibrationStep> _calibrationSteps;
         private readonly SemaphoreSlim _modalDialogClosedSemaphore = new SemaphoreSlim(0, 1);
         bool _isModalDialogActive;
@@ -365,6 +366,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                 DeleteMw(_xAirValueStatisticList, _xAirValueList);
                 RemoveLastValues(_xValueList);
                 RemoveLastValues(_xAirValueList);
+                DeleteLastDValue();
 
                 UpdateDisplay();
 
@@ -410,6 +412,28 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
                 DisplayValues(_dValuesForDelete[_dValuesForDelete.Count - 1], statistikEw);
             }
+        }
+
+        private void DeleteLastDValue()
+        {
+            if (_dIndicesForDelete.Count == 0)
+            {
+                return;
+            }
+
+            int index = _dIndicesForDelete[_dIndicesForDelete.Count - 1];
+            _dIndicesForDelete.RemoveAt(_dIndicesForDelete.Count - 1);
+
+            StatistikEw statistikEw = new StatistikEw();
+            for (int i = 0; i < _dIndicesForDelete.Count; i++)
+            {
+                if (_dIndicesForDelete[i] == index)
+                {
+                    statistikEw.AddMw(_dValuesForDelete[i]);
+                }
+            }
+
+            _dValueStatisticList[index] = statistikEw;
         }
 
         private void RemoveLastValues(List<List<int>> valueList)
@@ -802,6 +826,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             _xAirValueList.Clear();
             CreateStatisticLists();
             _dValuesForDelete.Clear();
+            _dIndicesForDelete.Clear();
 
             _algosCalibrationData.GetCalibrationItem(_index, 0).AddCoatingThickness(std);
 
@@ -1034,6 +1059,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                     double dValue = dValueList[index];
                     _dValueStatisticList[index].AddMw(dValue);
                     _dValuesForDelete.Add(dValue);
+                    _dIndicesForDelete.Add(index);
                     DisplayValues(dValue, _dValueStatisticList[index]);
                     ActionFinished(true);
                 }
@@ -1052,6 +1078,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
                     double dValue = dValueList[index];
                     _dValueStatisticList[index].AddMw(dValue);
                     _dValuesForDelete.Add(dValue);
+                    _dIndicesForDelete.Add(index);
                     DisplayValues(dValue, _dValueStatisticList[index]);
                     ActionFinished(true);
                 }
