@@ -326,6 +326,13 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
     private void OnDeviceConnectedMessage(DeviceConnectedMessage message)
     {
+      _penDevice = _deviceManager.CurrentDevice;
+      Calibration = null;
+      if (_penDevice != null && _dataManager.GetCalibrationForProduct(Product.ID, _penDevice.Name) is AlgosCalibration cali)
+      {
+        Calibration = new AlgosCalibrationUi(cali, _calibrationPersistenceService);
+      }
+      _calibrateButtonViewModel.ImageSource = Calibration != null ? GlobalImages.CalibrationImage : GlobalImages.NoCalibrationImage;
       RefreshDeviceAndConnectionData();
       SetNewAirValue();
     }
