@@ -37,6 +37,15 @@ namespace VelneVel.Tests.Jobs
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
         }
 
+        // The test assembly's entry point, for the test that declines the data policy: the app started as the head
+        // starts it, on the database that the test set, and the policy declined.
+        private static void Main()
+        {
+            var app = Pelnenix.VelneVel.Droid.Program.Start();
+            ((DataPolicyPageViewModel)app.MainPage.BindingContext).CancelCommand.Execute(null);
+            Console.WriteLine("still running");
+        }
+
         // The settings page opened from the main menu, the data policy accepted first if it is asked for.
         private static ChangeSettingsPageViewModel OpenSettings(AppHarness app)
         {
@@ -242,7 +251,13 @@ namespace VelneVel.Tests.Jobs
             var policy = app.ViewModel<DataPolicyPageViewModel>();
             var text = policy.HtmlInfo.Html;
             Assert.Contains(Resources.PrivacyTextDede.Substring(0, 40), text);
-            policy.CancelCommand.Execute(null); // asks the process to close its main window: there is none here
+            // declining closes the app, so it is declined in a process of its own on the same database
+            using (var declining = Process.Start(new ProcessStartInfo("dotnet", $"exec \"{typeof(SettingsTests).Assembly.Location}\"") { RedirectStandardOutput = true }))
+            {
+                var output = declining.StandardOutput.ReadToEnd();
+                declining.WaitForExit();
+                Assert.DoesNotContain("still running", output);
+            }
             Assert.False(Stored(app).IsDataPolicyAccepted);
 
             app.Restart();

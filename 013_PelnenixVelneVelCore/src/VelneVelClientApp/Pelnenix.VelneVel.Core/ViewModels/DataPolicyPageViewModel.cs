@@ -70,7 +70,10 @@ namespace Pelnenix.VelneVel.Core.ViewModels
         {
             // Close App
             var proc = System.Diagnostics.Process.GetCurrentProcess();
-            proc.CloseMainWindow();
+            if (!proc.CloseMainWindow())
+            {
+                proc.Kill();
+            }
         }
 
         #endregion
