@@ -389,6 +389,13 @@ namespace VelneVel.Tests.Jobs
             var reading = StoredReading(first.ID);
             Assert.Equal(("Kante", nf.AValues.ElementAt(1), 1), (stored.Comment, reading.Value, reading.State));
 
+            // re-measuring asked for and left without a reading: the next reading is a new one
+            measurement.SelectedMeasurement = first;
+            _app.ViewModel<EditMeasurementValuePageViewModel>().MeasurementValueButtonBarItems[0].Command.Execute(null);
+            _app.ViewModel<EditMeasurementValuePageViewModel>().NavigateBackCommand.Execute();
+            Measure(DebugHelper.MeasureOnFe, () => measurement.Product.ActualBlock.MeasurementCount == 1);
+            Assert.Equal(1, StoredReading(first.ID).State);
+
             measurement.SelectedMeasurement = first;
             PageDialogService.Tap(Resources.ok);
             _app.ViewModel<EditMeasurementValuePageViewModel>().MeasurementValueButtonBarItems[2].Command.Execute(null);

@@ -185,6 +185,24 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
       _messenger.UnSubscribe(_deviceDisconnectedMessage);
     }
 
+    public override void Destroy()
+    {
+      base.Destroy();
+
+      if (TextWaitForNewValueIsVisible)
+      {
+        try
+        {
+          _messenger.UnSubscribe(_newValuesFromDeviceMessage);
+          TextWaitForNewValueIsVisible = false;
+        }
+        catch (Exception e)
+        {
+          LogManager.TrackError(e, "Exception on unsubscribing in Destroy!");
+        }
+      }
+    }
+
     public void Save()
     {
       if (!_isDeleted) Measurement?.Save();
