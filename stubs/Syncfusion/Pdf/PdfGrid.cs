@@ -98,7 +98,7 @@ namespace Syncfusion.Pdf.Grid
 
     public class PdfGridCellStyle
     {
-        public PdfBorders Borders { get; } = new PdfBorders();
+        public PdfBorders Borders { get; set; } = new PdfBorders();
         public PdfFont Font { get; set; }
         public PdfStringFormat StringFormat { get; set; }
         public PdfPaddings CellPadding { get; set; } = new PdfPaddings(0, 0, 0, 0);

@@ -149,7 +149,7 @@ namespace Pelnenix.VelneVel.Core.Infrastructure.Pdf
                     PdfText element = row[i];
                     PdfGridCell cell = gridRow.Cells[i];
                     cell.Value = element.Text;
-                    var localStyle = i == 0 ? styleStart : style;
+                    var localStyle = i == 0 ? styleStart : new PdfGridCellStyle { Borders = style.Borders };
                     localStyle.Font = element.Font ?? _styles.GridTableFont;
                     localStyle.StringFormat = element.Alignment ?? _styles.SecondGridTableStringFormat;
                     cell.Style = localStyle;
