@@ -250,7 +250,7 @@ namespace Pelnenix.VelneVel.Core.Controls
 
 		private void CreateChartDataPoints(IEnumerable<ReadingUi> readings)
 		{
-			var mean = Math.Abs(UpperToleranceLimit + LowerToleranceLimit) / 2;
+			var mean = (UpperToleranceLimit + LowerToleranceLimit) / 2;
 			ObservableCollection<ChartDataPoint> chartDataPoints = null;
 			ObservableCollection<ChartDataPoint> chartOutsideDataPoints = null;
 			if (!double.IsNaN(mean) && readings != null)
