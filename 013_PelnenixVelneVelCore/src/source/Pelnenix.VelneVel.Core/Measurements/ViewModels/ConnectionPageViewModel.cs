@@ -204,6 +204,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             {
                 LogManager.TrackError(m);
                 MessageArea = m.Message;
+                ScanEnabled = true;
             }
         }
 
