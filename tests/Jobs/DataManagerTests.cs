@@ -86,6 +86,13 @@ namespace VelneVel.Tests.Jobs
             page.V = "no number";
             page.DoMathCommand.Execute(null);
             Assert.True(page.SState && page.XState && page.VState);
+
+            // values that agree up to rounding: 0.3 / 3 is not exactly 0.1
+            page.S = "0,3";
+            page.X = "3";
+            page.V = "10";
+            page.DoMathCommand.Execute(null);
+            Assert.True(page.SState && page.XState && page.VState);
         }
 
         // Opens the data manager and the blocks of the first application.

@@ -17,7 +17,7 @@ namespace Pelnenix.VelneVel.UiData.PelnenixStatistics
             // sonderfall
             if (!double.IsNaN(s) && !double.IsNaN(x) && !double.IsNaN(v))
             {
-                if (v != s / x)
+                if (!(Math.Abs(v - s / x) <= 1e-9 * Math.Abs(v)))
                 {
                     result.XState = false;
                     result.SState = false;
