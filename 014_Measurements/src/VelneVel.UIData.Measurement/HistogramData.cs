@@ -79,7 +79,7 @@ namespace Pelnenix.VelneVel.UIData.Measurements
             else
             {
                 double maxValue = _values.Max();
-                double minValue = _values.Min();
+                double minValue = _values.Where(v => !double.IsNaN(v)).DefaultIfEmpty(double.NaN).Min();
                 classWidth = (maxValue - minValue) / 7.0;
                 classStartingValue = minValue;
             }
