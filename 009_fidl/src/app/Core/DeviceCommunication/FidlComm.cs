@@ -72,7 +72,7 @@ namespace DeviceCommunication
     /// </summary>
     private void Run()
     {
-      while (true)
+      while (!GetThread.StopRequested)
       {
         try
         {

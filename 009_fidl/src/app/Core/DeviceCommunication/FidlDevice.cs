@@ -63,7 +63,7 @@ namespace DeviceCommunication
 
     private void FidlAccess()
     {
-      while (true)
+      while (!_fidlComm.GetThread.StopRequested)
       {
         _commandQueueSemaphore.Wait(100);
 
@@ -230,6 +230,7 @@ namespace DeviceCommunication
 
     private void OnDeviceDisconnected(DeviceDisconnectedMessage obj)
     {
+      _fidlComm.GetThread.Stop();
       _messenger.UnSubscribe<NewMeasurementDataMessage>(_newRawDataSubscription);
       _messenger.UnSubscribe<DeviceDisconnectedMessage>(_deviceDisconnectedSubscription);
       _messenger.UnSubscribe<MeasurementModeChangedMessage>(_measurementModeChangedSubscription);
