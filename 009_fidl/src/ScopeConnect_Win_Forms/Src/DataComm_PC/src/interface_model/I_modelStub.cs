@@ -50,7 +50,7 @@ public class IModelStub : Stub {
 	};
 
 	public delegate Status delegateIModelStub(ulong context, byte[] data);
-	private static readonly delegateIModelStub[] m_method = new delegateIModelStub[(byte)MethodId.CountMethodId];
+	private readonly delegateIModelStub[] m_method = new delegateIModelStub[(byte)MethodId.CountMethodId];
 
 	// Static call method of GetSettings.
 	public static Status CallGetSettings(Middleware middleware, IModel _interface, ulong context, byte[] data) {

@@ -95,7 +95,7 @@ public class IApplicationStub : fidlgen.fidl.Stub {
 	}
 
 
-	private static readonly delegateIApplicationStub[] m_method = new delegateIApplicationStub[(int)MethodId.CountMethodId];
+	private readonly delegateIApplicationStub[] m_method = new delegateIApplicationStub[(int)MethodId.CountMethodId];
 	private enum MethodId : byte {
 		MethodIdCallRelease,
 		MethodIdInit,
@@ -162,7 +162,7 @@ public class IAlgosInfoStub : fidlgen.fidl.Stub {
 	}
 
 
-	private static readonly delegateIAlgosInfoStub[] m_method = new delegateIAlgosInfoStub[(int)MethodId.CountMethodId];
+	private readonly delegateIAlgosInfoStub[] m_method = new delegateIAlgosInfoStub[(int)MethodId.CountMethodId];
 	private enum MethodId : byte {
 		MethodIdCallRelease,
 		MethodIdGetProbeInformation,

@@ -286,7 +286,7 @@ public class IBitmapGrabberStub : fidlgen.fidl.Stub {
 	}
 
 
-	private static readonly delegateIBitmapGrabberStub[] m_method = new delegateIBitmapGrabberStub[(int)MethodId.CountMethodId];
+	private readonly delegateIBitmapGrabberStub[] m_method = new delegateIBitmapGrabberStub[(int)MethodId.CountMethodId];
 	private enum MethodId : byte {
 		MethodIdCallRelease,
 		MethodIdGetInfo,
@@ -370,7 +370,7 @@ public class IDisplayUnitStub : fidlgen.fidl.Stub {
 	}
 
 
-	private static readonly delegateIDisplayUnitStub[] m_method = new delegateIDisplayUnitStub[(int)MethodId.CountMethodId];
+	private readonly delegateIDisplayUnitStub[] m_method = new delegateIDisplayUnitStub[(int)MethodId.CountMethodId];
 	private enum MethodId : byte {
 		MethodIdCallRelease,
 		MethodIdGetBitmapGrabber,
