@@ -114,7 +114,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
             var result = await _dialogService.DisplayActionSheetAsync(Resources.newmissionselection_act_select_batch_to_copy_title,
                                             Resources.dialog_cancel, null, labels);
 
-            if (result != Resources.dialog_cancel)
+            if (result != null && result != Resources.dialog_cancel)
             {
                 bool resultOK = false;
                 var listItem = Items.FirstOrDefault(item => item.Name == result);

@@ -233,7 +233,7 @@ namespace Pelnenix.VelneVel.Core.Settings.ViewModels
       sensorStatePersistenceService.Save(sensorState);
 
       var readingType = readingTypePersistenceService.Query(null).First();
-      if (action != Properties.Resources.dialog_cancel)
+      if (action != null && action != Properties.Resources.dialog_cancel)
       {
         var number = int.Parse(action);
         var dataManager = _container.Resolve<IDataManager>();
