@@ -437,6 +437,7 @@ namespace Pelnenix.VelneVel.Core.Measurements.ViewModels
 
         private void OnDeviceConnectedMessage(DeviceConnectedMessage message)
         {
+            _penDevice = _deviceManager.CurrentDevice;
             UpdateIsConnectedProperty();
         }
 
