@@ -28,7 +28,7 @@ public class IStatisticalValuesSetupMeasurementStub : fidlgen.fidl.Stub
 		CountMethodId = 21,
 	}
 	public delegate Status delegateIStatisticalValuesSetupMeasurementStub(ulong context, byte[] data);
-	private readonly delegateIStatisticalValuesSetupMeasurementStub[] m_method = new delegateIStatisticalValuesSetupMeasurementStub[21];
+	private readonly delegateIStatisticalValuesSetupMeasurementStub[] m_method = new delegateIStatisticalValuesSetupMeasurementStub[(int)MethodId.CountMethodId];
 	public IStatisticalValuesSetupMeasurementStub(Middleware middleware, IStatisticalValuesSetupMeasurement _interface) : base(_interface, middleware)
 	{
 		m_method[(int)MethodId.MethodIdCallRelease] = CallStubRelease;

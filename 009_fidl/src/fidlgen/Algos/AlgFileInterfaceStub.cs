@@ -238,7 +238,7 @@ namespace fidlgen.Algos
         }
         
         public delegate Status delegateAlgFileInterfaceStub(UInt64 context,byte[] data);
-        private readonly delegateAlgFileInterfaceStub[] m_method = new delegateAlgFileInterfaceStub[7];
+        private readonly delegateAlgFileInterfaceStub[] m_method = new delegateAlgFileInterfaceStub[(int)MethodId.CountMethodId];
         private enum MethodId : byte
         {
 			MethodIdCallRelease,

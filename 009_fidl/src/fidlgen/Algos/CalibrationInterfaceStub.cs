@@ -350,7 +350,7 @@ namespace fidlgen.Algos
         }
         
         public delegate Status delegateCalibrationInterfaceStub(UInt64 context,byte[] data);
-        private readonly delegateCalibrationInterfaceStub[] m_method = new delegateCalibrationInterfaceStub[9];
+        private readonly delegateCalibrationInterfaceStub[] m_method = new delegateCalibrationInterfaceStub[(int)MethodId.CountMethodId];
         private enum MethodId : byte
         {
 			MethodIdCallRelease,

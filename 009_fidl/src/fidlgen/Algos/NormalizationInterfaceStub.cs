@@ -266,7 +266,7 @@ namespace fidlgen.Algos
         }
         
         public delegate Status delegateNormalizationInterfaceStub(UInt64 context,byte[] data);
-        private readonly delegateNormalizationInterfaceStub[] m_method = new delegateNormalizationInterfaceStub[7];
+        private readonly delegateNormalizationInterfaceStub[] m_method = new delegateNormalizationInterfaceStub[(int)MethodId.CountMethodId];
         private enum MethodId : byte
         {
 			MethodIdCallRelease,
