@@ -533,7 +533,7 @@ namespace Pelnenix.VelneVel.DataAccess.Impl
 
         public ReadingType GetReadingType(MeasurementUnitEnum unit)
         {
-            return this._database.Query<ReadingType>().FirstOrDefault(rt => rt.AlgosUnit == (int)AlgosUnitEnum.Mass && (int)rt.DisplayedUnit == (int)unit);
+            return this._database.Query<ReadingType>().FirstOrDefault(rt => rt.AlgosUnit == (int)AlgosUnitEnum.Mass && rt.DisplayedUnit == (int)unit);
         }
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace DeviceCommunication
 
       _middleware.GetRemoteService(fidltest.Server.ServiceGuid_VersionInfo, out fidlgen.pelnenix.IVersionInfo versionInfo);
 
-      if (RefHelper.MakeRef(versionInfo).@get().GetVersion(out var receivedVersion) == (fidlgen.fidl.Status)Status.Ok)
+      if (RefHelper.MakeRef(versionInfo).@get().GetVersion(out var receivedVersion) == Status.Ok)
       {
         version = receivedVersion;
 
@@ -138,8 +138,8 @@ namespace DeviceCommunication
 
       var calibrationManagerRef = RefHelper.MakeRef(CalibrationManager);
 
-      if (calibrationManagerRef.@get().GetCalibrationCount(out var count) == (fidlgen.fidl.Status)Status.Ok &&
-          calibrationManagerRef.@get().GetCalibrationList(0, count, out var receivedCalibrations) == (fidlgen.fidl.Status)Status.Ok)
+      if (calibrationManagerRef.@get().GetCalibrationCount(out var count) == Status.Ok &&
+          calibrationManagerRef.@get().GetCalibrationList(0, count, out var receivedCalibrations) == Status.Ok)
       {
         calibrations = receivedCalibrations;
 

@@ -146,7 +146,7 @@ namespace fidlgen
                 return new series_a.pc.IBitmapGrabberStub(middleware, (series_a.pc.IBitmapGrabber)(object)obj);
             if (typeof(_Interface) == typeof(series_a.pc.IDisplayUnit))
                 return new series_a.pc.IDisplayUnitStub(middleware, (series_a.pc.IDisplayUnit)(object)obj);
-            return new fidl.IObjectStub(middleware, (fidl.IObject)obj);
+            return new fidl.IObjectStub(middleware, obj);
         }
     }
 }

@@ -112,10 +112,10 @@ namespace Pelnenix.VelneVel.Core
         {
             // Farbe von System.Drawing in Anhängigkeit der übergebenen Forms-Color errechnen
             System.Drawing.Color systemDrawingColor = System.Drawing.Color
-                .FromArgb((int)((byte)(formsColor.A * 255)),
-                    (int)((byte)(formsColor.R * 255)),
-                    (int)((byte)(formsColor.G * 255)),
-                    (int)((byte)(formsColor.B * 255)));
+                .FromArgb((byte)(formsColor.A * 255),
+                    (byte)(formsColor.R * 255),
+                    (byte)(formsColor.G * 255),
+                    (byte)(formsColor.B * 255));
             return systemDrawingColor;
         }
 

@@ -127,7 +127,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
 
             if (anzahl > 0)
             {
-                ergebnis = StatistikEw.TQuant(anzahl - 1, 0.975) * GetBlkSigmaDach() / Math.Sqrt((double)anzahl);
+                ergebnis = StatistikEw.TQuant(anzahl - 1, 0.975) * GetBlkSigmaDach() / Math.Sqrt(anzahl);
             }
 
             return ergebnis;

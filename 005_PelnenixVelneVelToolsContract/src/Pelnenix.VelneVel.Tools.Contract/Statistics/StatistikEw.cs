@@ -283,7 +283,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
 
             if (!m_bVBCalculated)
             {
-                m_Vertrauensbereich = TQuant(m_Anzahl - 1, 0.975) * m_StdAbw / Math.Sqrt((double)m_Anzahl);
+                m_Vertrauensbereich = TQuant(m_Anzahl - 1, 0.975) * m_StdAbw / Math.Sqrt(m_Anzahl);
                 m_bVBCalculated = true;
             }
 

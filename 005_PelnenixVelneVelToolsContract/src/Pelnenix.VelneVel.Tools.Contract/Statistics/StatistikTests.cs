@@ -307,7 +307,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
                 case 8: sprung = 2.1; break;
                 case 9: sprung = 2.3; break;
                 default:
-                    g = Math.Log10((double)n);
+                    g = Math.Log10(n);
                     sprung = -0.53988 + 4.34632 * g - 1.65306 * g * g + 0.25768 * g * g * g;
                     break;
             }
@@ -369,11 +369,11 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
             }
             for (i = 0; i < n; ++i)
                 xpp += Blk_xp[i];
-            xpp /= (double)n;
+            xpp /= n;
 
             for (i = 0; i < n; ++i)
                 np += Blk_n[i];
-            np /= (double)n;
+            np /= n;
 
             if (np < 2)
             {
@@ -717,7 +717,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
             }
 
             wert = ((double)12 / (double)(ewAnzahl * (ewAnzahl + 1))) * sHBeo;
-            wert -= (double)(3 * (ewAnzahl + 1));
+            wert -= 3 * (ewAnzahl + 1);
 
             wert_tab = StatistikEw.ChiQuant(mwAnzahl - 1, w);
             wert_beo = wert / C;
@@ -1469,7 +1469,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
             {
                 int i;
                 // Maximal moeglicher Startindex
-                int iMaxStartIndex = (int)-99999;
+                int iMaxStartIndex = -99999;
                 for (z = 0; z < N_UG; z++)
                 {
                     if (iMaxStartIndex < UG_Feld_reduziert[z, 0])
@@ -1733,7 +1733,7 @@ namespace Pelnenix.VelneVel.Tools.Contract.Statistics
                 else
                 {
                     // Maximal moeglicher Startindex
-                    int MaxEndIndex = (int)-99999;
+                    int MaxEndIndex = -99999;
                     for (z = 0; z < N_UG; z++)
                     {
                         if (MaxEndIndex < UG_Vektor[z, 0])

@@ -299,7 +299,7 @@ namespace fidlgen.fidl
 
             if (tmpStub.get() != null)
             {
-                var stub = (Stub)(tmpStub.get());
+                var stub = tmpStub.get();
                 ret = RegisterStub(stub);
             }
 

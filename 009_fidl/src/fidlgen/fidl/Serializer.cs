@@ -145,7 +145,7 @@ namespace fidlgen.fidl
 
                 if (tmpStub != null)
                 {
-                    var stub = (Stub)(tmpStub.get());
+                    var stub = tmpStub.get();
                     objectId = middleware.RegisterStub(stub);
                 }
             }

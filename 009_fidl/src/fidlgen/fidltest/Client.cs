@@ -276,7 +276,7 @@ namespace fidlgen.fidltest
                 Console.WriteLine("done.\n");
 
                 fidl.IVersion version;
-                if (!refFidlVersionInfo.get().Equals(null) && (byte)refFidlVersionInfo.get().GetVersion(out version) == (byte)fidl.FidlResult.FIDL_Ok)
+                if (!refFidlVersionInfo.get().Equals(null) && refFidlVersionInfo.get().GetVersion(out version) == (byte)fidl.FidlResult.FIDL_Ok)
                 {
                     Console.Write("\n\n");
                     Console.Write("*******************************************************\n");
@@ -331,7 +331,7 @@ namespace fidlgen.fidltest
                 ushort algFileSize;
                 this.m_algFileInterface.get().GetSize(out algFileSize);
 
-                if (algFileSize == 0 || data.Length > (int)algFileSize || blockMaxSize == 0)
+                if (algFileSize == 0 || data.Length > algFileSize || blockMaxSize == 0)
                 {
                     return false;
                 }
@@ -342,7 +342,7 @@ namespace fidlgen.fidltest
                 {
                     byte[] blockData = data.Skip(nrOfBlocks).Take(blockMaxSize).ToArray();
                     AlgFileResult tmpResult;
-                    if ((byte)this.m_algFileInterface.get().Write((ushort)nrOfBlocks, (ushort)blockMaxSize, blockData,
+                    if (this.m_algFileInterface.get().Write((ushort)nrOfBlocks, blockMaxSize, blockData,
                                                                  out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         return false;
@@ -354,7 +354,7 @@ namespace fidlgen.fidltest
                 {
                     byte[] blockData = data.Skip(nrOfBlocks).Take(data.Length - nrOfBlocks).ToArray();
                     AlgFileResult tmpResult;
-                    if ((byte)this.m_algFileInterface.get().Write((ushort)nrOfBlocks, (ushort)blockData.Length, blockData,
+                    if (this.m_algFileInterface.get().Write((ushort)nrOfBlocks, (ushort)blockData.Length, blockData,
                                                                  out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         return false;
@@ -376,7 +376,7 @@ namespace fidlgen.fidltest
                 this.m_algFileInterface.get().GetSize(out algFileSize);
 
 
-                if (algFileSize == 0 || data.Length > (int)algFileSize || blockMaxSize == 0)
+                if (algFileSize == 0 || data.Length > algFileSize || blockMaxSize == 0)
                 {
                     return false;
                 }
@@ -387,7 +387,7 @@ namespace fidlgen.fidltest
                 {
                     byte[] blockData;
                     AlgFileResult tmpResult;
-                    if ((byte)this.m_algFileInterface.get().Read((ushort)nrOfBlocks, (ushort)blockMaxSize,
+                    if (this.m_algFileInterface.get().Read((ushort)nrOfBlocks, blockMaxSize,
                                                                  out blockData, out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         if (tmpResult == AlgFileResult.NoData)
@@ -408,7 +408,7 @@ namespace fidlgen.fidltest
                 {
                     byte[] blockData;
                     AlgFileResult tmpResult;
-                    if ((byte)this.m_algFileInterface.get().Read((ushort)nrOfBlocks, (ushort)(data.Length - nrOfBlocks),
+                    if (this.m_algFileInterface.get().Read((ushort)nrOfBlocks, (ushort)(data.Length - nrOfBlocks),
                                                                  out blockData, out tmpResult) != (byte)FidlResult.FIDL_Ok || tmpResult != AlgFileResult.Success)
                     {
                         return false;

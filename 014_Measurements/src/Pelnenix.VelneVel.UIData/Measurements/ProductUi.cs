@@ -316,7 +316,7 @@ namespace Pelnenix.VelneVel.UIData.Measurements
                         var statisticMeasurementWithReadings = new StatisticMeasurementWithReadings();
                         var readings = new List<IReading>
                         {
-                            ((ReadingUi) measurementsUi.Readings.ElementAt(0)).Entity
+                            measurementsUi.Readings.ElementAt(0).Entity
                         };
                         statisticMeasurementWithReadings.Measurement = measurementsUi.Entity;
                         statisticMeasurementWithReadings.Readings = readings;
@@ -327,7 +327,7 @@ namespace Pelnenix.VelneVel.UIData.Measurements
                 }
             }
 
-            statisticProductWithBlocks.Product = (Product) Entity;
+            statisticProductWithBlocks.Product = Entity;
             statisticProductWithBlocks.Blocks = blocks;
             return statisticProductWithBlocks;
         }
