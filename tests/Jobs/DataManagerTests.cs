@@ -35,6 +35,8 @@ namespace VelneVel.Tests.Jobs
             list.SearchText = "";
             list.ControlButtons[1].Command.Execute(null);
             Assert.True(list.Items.All(i => i.Selected) && list.ShowDeselectAll && !list.ShowSelectAll);
+            list.ControlButtons[3].Command.Execute(null); // export: each selected application in turn
+            WaitFor(() => app.Log("Open file:").Count == 2, "both applications are exported");
             list.ControlButtons[2].Command.Execute(null);
             Assert.True(list.Items.All(i => !i.Selected) && !list.ShowDeselectAll);
 
