@@ -104,6 +104,26 @@ namespace VelneVel.Tests.Device
             server.Stop();
         }
 
+        [Fact]
+        public void Stop_ReleasesRegisteredObjectsOnce_EvenWhenTheMiddlewareIsCollectedLater()
+        {
+            var block = new Block();
+            RegisterAndStop(block);
+            System.Threading.Thread.Sleep(300); // the worker thread ends within 100 ms of Stop
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            Assert.Equal(1UL, block.AddRef()); // registered (1), released by Stop (0)
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void RegisterAndStop(Block block)
+        {
+            var middleware = new Middleware(new Framing(new Recorder()), 2000);
+            middleware.RegisterObject(block, BlockService);
+            middleware.Stop();
+        }
+
         private class Recorder : IChannel, IDataReceivedCallback
         {
             public readonly List<byte[]> Data = new List<byte[]>();

@@ -58,6 +58,7 @@ namespace fidlgen.fidl
             }
 
             m_workerThread.GetThread.Stop();
+            GC.SuppressFinalize(this);
         }
 
         public void Reset()
