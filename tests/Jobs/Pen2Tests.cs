@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -48,7 +49,20 @@ namespace VelneVel.Tests.Jobs
             app.Resolve<IMessenger>().Subscribe<FidlVersionMessage>(m => Interlocked.Increment(ref versions), false);
             for (var i = 0; i < 3; i++) pen.SendFidlCommand(FidlCommand.GetVersion);
             WaitFor(() => versions == 3);
+
+            // connecting another pen disconnects the pen2 and ends the threads that its connection started
+            // (the virtual pen2's own middleware keeps running)
+            var workers = MiddlewareWorkers();
+            await app.ConnectPen("VirtualDevice0816");
+            WaitFor(() => app.Resolve<IDeviceManager>().CurrentDevice is PhascopeDevice);
+            WaitFor(() => MiddlewareWorkers() == workers - 1, "the pen2's middleware worker ended");
         }
+
+        private static int MiddlewareWorkers() => Directory.GetDirectories("/proc/self/task").Count(task =>
+        {
+            try { return File.ReadAllText(Path.Combine(task, "comm")).StartsWith("middleware work"); }
+            catch (IOException) { return false; }
+        });
 
         [Fact]
         public async Task CalibrationPage_ListsAndStoresThePen2sCalibrations_OnceForItsSerialNumber()

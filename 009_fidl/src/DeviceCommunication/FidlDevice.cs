@@ -225,12 +225,14 @@ namespace DeviceCommunication
 
     public Task DisconnectAsync()
     {
+      OnDeviceDisconnected(null);
       return FiBleDevice.DisconnectAsync();
     }
 
     private void OnDeviceDisconnected(DeviceDisconnectedMessage obj)
     {
       _fidlComm.GetThread.Stop();
+      _middleware.Stop();
       _messenger.UnSubscribe<NewMeasurementDataMessage>(_newRawDataSubscription);
       _messenger.UnSubscribe<DeviceDisconnectedMessage>(_deviceDisconnectedSubscription);
       _messenger.UnSubscribe<MeasurementModeChangedMessage>(_measurementModeChangedSubscription);
